@@ -84,7 +84,7 @@ public class CoolDownControl : MonoBehaviour {
     public void Init(int skillId,SkillType skillType)
     {
         currentSkillId = skillId;
-        if (skillType == SkillType.Character)
+        if (skillType == SkillType.character)
         {
             maxCoolDownSecond = GameData.Instance.attackDataList[skillId].coolDownTime;
             characterSkillbeginCoolDown = true;

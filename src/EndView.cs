@@ -192,7 +192,7 @@ public class EndView : BaseView
             GameData.Instance.profileData.CurrStageProcess += 1;
             // Past the last arcade stage it returns early, so the control button gets no listener
             // and there is no next stage to load.
-            if (GameData.Instance.profileData.CurrStageProcess > GameData.Instance.dataUnion.totalArcadeNum) {
+            if (GameData.Instance.profileData.CurrStageProcess - 100 > GameData.Instance.dataUnion.totalArcadeNum) {
                 return;
             }
             ProcessScrollRectHelper.instance.RefreshLock(GameData.Instance.dataUnion.currEnterStage);

@@ -175,7 +175,7 @@ public class FightView : BaseView
         //技能类型初始化
         GameData.Instance.dataUnion.currSkillAttackType = SkillAttackType.NormalAttack;
         //进度和波数
-        if (GameData.Instance.gameMode == GameMode.StoryMode)
+        if (GameData.Instance.gameMode == GameMode.ArcadeMode)
         {
             stageProcessText.text = "STAGE:" + GameData.Instance.dataUnion.currEnterStage;
             // Stage data is keyed by the stage number plus 100, written as a string, so stage 3

@@ -118,7 +118,7 @@ namespace ZendaRa.StrategyGameKit
 
 
 		public void ResetPrecision() {
-			float currRandomRound = Random.Range(0, 1);
+			float currRandomRound = Random.Range(0f, 1f);
 			if (currRandomRound <= GameData.Instance.gloabalConstantData.precisionMissPercent) {
 				currPrecision = character.NpcData.initialPrecision;
 			}

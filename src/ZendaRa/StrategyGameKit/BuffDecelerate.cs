@@ -35,7 +35,7 @@ namespace ZendaRa.StrategyGameKit
             {
                 // 30 gives 0.7. 100 or more gives 0 and freezes the animation. Negative values
                 // clamp to 1.
-                float aa =(100 - buffData.value[0])/100;
+                float aa =(100 - buffData.value[0])/100f;
                 skeletonAnimation[i].timeScale = Mathf.Clamp(aa ,0,1);
             }
 

@@ -826,7 +826,7 @@ namespace ZendaRa.StrategyGameKit
                         return;
                     }
 
-                    activeMovement.LosingControl();
+                    activeMovement?.LosingControl();
                     groundMovement.GainingControl();
                     activeMovement = groundMovement;
                 }
@@ -836,7 +836,7 @@ namespace ZendaRa.StrategyGameKit
                     {
                         return;
                     }
-                    this.activeMovement.LosingControl();
+                    this.activeMovement?.LosingControl();
                     airMovement.GainingControl();
                     activeMovement = airMovement;
                 }
@@ -1005,13 +1005,16 @@ namespace ZendaRa.StrategyGameKit
             if (ai != null)
             {
                 ai.Killed(info);
-                // Only characters with an AI post MonsterKilled. Players and towers only raise
-                // DeadEvent.
+                // Only characters with an AI post MonsterKilled; the player posts CharacterDead.
                 Singleton<XJEventManager>.Instance.PostNotification(XJEventType.MonsterKilled, this, null);
             }
             if (DeadEvent != null)
             {
                 DeadEvent(this, null);
+            }
+            if (CharacterType == CharacterType.Player)
+            {
+                Singleton<XJEventManager>.Instance.PostNotification(XJEventType.CharacterDead, this, null);
             }
         }
         #endregion
@@ -1023,7 +1026,7 @@ namespace ZendaRa.StrategyGameKit
         /// <param name="x"></param>
         /// <param name="y"></param>
         /// <param name="applyYTransformsInWorldSpace"></param>
-        public virtual void Translate(float x, float y, bool applyYTransformsInWorldSpace)
+        public virtual void Translate(float x, float y, bool applyYTransformsInWorldSpace = false)
         {
             if (applyYTransformsInWorldSpace)
             {
@@ -1268,7 +1271,7 @@ namespace ZendaRa.StrategyGameKit
         public virtual void SetInitHealth(float blood,float maxBlood)
         {
             // Only the panel is reset; the Blood and MaxBlood fields are left unchanged.
-            bloodPanel.Init(gameObject.layer, maxBlood, blood, 0, 0, false);
+            bloodPanel.Init(gameObject.layer, blood, maxBlood, 0, 0, false);
         }
         #endregion
     }

@@ -106,7 +106,7 @@ namespace ZendaRa.StrategyGameKit
 
         public void ResetPrecision()
         {
-            float ret = UnityEngine.Random.Range(0,1);
+            float ret = UnityEngine.Random.Range(0f,1f);
             if(ret <=  GameData.Instance.gloabalConstantData.precisionMissPercent)
             {
                 currPrecision = character.NpcData.initialPrecision;
@@ -287,7 +287,7 @@ namespace ZendaRa.StrategyGameKit
 
 
                 ParticleManager.Instance.PlayEffect(projectileData.launchEffectId, character.RightSidesPosition, character.transform, character.LastFacedDirection);
-                Projectile projectile = Projectile.CreateProjectile(projectileData, character, character.characterPartController.weaponShootPos.position, shootVector, character.LastFacedDirection, attackData);
+                Projectile.CreateProjectile(projectileData, character, character.characterPartController.weaponShootPos.position, shootVector, character.LastFacedDirection, attackData);
             }
         }
     }

@@ -1,0 +1,153 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using ZendaRa.StrategyGameKit;
+
+// The player's part: runs frames and hands typed commands to the game, printing what is on screen.
+public class Driver
+{
+    public const float FrameTime = 0.02f;
+    readonly TextWriter output;
+
+    public Driver(TextWriter output)
+    {
+        this.output = output;
+        Scenes.RegisterAll();
+    }
+
+    public void Load(string scene)
+    {
+        SceneManager.LoadScene(scene);
+        Frames(1);
+    }
+
+    public void Frames(int count)
+    {
+        for (int i = 0; i < count; i++) PlayerLoop.Frame(FrameTime);
+    }
+
+    public void Wait(float seconds)
+    {
+        Frames(Math.Max(1, (int)Math.Round(seconds / FrameTime)));
+    }
+
+    static string PathOf(Transform t)
+    {
+        string path = t.name;
+        for (Transform p = t.parent; p != null; p = p.parent) path = p.name + "/" + path;
+        return path;
+    }
+
+    public static GameObject FindPath(string path)
+    {
+        GameObject best = null;
+        foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>())
+        {
+            string full = PathOf(t);
+            if ((full == path || full.EndsWith("/" + path)) && (best == null || full.Length < PathOf(best.transform).Length))
+                best = t.gameObject;
+        }
+        return best;
+    }
+
+    static float F(string s) => float.Parse(s, CultureInfo.InvariantCulture);
+
+    // Runs one command line; returns false on quit.
+    public bool Execute(string line)
+    {
+        string[] a = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        if (a.Length == 0 || a[0].StartsWith("#")) return true;
+        GameObject target;
+        switch (a[0])
+        {
+            case "click":
+                target = FindPath(a[1]);
+                Button button = target == null ? null : target.GetComponent<Button>();
+                if (button == null) { output.WriteLine("no button " + a[1]); return true; }
+                button.OnPointerClick(new PointerEventData(EventSystem.current));
+                Frames(1);
+                break;
+            case "key":
+                KeyCode key = (KeyCode)Enum.Parse(typeof(KeyCode), a[1], true);
+                InputDriver.KeyDown(key);
+                Frames(1);
+                InputDriver.KeyUp(key);
+                Frames(1);
+                break;
+            case "touch":
+                Vector2 pos = new Vector2(F(a[1]), F(a[2]));
+                InputDriver.MousePosition = pos;
+                InputDriver.Touch(pos, (TouchPhase)Enum.Parse(typeof(TouchPhase), a[3], true));
+                Frames(1);
+                break;
+            case "drag":
+                target = FindPath(a[1]);
+                if (target == null) { output.WriteLine("no object " + a[1]); return true; }
+                Drag(target, new Vector2(F(a[2]), F(a[3])));
+                break;
+            case "gui":
+                GUI.Click(string.Join(" ", a.Skip(1)));
+                Frames(1);
+                break;
+            case "wait":
+                Wait(F(a[1]));
+                break;
+            case "pause":
+            case "resume":
+                PlayerLoop.BroadcastAll("OnApplicationPause", a[0] == "pause");
+                Frames(1);
+                break;
+            case "gizmos":
+                PlayerLoop.BroadcastAll("OnDrawGizmos");
+                break;
+            case "screen":
+                Screen();
+                break;
+            case "quit":
+                PlayerLoop.BroadcastAll("OnApplicationQuit");
+                return false;
+            default:
+                output.WriteLine("unknown command " + a[0]);
+                break;
+        }
+        return true;
+    }
+
+    void Drag(GameObject target, Vector2 delta)
+    {
+        PointerEventData data = new PointerEventData(EventSystem.current);
+        data.delta = delta / 10;
+        foreach (IBeginDragHandler h in target.GetComponents<IBeginDragHandler>()) h.OnBeginDrag(data);
+        for (int i = 0; i < 10; i++)
+        {
+            data.position += data.delta;
+            foreach (IDragHandler h in target.GetComponents<IDragHandler>()) h.OnDrag(data);
+            Frames(1);
+        }
+        foreach (IEndDragHandler h in target.GetComponents<IEndDragHandler>()) h.OnEndDrag(data);
+        Wait(1);
+    }
+
+    public void Screen()
+    {
+        output.WriteLine("-- screen (" + SceneManager.ActiveSceneName + ", " + Time.time.ToString("0.00", CultureInfo.InvariantCulture) + " s)");
+        foreach (Text text in UnityEngine.Object.FindObjectsOfType<Text>().OrderBy(t => PathOf(t.transform)))
+            output.WriteLine("text " + PathOf(text.transform) + ": " + text.text);
+        foreach (Button b in UnityEngine.Object.FindObjectsOfType<Button>().OrderBy(t => PathOf(t.transform)))
+            output.WriteLine("button " + PathOf(b.transform) + (b.interactable && b.enabled ? "" : " (disabled)"));
+        foreach (Character c in UnityEngine.Object.FindObjectsOfType<Character>())
+        {
+            Vector3 p = c.transform.position;
+            output.WriteLine(string.Format(CultureInfo.InvariantCulture, "character {0} {1} at ({2:0.00}, {3:0.00}) blood {4:0}/{5:0}",
+                c.CharacterType, c.name, p.x, p.y, c.Blood, c.MaxBlood));
+        }
+        foreach (LineScript line in UnityEngine.Object.FindObjectsOfType<LineScript>())
+            if (line.IsShown) output.WriteLine("aiming guide shown");
+    }
+}

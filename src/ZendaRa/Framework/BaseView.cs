@@ -1,0 +1,28 @@
+using UnityEngine;
+
+namespace ZendaRa
+{
+    // Views show, hide or destroy themselves; the base bodies do nothing.
+    public abstract class BaseView : MonoBehaviour
+    {
+        public virtual void InitOnce()
+        {
+        }
+
+        public virtual void OnEnter(BaseContext context)
+        {
+        }
+
+        public virtual void OnExit(BaseContext context)
+        {
+        }
+
+        public virtual void OnPause(BaseContext context)
+        {
+        }
+
+        public virtual void OnResume(BaseContext context)
+        {
+        }
+    }
+}

@@ -1,0 +1,6 @@
+public enum GameMode
+{
+    ArcadeMode,
+    RushMode,
+    StoryMode
+}

@@ -1,0 +1,25 @@
+using System;
+using UnityEngine;
+
+namespace ZendaRa
+{
+    public static class Utility
+    {
+        private const string StoreUrl = "market://details?id=com.zendara.archery";
+
+        public static void RateUs()
+        {
+            Application.OpenURL(StoreUrl);
+        }
+
+        public static void SendEmail(string address)
+        {
+            Application.OpenURL("mailto:" + address + "?subject=" + Uri.EscapeDataString("Feedback"));
+        }
+
+        public static void Share()
+        {
+            Application.OpenURL("mailto:?subject=" + Uri.EscapeDataString("Archery") + "&body=" + Uri.EscapeDataString(StoreUrl));
+        }
+    }
+}

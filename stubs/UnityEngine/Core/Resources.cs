@@ -1,0 +1,246 @@
+// Stand-in for UnityEngine.Resources, ScriptableObject and asset types (Sprite, Texture2D, Font, AudioClip, Material, TextAsset), for running the scripts headless.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Text.Json;
+
+namespace UnityEngine
+{
+    public class ScriptableObject : Object
+    {
+        public static T CreateInstance<T>() where T : ScriptableObject => (T)CreateInstance(typeof(T));
+        public static ScriptableObject CreateInstance(Type type)
+        {
+            var so = (ScriptableObject)Activator.CreateInstance(type, true);
+            Serial.InitDefaults(so);
+            PlayerLoop.Send(so, "Awake", null, false);
+            PlayerLoop.Send(so, "OnEnable", null, false);
+            return so;
+        }
+    }
+
+    public class TextAsset : Object
+    {
+        readonly byte[] data;
+        public TextAsset() : this("") { }
+        public TextAsset(string text) { data = System.Text.Encoding.UTF8.GetBytes(text ?? ""); }
+        internal TextAsset(byte[] bytes) { data = bytes; }
+        public string text => System.Text.Encoding.UTF8.GetString(data).TrimStart('\uFEFF');
+        public byte[] bytes => data;
+        public override string ToString() => text;
+    }
+
+    public class Texture : Object
+    {
+        public virtual int width { get; set; } = 1;
+        public virtual int height { get; set; } = 1;
+    }
+    public class Texture2D : Texture
+    {
+        public Texture2D() { }
+        public Texture2D(int width, int height) { this.width = width; this.height = height; }
+    }
+    public sealed class Sprite : Object
+    {
+        public Texture2D texture { get; internal set; }
+        public Rect rect { get; internal set; } = new Rect(0, 0, 1, 1);
+        public Vector2 pivot { get; internal set; } = new Vector2(0.5f, 0.5f);
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { texture = texture, rect = rect, pivot = pivot, name = texture?.name ?? "" };
+    }
+    public class Font : Object { }
+    public class Material : Object
+    {
+        public Material() { }
+        public Material(Material source) { name = source?.name ?? ""; color = source?.color ?? Color.white; }
+        public Color color { get; set; } = Color.white;
+    }
+    public sealed class AudioClip : Object
+    {
+        public float length => 0f;
+        public int samples => 0;
+    }
+
+    public static class Resources
+    {
+        static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>();
+
+        public static string Root
+        {
+            get
+            {
+                var env = Environment.GetEnvironmentVariable("GAME_RESOURCES");
+                return string.IsNullOrEmpty(env) ? Path.Combine(AppContext.BaseDirectory, "Resources") : env;
+            }
+        }
+
+        internal static void ClearCache() => cache.Clear();
+
+        public static Object Load(string path) => Load(path, typeof(Object));
+        public static T Load<T>(string path) where T : Object => Load(path, typeof(T)) as T;
+
+        public static Object Load(string path, Type type)
+        {
+            if (path == null) throw new ArgumentNullException(nameof(path));
+            path = path.Replace('\\', '/').Trim().Trim('/');
+            string key = type.FullName + "|" + path;
+            if (cache.TryGetValue(key, out var hit) && hit != null) return hit;
+            var o = LoadUncached(path, type);
+            if (o != null) cache[key] = o;
+            return o;
+        }
+
+        static Object LoadUncached(string path, Type type)
+        {
+            string file = Path.Combine(Root, path);
+            if (type == typeof(Object) || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
+            {
+                if (File.Exists(file + ".prefab"))
+                {
+                    string k = typeof(GameObject).FullName + "|" + path;
+                    if (!cache.TryGetValue(k, out var t)) t = Prefab.Load(path, file + ".prefab", r => cache[k] = r);
+                    var go = (GameObject)t;
+                    return typeof(Component).IsAssignableFrom(type) ? go.GetComponent(type) : go;
+                }
+                if (type != typeof(Object)) return null;
+            }
+            if (typeof(ScriptableObject).IsAssignableFrom(type) || type == typeof(Object))
+            {
+                if (File.Exists(file + ".json"))
+                {
+                    using var doc = JsonDocument.Parse(File.ReadAllText(file + ".json"), new JsonDocumentOptions { AllowTrailingCommas = true, CommentHandling = JsonCommentHandling.Skip });
+                    var t = type;
+                    if (doc.RootElement.ValueKind == JsonValueKind.Object && doc.RootElement.TryGetProperty("$type", out var tn)) t = FindType(tn.GetString()) ?? type;
+                    if (typeof(ScriptableObject).IsAssignableFrom(t) && !t.IsAbstract)
+                    {
+                        var so = (ScriptableObject)Activator.CreateInstance(t, true);
+                        so.name = path.Substring(path.LastIndexOf('/') + 1);
+                        Serial.InitDefaults(so);
+                        Json.Fill(so, doc.RootElement, 0);
+                        PlayerLoop.Send(so, "Awake", null, false);
+                        PlayerLoop.Send(so, "OnEnable", null, false);
+                        return so;
+                    }
+                }
+                if (type != typeof(Object)) return null;
+            }
+            if (type == typeof(TextAsset) || type == typeof(Object))
+            {
+                foreach (var ext in new[] { ".txt", ".json", ".bytes", ".csv", ".xml", ".html", ".yaml" })
+                    if (File.Exists(file + ext)) return new TextAsset(File.ReadAllBytes(file + ext)) { name = Path.GetFileName(path) };
+                return null;
+            }
+            if (typeof(Object).IsAssignableFrom(type) && !type.IsAbstract && type.GetConstructor(Type.EmptyTypes) != null || type == typeof(Sprite) || type == typeof(AudioClip))
+            {
+                // Art is not shipped: a blank placeholder named after the asset.
+                var blank = (Object)Activator.CreateInstance(type, true);
+                blank.name = path.Substring(path.LastIndexOf('/') + 1);
+                if (blank is Sprite sp) sp.texture = new Texture2D { name = blank.name };
+                return blank;
+            }
+            return null;
+        }
+
+        static Type FindType(string name)
+        {
+            foreach (var asm in AppDomain.CurrentDomain.GetAssemblies())
+            {
+                var t = asm.GetType(name);
+                if (t != null) return t;
+                foreach (var x in SafeTypes(asm)) if (x.Name == name) return x;
+            }
+            return null;
+        }
+        static Type[] SafeTypes(System.Reflection.Assembly a) { try { return a.GetTypes(); } catch { return Type.EmptyTypes; } }
+
+        public static T[] LoadAll<T>(string path) where T : Object
+        {
+            var l = new List<T>();
+            string dir = Path.Combine(Root, path.Trim('/'));
+            if (Directory.Exists(dir))
+                foreach (var f in Directory.GetFiles(dir))
+                {
+                    var o = Load<T>(path.Trim('/') + "/" + Path.GetFileNameWithoutExtension(f));
+                    if (o != null && !l.Contains(o)) l.Add(o);
+                }
+            return l.ToArray();
+        }
+        public static void UnloadAsset(Object o) { }
+    }
+
+    // Fills serialized fields from JSON like JsonUtility.FromJsonOverwrite (enums by name or number).
+    internal static class Json
+    {
+        internal static void Fill(object target, JsonElement obj, int depth)
+        {
+            if (obj.ValueKind != JsonValueKind.Object || depth > 10) return;
+            foreach (var prop in obj.EnumerateObject())
+            {
+                var f = Serial.FindField(target.GetType(), prop.Name);
+                if (f == null) continue;
+                f.SetValue(target, Convert(prop.Value, f.FieldType, f.GetValue(target), depth + 1));
+            }
+        }
+
+        static object Convert(JsonElement e, Type type, object existing, int depth)
+        {
+            var ci = CultureInfo.InvariantCulture;
+            if (e.ValueKind == JsonValueKind.Null) return type.IsValueType ? existing : null;
+            if (type == typeof(string)) return e.ValueKind == JsonValueKind.String ? e.GetString() : e.GetRawText();
+            if (typeof(Object).IsAssignableFrom(type))
+            {
+                if (e.ValueKind == JsonValueKind.String && e.GetString().StartsWith("$") && !typeof(Texture).IsAssignableFrom(type) && type != typeof(Sprite))
+                    return Resources.Load(e.GetString().Substring(1), type);
+                return existing;
+            }
+            if (type.IsEnum)
+                return e.ValueKind == JsonValueKind.Number ? Enum.ToObject(type, e.GetInt64()) : Prefab.ParseValue(e.GetString(), type);
+            if (type == typeof(bool))
+                return e.ValueKind == JsonValueKind.True || e.ValueKind == JsonValueKind.Number && e.GetDouble() != 0 || e.ValueKind == JsonValueKind.String && e.GetString() == "true";
+            if (type.IsPrimitive || type == typeof(decimal))
+            {
+                string s = e.ValueKind == JsonValueKind.String ? e.GetString() : e.GetRawText();
+                return Prefab.ParseValue(s, type);
+            }
+            if (type.IsArray || Serial.IsList(type))
+            {
+                if (e.ValueKind != JsonValueKind.Array) return existing;
+                var et = type.IsArray ? type.GetElementType() : type.GetGenericArguments()[0];
+                var items = new List<object>();
+                foreach (var x in e.EnumerateArray()) items.Add(Convert(x, et, et.IsValueType ? Activator.CreateInstance(et) : null, depth + 1));
+                if (type.IsArray)
+                {
+                    var a = Array.CreateInstance(et, items.Count);
+                    for (int i = 0; i < items.Count; i++) a.SetValue(items[i], i);
+                    return a;
+                }
+                var l = (IList)Activator.CreateInstance(type);
+                foreach (var x in items) l.Add(x);
+                return l;
+            }
+            if (e.ValueKind == JsonValueKind.Array && type.Namespace == "UnityEngine" && type.IsValueType)
+            {
+                var parts = new List<string>();
+                foreach (var x in e.EnumerateArray()) parts.Add(x.GetRawText());
+                return Prefab.ParseValue(string.Join(",", parts), type);
+            }
+            if (e.ValueKind == JsonValueKind.String && type.IsValueType && type.Namespace == "UnityEngine") return Prefab.ParseValue(e.GetString(), type);
+            if (e.ValueKind == JsonValueKind.Object && (type.IsValueType || Serial.Serializable(type)))
+            {
+                var target = existing ?? Activator.CreateInstance(type, true);
+                if (type.IsValueType && type.Namespace == "UnityEngine")
+                {
+                    foreach (var p in e.EnumerateObject())
+                    {
+                        var f = type.GetField(p.Name);
+                        if (f != null) f.SetValue(target, Convert(p.Value, f.FieldType, f.GetValue(target), depth + 1));
+                    }
+                }
+                else Fill(target, e, depth);
+                return target;
+            }
+            return existing;
+        }
+    }
+}

@@ -1,0 +1,276 @@
+// Stand-in for UnityEngine statics (Time, Debug, Screen, Application, PlayerPrefs, Random, LayerMask) and attributes, for running the scripts headless.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Text.Json;
+
+namespace UnityEngine
+{
+    public static class Time
+    {
+        internal static double timeD, fixedTimeD, unscaledD, realD;
+        internal static bool inFixed;
+        static float dt, udt, scale = 1f;
+        public static float deltaTime => inFixed ? fixedDeltaTime : dt;
+        public static float unscaledDeltaTime => udt;
+        public static float smoothDeltaTime => dt;
+        public static float timeScale { get => scale; set => scale = Math.Max(0f, value); }
+        public static float time => inFixed ? (float)fixedTimeD : (float)timeD;
+        public static float fixedTime => (float)fixedTimeD;
+        public static float unscaledTime => (float)unscaledD;
+        public static float realtimeSinceStartup => (float)realD;
+        public static float timeSinceLevelLoad => (float)(timeD - SceneManagement.SceneManager.loadTime);
+        public static float fixedDeltaTime { get; set; } = 0.02f;
+        public static float fixedUnscaledDeltaTime => fixedDeltaTime;
+        public static float maximumDeltaTime { get; set; } = 1f / 3f;
+        public static int frameCount { get; private set; }
+
+        internal static void BeginFrame(float d)
+        {
+            frameCount++;
+            udt = d; dt = d * scale;
+            timeD += dt; unscaledD += d; realD += d;
+        }
+        internal static void Reset()
+        {
+            timeD = fixedTimeD = unscaledD = realD = 0; dt = udt = 0; scale = 1f; inFixed = false;
+            fixedDeltaTime = 0.02f; frameCount = 0;
+        }
+    }
+
+    public static class Debug
+    {
+        static bool On => Environment.GetEnvironmentVariable("GAME_LOG") == "1";
+        static void Out(string prefix, object m) { if (On) Console.WriteLine(prefix + (m ?? "Null")); }
+        public static bool isDebugBuild => true;
+        public static void Log(object message) => Out("", message);
+        public static void Log(object message, Object context) => Out("", message);
+        public static void LogWarning(object message) => Out("Warning: ", message);
+        public static void LogWarning(object message, Object context) => Out("Warning: ", message);
+        public static void LogError(object message) => Out("Error: ", message);
+        public static void LogError(object message, Object context) => Out("Error: ", message);
+        public static void LogFormat(string format, params object[] args) => Out("", string.Format(format, args));
+        public static void LogWarningFormat(string format, params object[] args) => Out("Warning: ", string.Format(format, args));
+        public static void LogErrorFormat(string format, params object[] args) => Out("Error: ", string.Format(format, args));
+        public static void LogException(Exception e) => Out("Exception: ", e);
+        public static void LogException(Exception e, Object context) => Out("Exception: ", e);
+        public static void DrawLine(Vector3 a, Vector3 b, Color? c = null, float duration = 0, bool depthTest = true) { }
+        public static void DrawRay(Vector3 a, Vector3 dir, Color? c = null, float duration = 0, bool depthTest = true) { }
+        public static void Assert(bool condition) { if (!condition) Out("Assertion failed", ""); }
+        public static void Assert(bool condition, object message) { if (!condition) Out("Assertion failed: ", message); }
+        public static void Break() { }
+    }
+
+    public struct Resolution
+    {
+        public int width, height, refreshRate;
+        public override string ToString() => width + " x " + height + " @ " + refreshRate + "Hz";
+    }
+
+    public static class SleepTimeout
+    {
+        public const int NeverSleep = -1;
+        public const int SystemSetting = -2;
+    }
+
+    public static class Screen
+    {
+        public static int width => 1280;
+        public static int height => 720;
+        public static float dpi => 160f;
+        public static Resolution currentResolution => new Resolution { width = width, height = height, refreshRate = 60 };
+        public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
+        public static bool fullScreen { get; set; } = true;
+    }
+
+    public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16 }
+
+    public static class Application
+    {
+        public static string lastURL;
+        public static bool quitRequested;
+        public static string persistentDataPath
+        {
+            get
+            {
+                var env = Environment.GetEnvironmentVariable("GAME_DATA_DIR");
+                var p = string.IsNullOrEmpty(env) ? Path.Combine(Path.GetTempPath(), "archery-game-data") : env;
+                Directory.CreateDirectory(p);
+                return p;
+            }
+        }
+        public static string dataPath => AppContext.BaseDirectory;
+        public static string streamingAssetsPath => Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
+        public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
+        public static bool isEditor => false;
+        public static bool isPlaying => true;
+        public static bool isMobilePlatform => false;
+        public static string version => "1.0";
+        public static string productName => "Archery";
+        public static string identifier => "com.archery.game";
+        public static int targetFrameRate { get; set; } = -1;
+        public static bool runInBackground { get; set; }
+        public static void OpenURL(string url) { lastURL = url; Console.WriteLine("open url " + url); }
+        public static void Quit() { quitRequested = true; }
+        public static void Quit(int exitCode) => Quit();
+    }
+
+    public static class PlayerPrefs
+    {
+        static Dictionary<string, int> ints;
+        static Dictionary<string, float> floats;
+        static Dictionary<string, string> strings;
+        static string loadedFrom;
+
+        static string FilePath => Path.Combine(Application.persistentDataPath, "playerprefs.json");
+        internal static void Unload() { ints = null; loadedFrom = null; }
+
+        static void Ensure()
+        {
+            var path = FilePath;
+            if (ints != null && loadedFrom == path) return;
+            loadedFrom = path;
+            ints = new Dictionary<string, int>(); floats = new Dictionary<string, float>(); strings = new Dictionary<string, string>();
+            if (!File.Exists(path)) return;
+            try
+            {
+                using var doc = JsonDocument.Parse(File.ReadAllText(path));
+                var r = doc.RootElement;
+                if (r.TryGetProperty("ints", out var i)) foreach (var p in i.EnumerateObject()) ints[p.Name] = p.Value.GetInt32();
+                if (r.TryGetProperty("floats", out var f)) foreach (var p in f.EnumerateObject()) floats[p.Name] = p.Value.GetSingle();
+                if (r.TryGetProperty("strings", out var s)) foreach (var p in s.EnumerateObject()) strings[p.Name] = p.Value.GetString();
+            }
+            catch (Exception e) { Debug.LogWarning("PlayerPrefs: cannot read " + path + ": " + e.Message); }
+        }
+
+        static void Clear(string key) { ints.Remove(key); floats.Remove(key); strings.Remove(key); }
+
+        public static void SetInt(string key, int value) { Ensure(); Clear(key); ints[key] = value; Save(); }
+        public static void SetFloat(string key, float value) { Ensure(); Clear(key); floats[key] = value; Save(); }
+        public static void SetString(string key, string value) { Ensure(); Clear(key); strings[key] = value ?? ""; Save(); }
+        public static int GetInt(string key) => GetInt(key, 0);
+        public static int GetInt(string key, int defaultValue) { Ensure(); return ints.TryGetValue(key, out var v) ? v : defaultValue; }
+        public static float GetFloat(string key) => GetFloat(key, 0f);
+        public static float GetFloat(string key, float defaultValue) { Ensure(); return floats.TryGetValue(key, out var v) ? v : defaultValue; }
+        public static string GetString(string key) => GetString(key, "");
+        public static string GetString(string key, string defaultValue) { Ensure(); return strings.TryGetValue(key, out var v) ? v : defaultValue; }
+        public static bool HasKey(string key) { Ensure(); return ints.ContainsKey(key) || floats.ContainsKey(key) || strings.ContainsKey(key); }
+        public static void DeleteKey(string key) { Ensure(); Clear(key); Save(); }
+        public static void DeleteAll() { Ensure(); ints.Clear(); floats.Clear(); strings.Clear(); Save(); }
+        public static void Save()
+        {
+            Ensure();
+            var json = JsonSerializer.Serialize(new Dictionary<string, object> { ["ints"] = ints, ["floats"] = floats, ["strings"] = strings }, new JsonSerializerOptions { WriteIndented = true });
+            File.WriteAllText(FilePath, json);
+        }
+    }
+
+    public static class Random
+    {
+        static System.Random rng = new System.Random();
+        public static void InitState(int seed) { rng = new System.Random(seed); }
+        public static int seed { set => InitState(value); }
+        static float Unit() => (float)Math.Min(1.0, rng.Next() / (double)(int.MaxValue - 1));
+        public static float value => Unit();
+        // float: max inclusive; int: max exclusive; reversed ranges give (max, min] like Unity.
+        public static float Range(float min, float max) => min + (max - min) * Unit();
+        public static int Range(int min, int max) => min < max ? min + rng.Next(max - min) : min > max ? min - rng.Next(min - max) : min;
+        public static Vector2 insideUnitCircle { get { double a = rng.NextDouble() * Math.PI * 2, r = Math.Sqrt(rng.NextDouble()); return new Vector2((float)(Math.Cos(a) * r), (float)(Math.Sin(a) * r)); } }
+        public static Vector3 onUnitSphere { get { Vector3 v; do v = new Vector3(Range(-1f, 1f), Range(-1f, 1f), Range(-1f, 1f)); while (v.sqrMagnitude > 1 || v.sqrMagnitude < 1e-4f); return v.normalized; } }
+        public static Vector3 insideUnitSphere => onUnitSphere * (float)Math.Pow(rng.NextDouble(), 1 / 3.0);
+        public static Quaternion rotation => Quaternion.Euler(Range(0f, 360f), Range(0f, 360f), Range(0f, 360f));
+    }
+
+    public struct LayerMask
+    {
+        int mask;
+        public int value { get => mask; set => mask = value; }
+        public static implicit operator int(LayerMask m) => m.mask;
+        public static implicit operator LayerMask(int i) => new LayerMask { mask = i };
+
+        static Dictionary<int, string> layers;
+        static string loadedFrom;
+        static Dictionary<int, string> Layers
+        {
+            get
+            {
+                string file = Path.Combine(Resources.Root, "Layers.txt");
+                if (layers != null && loadedFrom == file) return layers;
+                loadedFrom = file;
+                layers = new Dictionary<int, string> { [0] = "Default", [1] = "TransparentFX", [2] = "Ignore Raycast", [4] = "Water", [5] = "UI" };
+                if (File.Exists(file))
+                    foreach (var line in File.ReadAllLines(file))
+                    {
+                        var t = line.Trim();
+                        if (t.Length == 0 || t.StartsWith("#")) continue;
+                        int sp = t.IndexOfAny(new[] { ' ', '\t' });
+                        if (sp > 0 && int.TryParse(t.Substring(0, sp), NumberStyles.Integer, CultureInfo.InvariantCulture, out int n) && n >= 0 && n < 32)
+                            layers[n] = t.Substring(sp + 1).Trim();
+                    }
+                return layers;
+            }
+        }
+        public static int NameToLayer(string layerName)
+        {
+            foreach (var kv in Layers) if (kv.Value == layerName) return kv.Key;
+            return -1;
+        }
+        public static string LayerToName(int layer) => Layers.TryGetValue(layer, out var n) ? n : "";
+        public static int GetMask(params string[] layerNames)
+        {
+            int m = 0;
+            foreach (var n in layerNames) { int l = NameToLayer(n); if (l >= 0) m |= 1 << l; }
+            return m;
+        }
+    }
+
+    [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
+    [AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
+    [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeReference : Attribute { }
+    [AttributeUsage(AttributeTargets.Field, Inherited = true, AllowMultiple = false)]
+    public abstract class PropertyAttribute : Attribute { public int order { get; set; } protected PropertyAttribute() { } }
+    public class HeaderAttribute : PropertyAttribute { public readonly string header; public HeaderAttribute(string header) { this.header = header; } }
+    [AttributeUsage(AttributeTargets.Field, Inherited = true, AllowMultiple = true)]
+    public class SpaceAttribute : PropertyAttribute { public readonly float height; public SpaceAttribute() { height = 8; } public SpaceAttribute(float height) { this.height = height; } }
+    public sealed class RangeAttribute : PropertyAttribute { public readonly float min, max; public RangeAttribute(float min, float max) { this.min = min; this.max = max; } }
+    public class TooltipAttribute : PropertyAttribute { public readonly string tooltip; public TooltipAttribute(string tooltip) { this.tooltip = tooltip; } }
+    public sealed class TextAreaAttribute : PropertyAttribute { public readonly int minLines, maxLines; public TextAreaAttribute() { minLines = 3; maxLines = 3; } public TextAreaAttribute(int minLines, int maxLines) { this.minLines = minLines; this.maxLines = maxLines; } }
+    public sealed class MultilineAttribute : PropertyAttribute { public readonly int lines; public MultilineAttribute() { lines = 3; } public MultilineAttribute(int lines) { this.lines = lines; } }
+    [AttributeUsage(AttributeTargets.Class, AllowMultiple = true, Inherited = true)]
+    public sealed class RequireComponent : Attribute
+    {
+        public Type m_Type0, m_Type1, m_Type2;
+        public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
+        public RequireComponent(Type requiredComponent, Type requiredComponent2) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; }
+        public RequireComponent(Type requiredComponent, Type requiredComponent2, Type requiredComponent3) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; m_Type2 = requiredComponent3; }
+    }
+    [AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
+    [AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteAlways : Attribute { }
+    [AttributeUsage(AttributeTargets.Class)] public sealed class DisallowMultipleComponent : Attribute { }
+    [AttributeUsage(AttributeTargets.Class)] public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } public AddComponentMenu(string menuName, int order) { } }
+    [AttributeUsage(AttributeTargets.Class)] public sealed class CreateAssetMenuAttribute : Attribute { public string menuName { get; set; } public string fileName { get; set; } public int order { get; set; } }
+    [AttributeUsage(AttributeTargets.Method)] public sealed class ContextMenu : Attribute { public ContextMenu(string itemName) { } }
+}
+
+namespace UnityEngine.Assertions
+{
+    // Stand-in for UnityEngine.Assertions.Assert (placeholder; the scripts only import the namespace).
+    public static class Assert
+    {
+        public static void IsTrue(bool condition, string message = null) { if (!condition) throw new Exception("Assertion failed. " + message); }
+        public static void IsNotNull(object value, string message = null) { if (value == null || value is UnityEngine.Object o && o == null) throw new Exception("Assertion failed. " + message); }
+    }
+}
+
+namespace UnityEditor
+{
+    // Stand-in for UnityEditor (placeholder; used only under UNITY_EDITOR, which is not defined here).
+    public static class EditorApplication { public static bool isPlaying => true; }
+}
+
+namespace UnityEditor.Callbacks
+{
+    // Stand-in for UnityEditor.Callbacks (placeholder).
+    [AttributeUsage(AttributeTargets.Method)] public sealed class DidReloadScripts : Attribute { }
+}

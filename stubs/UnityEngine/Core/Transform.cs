@@ -1,0 +1,222 @@
+// Stand-in for UnityEngine.Transform and RectTransform (Unity engine), for running the scripts headless.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public enum Space { World = 0, Self = 1 }
+
+    public class Transform : Component, IEnumerable
+    {
+        [NonSerialized] internal Transform parentRef;
+        [NonSerialized] internal readonly List<Transform> children = new List<Transform>();
+        [NonSerialized] internal Vector3 lpos;
+        [NonSerialized] internal Quaternion lrot = Quaternion.identity;
+        [NonSerialized] internal Vector3 lscale = Vector3.one;
+
+        internal Transform() { }
+
+        internal virtual void CopyLocal(Transform o) { lpos = o.lpos; lrot = o.lrot; lscale = o.lscale; }
+
+        public Vector3 localPosition { get => lpos; set => lpos = value; }
+        public Quaternion localRotation { get => lrot; set => lrot = value.normalized; }
+        public Vector3 localScale { get => lscale; set => lscale = value; }
+        public Vector3 localEulerAngles { get => lrot.eulerAngles; set => lrot = Quaternion.Euler(value); }
+
+        public Vector3 position
+        {
+            get => parentRef != null ? parentRef.TransformPoint(lpos) : lpos;
+            set => lpos = parentRef != null ? parentRef.InverseTransformPoint(value) : value;
+        }
+        public Quaternion rotation
+        {
+            get => parentRef != null ? parentRef.rotation * lrot : lrot;
+            set => lrot = (parentRef != null ? Quaternion.Inverse(parentRef.rotation) * value : value).normalized;
+        }
+        public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
+        public Vector3 lossyScale => parentRef != null ? Vector3.Scale(parentRef.lossyScale, lscale) : lscale;
+        public Vector3 right { get => rotation * Vector3.right; set => rotation = Quaternion.FromToRotation(Vector3.right, value); }
+        public Vector3 up { get => rotation * Vector3.up; set => rotation = Quaternion.FromToRotation(Vector3.up, value); }
+        public Vector3 forward { get => rotation * Vector3.forward; set => rotation = Quaternion.LookRotation(value); }
+
+        public Matrix4x4 localToWorldMatrix
+        {
+            get
+            {
+                var m = Matrix4x4.TRS(lpos, lrot, lscale);
+                return parentRef != null ? parentRef.localToWorldMatrix * m : m;
+            }
+        }
+
+        public Vector3 TransformPoint(Vector3 p)
+        {
+            var r = lpos + lrot * Vector3.Scale(lscale, p);
+            return parentRef != null ? parentRef.TransformPoint(r) : r;
+        }
+        public Vector3 InverseTransformPoint(Vector3 p)
+        {
+            if (parentRef != null) p = parentRef.InverseTransformPoint(p);
+            var v = Quaternion.Inverse(lrot) * (p - lpos);
+            return new Vector3(Div(v.x, lscale.x), Div(v.y, lscale.y), Div(v.z, lscale.z));
+        }
+        static float Div(float a, float b) => b == 0 ? 0 : a / b;
+        public Vector3 TransformDirection(Vector3 d) => rotation * d;
+        public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
+        public Vector3 TransformVector(Vector3 v) => TransformPoint(v) - TransformPoint(Vector3.zero);
+
+        public void Translate(Vector3 t) => Translate(t, Space.Self);
+        public void Translate(Vector3 t, Space relativeTo)
+        {
+            if (relativeTo == Space.World) position += t;
+            else position += TransformDirection(t);
+        }
+        public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z), Space.Self);
+        public void Translate(float x, float y, float z, Space relativeTo) => Translate(new Vector3(x, y, z), relativeTo);
+        public void Rotate(Vector3 euler, Space relativeTo = Space.Self)
+        {
+            var q = Quaternion.Euler(euler);
+            if (relativeTo == Space.Self) localRotation = lrot * q;
+            else rotation = q * rotation;
+        }
+        public void Rotate(float x, float y, float z, Space relativeTo = Space.Self) => Rotate(new Vector3(x, y, z), relativeTo);
+        public void Rotate(Vector3 axis, float angle, Space relativeTo = Space.Self)
+        {
+            var q = Quaternion.AngleAxis(angle, relativeTo == Space.Self ? TransformDirection(axis) : axis);
+            rotation = q * rotation;
+        }
+        public void LookAt(Vector3 worldPosition) => rotation = Quaternion.LookRotation(worldPosition - position);
+        public void LookAt(Transform target) => LookAt(target.position);
+
+        public Transform parent { get => parentRef; set => SetParent(value, true); }
+        public Transform root { get { var t = this; while (t.parentRef != null) t = t.parentRef; return t; } }
+        public int childCount => children.Count;
+        public Transform GetChild(int index) => children[index];
+        public void SetParent(Transform p) => SetParent(p, true);
+        public void SetParent(Transform p, bool worldPositionStays)
+        {
+            if (ReferenceEquals(p, parentRef)) return;
+            for (var a = p; a != null; a = a.parentRef) if (ReferenceEquals(a, this)) return;
+            Vector3 wp = position, ws = lossyScale; Quaternion wr = rotation;
+            if (parentRef != null) PlayerLoop.RemoveRef(parentRef.children, this);
+            parentRef = p;
+            p?.children.Add(this);
+            if (worldPositionStays)
+            {
+                position = wp; rotation = wr;
+                var ps = p != null ? p.lossyScale : Vector3.one;
+                lscale = new Vector3(Div(ws.x, ps.x), Div(ws.y, ps.y), Div(ws.z, ps.z));
+            }
+            if (p != null && go.dontDestroy) go.dontDestroy = false;
+            PlayerLoop.SyncTree(this);
+        }
+        public void SetPositionAndRotation(Vector3 p, Quaternion r) { position = p; rotation = r; }
+        public int GetSiblingIndex() => parentRef != null ? parentRef.children.FindIndex(x => ReferenceEquals(x, this)) : 0;
+        public void SetSiblingIndex(int i)
+        {
+            if (parentRef == null) return;
+            var l = parentRef.children; PlayerLoop.RemoveRef(l, this); l.Insert(Math.Max(0, Math.Min(i, l.Count)), this);
+        }
+        public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
+        public void SetAsFirstSibling() => SetSiblingIndex(0);
+        public bool IsChildOf(Transform p) { for (var t = this; t != null; t = t.parentRef) if (ReferenceEquals(t, p)) return true; return false; }
+        public void DetachChildren() { foreach (var c in children.ToArray()) c.SetParent(null, true); }
+
+        public Transform Find(string n)
+        {
+            if (n == null) throw new ArgumentNullException(nameof(n));
+            var t = this;
+            foreach (var part in n.Split('/'))
+            {
+                if (part.Length == 0) continue;
+                Transform hit = null;
+                foreach (var c in t.children) if (!c.destroyed && c.go.name == part) { hit = c; break; }
+                if (hit == null) return null;
+                t = hit;
+            }
+            return t;
+        }
+        public Transform FindChild(string n) => Find(n);
+
+        public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
+    }
+
+    public class RectTransform : Transform
+    {
+        [NonSerialized] internal Vector2 aMin = new Vector2(0.5f, 0.5f), aMax = new Vector2(0.5f, 0.5f), pivotV = new Vector2(0.5f, 0.5f), size = new Vector2(100, 100);
+
+        internal override void CopyLocal(Transform o)
+        {
+            base.CopyLocal(o);
+            if (o is RectTransform r) { aMin = r.aMin; aMax = r.aMax; pivotV = r.pivotV; size = r.size; }
+        }
+
+        Rect ParentRect => parentRef is RectTransform p ? p.rect : new Rect(0, 0, 0, 0);
+        Vector2 AnchorRef
+        {
+            get
+            {
+                var pr = ParentRect;
+                return new Vector2(pr.x + pr.width * Mathf.LerpUnclamped(aMin.x, aMax.x, pivotV.x), pr.y + pr.height * Mathf.LerpUnclamped(aMin.y, aMax.y, pivotV.y));
+            }
+        }
+        public Vector2 anchoredPosition
+        {
+            get { var r = AnchorRef; return new Vector2(lpos.x - r.x, lpos.y - r.y); }
+            set { var r = AnchorRef; lpos = new Vector3(value.x + r.x, value.y + r.y, lpos.z); }
+        }
+        public Vector3 anchoredPosition3D
+        {
+            get { var a = anchoredPosition; return new Vector3(a.x, a.y, lpos.z); }
+            set { anchoredPosition = value; lpos.z = value.z; }
+        }
+        public Vector2 anchorMin { get => aMin; set { var a = anchoredPosition; aMin = value; anchoredPosition = a; } }
+        public Vector2 anchorMax { get => aMax; set { var a = anchoredPosition; aMax = value; anchoredPosition = a; } }
+        public Vector2 pivot { get => pivotV; set { var a = anchoredPosition; pivotV = value; anchoredPosition = a; } }
+        public Vector2 sizeDelta { get => size; set => size = value; }
+        public Rect rect
+        {
+            get
+            {
+                var pr = ParentRect;
+                var s = new Vector2(pr.width * (aMax.x - aMin.x) + size.x, pr.height * (aMax.y - aMin.y) + size.y);
+                return new Rect(-pivotV.x * s.x, -pivotV.y * s.y, s.x, s.y);
+            }
+        }
+        public Vector2 offsetMin
+        {
+            get => anchoredPosition - Vector2.Scale(size, pivotV);
+            set
+            {
+                var d = value - offsetMin;
+                size -= d;
+                anchoredPosition += Vector2.Scale(d, Vector2.one - pivotV);
+            }
+        }
+        public Vector2 offsetMax
+        {
+            get => anchoredPosition + Vector2.Scale(size, Vector2.one - pivotV);
+            set
+            {
+                var d = value - offsetMax;
+                size += d;
+                anchoredPosition += Vector2.Scale(d, pivotV);
+            }
+        }
+        public void SetSizeWithCurrentAnchors(RectTransform.Axis axis, float s)
+        {
+            var pr = ParentRect;
+            if (axis == Axis.Horizontal) size.x = s - pr.width * (aMax.x - aMin.x);
+            else size.y = s - pr.height * (aMax.y - aMin.y);
+        }
+        public enum Axis { Horizontal = 0, Vertical = 1 }
+        public void GetWorldCorners(Vector3[] corners)
+        {
+            var r = rect;
+            corners[0] = TransformPoint(new Vector3(r.xMin, r.yMin));
+            corners[1] = TransformPoint(new Vector3(r.xMin, r.yMax));
+            corners[2] = TransformPoint(new Vector3(r.xMax, r.yMax));
+            corners[3] = TransformPoint(new Vector3(r.xMax, r.yMin));
+        }
+    }
+}

@@ -44,16 +44,15 @@ public class Driver
         return path;
     }
 
+    // A path's tail is enough; "(Clone)" may be left out; "#n" picks the n-th of several matches.
     public static GameObject FindPath(string path)
     {
-        GameObject best = null;
-        foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>())
-        {
-            string full = PathOf(t);
-            if ((full == path || full.EndsWith("/" + path)) && (best == null || full.Length < PathOf(best.transform).Length))
-                best = t.gameObject;
-        }
-        return best;
+        int n = 1, hash = path.LastIndexOf('#');
+        if (hash > 0) { n = int.Parse(path.Substring(hash + 1)); path = path.Substring(0, hash); }
+        List<Transform> found = UnityEngine.Object.FindObjectsOfType<Transform>()
+            .Where(t => ("/" + PathOf(t).Replace("(Clone)", "")).EndsWith("/" + path.Replace("(Clone)", "")))
+            .OrderBy(t => PathOf(t).Length).ThenBy(t => t.GetSiblingIndex()).ToList();
+        return found.Count >= n ? found[n - 1].gameObject : null;
     }
 
     static float F(string s) => float.Parse(s, CultureInfo.InvariantCulture);
@@ -134,12 +133,15 @@ public class Driver
         Wait(1);
     }
 
+    // A view hides itself by scaling to 0; what is hidden so is not on screen.
+    static bool Shown(Component c) => c.transform.lossyScale.x != 0;
+
     public void Screen()
     {
         output.WriteLine("-- screen (" + SceneManager.ActiveSceneName + ", " + Time.time.ToString("0.00", CultureInfo.InvariantCulture) + " s)");
-        foreach (Text text in UnityEngine.Object.FindObjectsOfType<Text>().OrderBy(t => PathOf(t.transform)))
+        foreach (Text text in UnityEngine.Object.FindObjectsOfType<Text>().Where(Shown).OrderBy(t => PathOf(t.transform)))
             output.WriteLine("text " + PathOf(text.transform) + ": " + text.text);
-        foreach (Button b in UnityEngine.Object.FindObjectsOfType<Button>().OrderBy(t => PathOf(t.transform)))
+        foreach (Button b in UnityEngine.Object.FindObjectsOfType<Button>().Where(Shown).OrderBy(t => PathOf(t.transform)))
             output.WriteLine("button " + PathOf(b.transform) + (b.interactable && b.enabled ? "" : " (disabled)"));
         foreach (Character c in UnityEngine.Object.FindObjectsOfType<Character>())
         {

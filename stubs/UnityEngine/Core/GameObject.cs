@@ -19,10 +19,6 @@ namespace UnityEngine
 
         public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, true) { }
-        public GameObject(string name, params Type[] components) : this(name)
-        {
-            foreach (var t in components) AddComponent(t);
-        }
         internal GameObject(string name, bool live)
         {
             objName = name ?? "";
@@ -43,7 +39,6 @@ namespace UnityEngine
         public Transform transform => transformRef;
         public GameObject gameObject => this;
         public int layer { get => layerValue; set => layerValue = value; }
-        public string tag { get; set; } = "Untagged";
         public bool activeSelf => activeSelfFlag;
         public bool activeInHierarchy
         {
@@ -54,7 +49,6 @@ namespace UnityEngine
                 return true;
             }
         }
-        public bool isStatic { get; set; }
 
         public void SetActive(bool value)
         {
@@ -106,8 +100,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() { foreach (var c in components) if (c is T t && !c.destroyed) return t; return default; }
         public Component GetComponent(Type type) { foreach (var c in components) if (type.IsInstanceOfType(c) && !c.destroyed) return c; return null; }
-        public Component GetComponent(string type) { foreach (var c in components) if (c.GetType().Name == type && !c.destroyed) return c; return null; }
-        public bool TryGetComponent<T>(out T component) { component = GetComponent<T>(); return component != null; }
         public T[] GetComponents<T>() { var l = new List<T>(); foreach (var c in components) if (c is T t && !c.destroyed) l.Add(t); return l.ToArray(); }
         public Component[] GetComponents(Type type) { var l = new List<Component>(); foreach (var c in components) if (type.IsInstanceOfType(c) && !c.destroyed) l.Add(c); return l.ToArray(); }
 
@@ -162,13 +154,6 @@ namespace UnityEngine
                 if (t.go.activeInHierarchy) { var c = t.go.GetComponent(type); if (c != null) return c; }
             return null;
         }
-        public T[] GetComponentsInParent<T>(bool includeInactive = false)
-        {
-            var l = new List<T>();
-            for (var t = transformRef; t != null; t = t.parentRef)
-                if (includeInactive || t.go.activeInHierarchy) l.AddRange(t.go.GetComponents<T>());
-            return l.ToArray();
-        }
 
         public void SendMessage(string methodName) => SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
         public void SendMessage(string methodName, object value) => SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
@@ -183,30 +168,7 @@ namespace UnityEngine
             if (!any && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
-        public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            foreach (var t in transformRef.children.ToArray()) t.go.BroadcastMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
-            SendMessage(methodName, value, options);
-        }
 
-        public bool CompareTag(string t) => tag == t;
-        public static GameObject Find(string name)
-        {
-            foreach (var go in allLive.ToArray())
-            {
-                if (go.destroyed || !go.activeInHierarchy) continue;
-                if (name.Contains("/"))
-                {
-                    if (go.transformRef.parentRef == null && name.TrimStart('/').StartsWith(go.name + "/"))
-                    {
-                        var t = go.transformRef.Find(name.TrimStart('/').Substring(go.name.Length + 1));
-                        if (t != null && t.go.activeInHierarchy) return t.go;
-                    }
-                }
-                else if (go.name == name) return go;
-            }
-            return null;
-        }
     }
 
     public class MissingReferenceException : Exception { public MissingReferenceException(string m) : base(m) { } }

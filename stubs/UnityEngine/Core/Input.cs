@@ -19,13 +19,11 @@ namespace UnityEngine
 
     public enum KeyCode
     {
-        None = 0, Backspace = 8, Tab = 9, Clear = 12, Return = 13, Pause = 19, Escape = 27, Space = 32,
+        None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
         Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
         A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-        Delete = 127, KeypadEnter = 271, UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276,
-        F1 = 282, F2, F3, F4, F5, F6, F7, F8, F9, F10, F11, F12,
-        RightShift = 303, LeftShift = 304, RightControl = 305, LeftControl = 306, RightAlt = 307, LeftAlt = 308,
-        Mouse0 = 323, Mouse1 = 324, Mouse2 = 325, Menu = 319
+        Delete = 127, UpArrow = 273, DownArrow = 274, RightArrow = 275, LeftArrow = 276,
+        Mouse0 = 323, Mouse1 = 324, Mouse2 = 325
     }
 
     public static class Input
@@ -37,26 +35,16 @@ namespace UnityEngine
         static Vector2 lastTouch;
         static bool fingerDown, touchedThisFrame;
 
-        public static bool multiTouchEnabled { get; set; } = true;
         public static bool simulateMouseWithTouches { get; set; } = true;
-        public static bool touchSupported => true;
         public static Vector3 mousePosition => mouse;
         public static int touchCount => touchList.Count;
         public static Touch GetTouch(int index) => touchList[index];
-        public static Touch[] touches => touchList.ToArray();
         public static bool GetKey(KeyCode key) => held.Contains(key);
         public static bool GetKeyDown(KeyCode key) => down.Contains(key);
         public static bool GetKeyUp(KeyCode key) => up.Contains(key);
-        public static bool anyKey => held.Count > 0 || mHeld[0] || mHeld[1] || mHeld[2];
-        public static bool anyKeyDown => down.Count > 0 || mDown[0] || mDown[1] || mDown[2];
         public static bool GetMouseButton(int button) => button >= 0 && button < 3 && mHeld[button];
         public static bool GetMouseButtonDown(int button) => button >= 0 && button < 3 && mDown[button];
         public static bool GetMouseButtonUp(int button) => button >= 0 && button < 3 && mUp[button];
-        public static float GetAxis(string axisName) => 0f;
-        public static float GetAxisRaw(string axisName) => 0f;
-        public static bool GetButton(string buttonName) => false;
-        public static bool GetButtonDown(string buttonName) => false;
-        public static bool GetButtonUp(string buttonName) => false;
 
         internal static void BeginFrame()
         {

@@ -47,7 +47,6 @@ namespace UnityEngine
         public Texture2D texture { get; internal set; }
         public Rect rect { get; internal set; } = new Rect(0, 0, 1, 1);
         public Vector2 pivot { get; internal set; } = new Vector2(0.5f, 0.5f);
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { texture = texture, rect = rect, pivot = pivot, name = texture?.name ?? "" };
     }
     public class Font : Object { }
     public class Material : Object
@@ -154,19 +153,6 @@ namespace UnityEngine
         }
         static Type[] SafeTypes(System.Reflection.Assembly a) { try { return a.GetTypes(); } catch { return Type.EmptyTypes; } }
 
-        public static T[] LoadAll<T>(string path) where T : Object
-        {
-            var l = new List<T>();
-            string dir = Path.Combine(Root, path.Trim('/'));
-            if (Directory.Exists(dir))
-                foreach (var f in Directory.GetFiles(dir))
-                {
-                    var o = Load<T>(path.Trim('/') + "/" + Path.GetFileNameWithoutExtension(f));
-                    if (o != null && !l.Contains(o)) l.Add(o);
-                }
-            return l.ToArray();
-        }
-        public static void UnloadAsset(Object o) { }
     }
 
     // Fills serialized fields from JSON like JsonUtility.FromJsonOverwrite (enums by name or number).

@@ -14,16 +14,10 @@ namespace UnityEngine
         static float dt, udt, scale = 1f;
         public static float deltaTime => inFixed ? fixedDeltaTime : dt;
         public static float unscaledDeltaTime => udt;
-        public static float smoothDeltaTime => dt;
         public static float timeScale { get => scale; set => scale = Math.Max(0f, value); }
         public static float time => inFixed ? (float)fixedTimeD : (float)timeD;
-        public static float fixedTime => (float)fixedTimeD;
-        public static float unscaledTime => (float)unscaledD;
         public static float realtimeSinceStartup => (float)realD;
-        public static float timeSinceLevelLoad => (float)(timeD - SceneManagement.SceneManager.loadTime);
         public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float fixedUnscaledDeltaTime => fixedDeltaTime;
-        public static float maximumDeltaTime { get; set; } = 1f / 3f;
         public static int frameCount { get; private set; }
 
         internal static void BeginFrame(float d)
@@ -43,23 +37,14 @@ namespace UnityEngine
     {
         static bool On => Environment.GetEnvironmentVariable("GAME_LOG") == "1";
         static void Out(string prefix, object m) { if (On) Console.WriteLine(prefix + (m ?? "Null")); }
-        public static bool isDebugBuild => true;
         public static void Log(object message) => Out("", message);
         public static void Log(object message, Object context) => Out("", message);
         public static void LogWarning(object message) => Out("Warning: ", message);
         public static void LogWarning(object message, Object context) => Out("Warning: ", message);
         public static void LogError(object message) => Out("Error: ", message);
         public static void LogError(object message, Object context) => Out("Error: ", message);
-        public static void LogFormat(string format, params object[] args) => Out("", string.Format(format, args));
-        public static void LogWarningFormat(string format, params object[] args) => Out("Warning: ", string.Format(format, args));
-        public static void LogErrorFormat(string format, params object[] args) => Out("Error: ", string.Format(format, args));
         public static void LogException(Exception e) => Out("Exception: ", e);
         public static void LogException(Exception e, Object context) => Out("Exception: ", e);
-        public static void DrawLine(Vector3 a, Vector3 b, Color? c = null, float duration = 0, bool depthTest = true) { }
-        public static void DrawRay(Vector3 a, Vector3 dir, Color? c = null, float duration = 0, bool depthTest = true) { }
-        public static void Assert(bool condition) { if (!condition) Out("Assertion failed", ""); }
-        public static void Assert(bool condition, object message) { if (!condition) Out("Assertion failed: ", message); }
-        public static void Break() { }
     }
 
     public struct Resolution
@@ -78,13 +63,9 @@ namespace UnityEngine
     {
         public static int width => 1280;
         public static int height => 720;
-        public static float dpi => 160f;
         public static Resolution currentResolution => new Resolution { width = width, height = height, refreshRate = 60 };
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
-        public static bool fullScreen { get; set; } = true;
     }
-
-    public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16 }
 
     public static class Application
     {
@@ -100,20 +81,8 @@ namespace UnityEngine
                 return p;
             }
         }
-        public static string dataPath => AppContext.BaseDirectory;
-        public static string streamingAssetsPath => Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
-        public static RuntimePlatform platform => RuntimePlatform.LinuxPlayer;
-        public static bool isEditor => false;
-        public static bool isPlaying => true;
-        public static bool isMobilePlatform => false;
-        public static string version => "1.0";
-        public static string productName => "Archery";
-        public static string identifier => "com.archery.game";
-        public static int targetFrameRate { get; set; } = -1;
-        public static bool runInBackground { get; set; }
         public static void OpenURL(string url) { lastURL = url; Console.WriteLine("open url " + url); }
         public static void Quit() { quitRequested = true; }
-        public static void Quit(int exitCode) => Quit();
     }
 
     public static class PlayerPrefs
@@ -170,16 +139,11 @@ namespace UnityEngine
     {
         static System.Random rng = new System.Random();
         public static void InitState(int seed) { rng = new System.Random(seed); }
-        public static int seed { set => InitState(value); }
         static float Unit() => (float)Math.Min(1.0, rng.Next() / (double)(int.MaxValue - 1));
         public static float value => Unit();
         // float: max inclusive; int: max exclusive; reversed ranges give (max, min] like Unity.
         public static float Range(float min, float max) => min + (max - min) * Unit();
         public static int Range(int min, int max) => min < max ? min + rng.Next(max - min) : min > max ? min - rng.Next(min - max) : min;
-        public static Vector2 insideUnitCircle { get { double a = rng.NextDouble() * Math.PI * 2, r = Math.Sqrt(rng.NextDouble()); return new Vector2((float)(Math.Cos(a) * r), (float)(Math.Sin(a) * r)); } }
-        public static Vector3 onUnitSphere { get { Vector3 v; do v = new Vector3(Range(-1f, 1f), Range(-1f, 1f), Range(-1f, 1f)); while (v.sqrMagnitude > 1 || v.sqrMagnitude < 1e-4f); return v.normalized; } }
-        public static Vector3 insideUnitSphere => onUnitSphere * (float)Math.Pow(rng.NextDouble(), 1 / 3.0);
-        public static Quaternion rotation => Quaternion.Euler(Range(0f, 360f), Range(0f, 360f), Range(0f, 360f));
     }
 
     public struct LayerMask
@@ -227,7 +191,6 @@ namespace UnityEngine
 
     [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
     [AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
-    [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeReference : Attribute { }
     [AttributeUsage(AttributeTargets.Field, Inherited = true, AllowMultiple = false)]
     public abstract class PropertyAttribute : Attribute { public int order { get; set; } protected PropertyAttribute() { } }
     public class HeaderAttribute : PropertyAttribute { public readonly string header; public HeaderAttribute(string header) { this.header = header; } }
@@ -246,11 +209,7 @@ namespace UnityEngine
         public RequireComponent(Type requiredComponent, Type requiredComponent2, Type requiredComponent3) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; m_Type2 = requiredComponent3; }
     }
     [AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
-    [AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteAlways : Attribute { }
     [AttributeUsage(AttributeTargets.Class)] public sealed class DisallowMultipleComponent : Attribute { }
-    [AttributeUsage(AttributeTargets.Class)] public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } public AddComponentMenu(string menuName, int order) { } }
-    [AttributeUsage(AttributeTargets.Class)] public sealed class CreateAssetMenuAttribute : Attribute { public string menuName { get; set; } public string fileName { get; set; } public int order { get; set; } }
-    [AttributeUsage(AttributeTargets.Method)] public sealed class ContextMenu : Attribute { public ContextMenu(string itemName) { } }
 }
 
 namespace UnityEngine.Assertions
@@ -266,7 +225,6 @@ namespace UnityEngine.Assertions
 namespace UnityEditor
 {
     // Stand-in for UnityEditor (placeholder; used only under UNITY_EDITOR, which is not defined here).
-    public static class EditorApplication { public static bool isPlaying => true; }
 }
 
 namespace UnityEditor.Callbacks

@@ -22,7 +22,6 @@ namespace UnityEngine
         public Vector3 localPosition { get => lpos; set => lpos = value; }
         public Quaternion localRotation { get => lrot; set => lrot = value.normalized; }
         public Vector3 localScale { get => lscale; set => lscale = value; }
-        public Vector3 localEulerAngles { get => lrot.eulerAngles; set => lrot = Quaternion.Euler(value); }
 
         public Vector3 position
         {
@@ -36,9 +35,8 @@ namespace UnityEngine
         }
         public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
         public Vector3 lossyScale => parentRef != null ? Vector3.Scale(parentRef.lossyScale, lscale) : lscale;
-        public Vector3 right { get => rotation * Vector3.right; set => rotation = Quaternion.FromToRotation(Vector3.right, value); }
-        public Vector3 up { get => rotation * Vector3.up; set => rotation = Quaternion.FromToRotation(Vector3.up, value); }
-        public Vector3 forward { get => rotation * Vector3.forward; set => rotation = Quaternion.LookRotation(value); }
+        public Vector3 right => rotation * Vector3.right;
+        public Vector3 up => rotation * Vector3.up;
 
         public Matrix4x4 localToWorldMatrix
         {
@@ -62,9 +60,6 @@ namespace UnityEngine
         }
         static float Div(float a, float b) => b == 0 ? 0 : a / b;
         public Vector3 TransformDirection(Vector3 d) => rotation * d;
-        public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
-        public Vector3 TransformVector(Vector3 v) => TransformPoint(v) - TransformPoint(Vector3.zero);
-
         public void Translate(Vector3 t) => Translate(t, Space.Self);
         public void Translate(Vector3 t, Space relativeTo)
         {
@@ -73,20 +68,6 @@ namespace UnityEngine
         }
         public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z), Space.Self);
         public void Translate(float x, float y, float z, Space relativeTo) => Translate(new Vector3(x, y, z), relativeTo);
-        public void Rotate(Vector3 euler, Space relativeTo = Space.Self)
-        {
-            var q = Quaternion.Euler(euler);
-            if (relativeTo == Space.Self) localRotation = lrot * q;
-            else rotation = q * rotation;
-        }
-        public void Rotate(float x, float y, float z, Space relativeTo = Space.Self) => Rotate(new Vector3(x, y, z), relativeTo);
-        public void Rotate(Vector3 axis, float angle, Space relativeTo = Space.Self)
-        {
-            var q = Quaternion.AngleAxis(angle, relativeTo == Space.Self ? TransformDirection(axis) : axis);
-            rotation = q * rotation;
-        }
-        public void LookAt(Vector3 worldPosition) => rotation = Quaternion.LookRotation(worldPosition - position);
-        public void LookAt(Transform target) => LookAt(target.position);
 
         public Transform parent { get => parentRef; set => SetParent(value, true); }
         public Transform root { get { var t = this; while (t.parentRef != null) t = t.parentRef; return t; } }
@@ -110,17 +91,13 @@ namespace UnityEngine
             if (p != null && go.dontDestroy) go.dontDestroy = false;
             PlayerLoop.SyncTree(this);
         }
-        public void SetPositionAndRotation(Vector3 p, Quaternion r) { position = p; rotation = r; }
         public int GetSiblingIndex() => parentRef != null ? parentRef.children.FindIndex(x => ReferenceEquals(x, this)) : 0;
-        public void SetSiblingIndex(int i)
+        public void SetAsLastSibling()
         {
             if (parentRef == null) return;
-            var l = parentRef.children; PlayerLoop.RemoveRef(l, this); l.Insert(Math.Max(0, Math.Min(i, l.Count)), this);
+            PlayerLoop.RemoveRef(parentRef.children, this); parentRef.children.Add(this);
         }
-        public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
-        public void SetAsFirstSibling() => SetSiblingIndex(0);
         public bool IsChildOf(Transform p) { for (var t = this; t != null; t = t.parentRef) if (ReferenceEquals(t, p)) return true; return false; }
-        public void DetachChildren() { foreach (var c in children.ToArray()) c.SetParent(null, true); }
 
         public Transform Find(string n)
         {
@@ -136,7 +113,6 @@ namespace UnityEngine
             }
             return t;
         }
-        public Transform FindChild(string n) => Find(n);
 
         public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
     }
@@ -164,11 +140,6 @@ namespace UnityEngine
         {
             get { var r = AnchorRef; return new Vector2(lpos.x - r.x, lpos.y - r.y); }
             set { var r = AnchorRef; lpos = new Vector3(value.x + r.x, value.y + r.y, lpos.z); }
-        }
-        public Vector3 anchoredPosition3D
-        {
-            get { var a = anchoredPosition; return new Vector3(a.x, a.y, lpos.z); }
-            set { anchoredPosition = value; lpos.z = value.z; }
         }
         public Vector2 anchorMin { get => aMin; set { var a = anchoredPosition; aMin = value; anchoredPosition = a; } }
         public Vector2 anchorMax { get => aMax; set { var a = anchoredPosition; aMax = value; anchoredPosition = a; } }
@@ -202,21 +173,6 @@ namespace UnityEngine
                 size += d;
                 anchoredPosition += Vector2.Scale(d, pivotV);
             }
-        }
-        public void SetSizeWithCurrentAnchors(RectTransform.Axis axis, float s)
-        {
-            var pr = ParentRect;
-            if (axis == Axis.Horizontal) size.x = s - pr.width * (aMax.x - aMin.x);
-            else size.y = s - pr.height * (aMax.y - aMin.y);
-        }
-        public enum Axis { Horizontal = 0, Vertical = 1 }
-        public void GetWorldCorners(Vector3[] corners)
-        {
-            var r = rect;
-            corners[0] = TransformPoint(new Vector3(r.xMin, r.yMin));
-            corners[1] = TransformPoint(new Vector3(r.xMin, r.yMax));
-            corners[2] = TransformPoint(new Vector3(r.xMax, r.yMax));
-            corners[3] = TransformPoint(new Vector3(r.xMax, r.yMin));
         }
     }
 }

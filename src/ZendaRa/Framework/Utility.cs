@@ -5,7 +5,10 @@ namespace ZendaRa
 {
     public static class Utility
     {
-        private const string StoreUrl = "market://details?id=com.zendara.archery";
+        private static string StoreUrl
+        {
+            get { return "market://details?id=" + Application.identifier; }
+        }
 
         public static void RateUs()
         {

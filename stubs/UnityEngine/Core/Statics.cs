@@ -71,6 +71,7 @@ namespace UnityEngine
     {
         public static string lastURL;
         public static bool quitRequested;
+        public static string identifier => "com.example.archery";
         public static string persistentDataPath
         {
             get

@@ -18,6 +18,7 @@ public abstract class GameTest : IDisposable
     {
         Environment.SetEnvironmentVariable("GAME_DATA_DIR", DataDir);
         Reset();
+        UnityEngine.Random.InitState(7);
         Player = new Driver(Output);
     }
 

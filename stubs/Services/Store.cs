@@ -1,6 +1,7 @@
 // Stand-in for the app store's in-app purchase service, for running the scripts headless.
 using System;
 using System.Collections.Generic;
+using System.Runtime.CompilerServices;
 
 namespace Stubs.Services
 {
@@ -14,6 +15,20 @@ namespace Stubs.Services
         public static void AnswerPaidForTests(bool paid)
         {
             answerPaid = paid;
+        }
+
+        // PlayerLoop.Reset puts the services back to their first state.
+        [ModuleInitializer]
+        internal static void Register()
+        {
+            UnityEngine.EngineHooks.Reset += () =>
+            {
+                answerPaid = false;
+                Purchases.Clear();
+                Ads.RewardedWatched = 0;
+                Ads.Interstitials.Clear();
+                Leaderboard.Scores.Clear();
+            };
         }
 
         public static bool Purchase(string productId)

@@ -211,7 +211,7 @@ namespace ZendaRa.StrategyGameKit {
 			skeleton.Apply();
 			string boneName = info.BoneName;
 			skeletonRoot = transform.Find("body_skeleton");
-			Transform child = skeletonRoot.Find(boneName);
+			Transform child = boneName == null ? null : skeletonRoot.Find(boneName);
 			Transform tou = transform.Find("body_skeleton/tou");
 
 			UpdateMass(skeletonRoot);

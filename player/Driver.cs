@@ -68,7 +68,7 @@ public class Driver
             case "click":
                 target = FindPath(a[1]);
                 Button button = target == null ? null : target.GetComponent<Button>();
-                if (button == null) { output.WriteLine("no button " + a[1]); return true; }
+                if (button == null || !Shown(button)) { output.WriteLine("no button " + a[1]); return true; }
                 button.OnPointerClick(new PointerEventData(EventSystem.current));
                 Frames(1);
                 break;

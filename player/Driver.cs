@@ -47,7 +47,13 @@ public class Driver
     // A path's tail is enough; "(Clone)" may be left out; "#n" picks the n-th of several matches.
     public static GameObject FindPath(string path)
     {
-        int n = 1, hash = path.LastIndexOf('#');
+        int n = 1, hash = path.IndexOf('#'), slash = hash < 0 ? -1 : path.IndexOf('/', hash);
+        if (slash > 0)
+        {
+            GameObject head = FindPath(path.Substring(0, slash));
+            Transform rest = head == null ? null : head.transform.Find(path.Substring(slash + 1));
+            return rest == null ? null : rest.gameObject;
+        }
         if (hash > 0) { n = int.Parse(path.Substring(hash + 1)); path = path.Substring(0, hash); }
         List<Transform> found = UnityEngine.Object.FindObjectsOfType<Transform>()
             .Where(t => ("/" + PathOf(t).Replace("(Clone)", "")).EndsWith("/" + path.Replace("(Clone)", "")))

@@ -12,7 +12,14 @@ public static class Program
         while ((line = Console.ReadLine()) != null)
         {
             Console.WriteLine("> " + line);
-            if (!driver.Execute(line)) break;
+            try
+            {
+                if (!driver.Execute(line)) break;
+            }
+            catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException)
+            {
+                Console.WriteLine("bad command: " + e.Message);
+            }
         }
         return 0;
     }

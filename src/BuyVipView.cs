@@ -134,6 +134,7 @@ public class BuyVipView :BaseView {
         {
             GameData.Instance.profileData.IsVip = true;
             GameData.Instance.profileData.IsUseGuideLine = true;
+            isUseAssistLine = true;
             // Membership grants 50 of each skill arrow on top of the current counts.
             GameData.Instance.profileData.StormSkillNum += 50;
             GameData.Instance.profileData.FireSkillNum += 50;

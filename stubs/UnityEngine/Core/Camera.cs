@@ -25,26 +25,12 @@ namespace UnityEngine
                 return l.OrderBy(c => c.depth).ToArray();
             }
         }
-        public static Camera main
-        {
-            get
-            {
-                var all = allCameras;
-                return all.Length > 0 ? all[0] : null;
-            }
-        }
 
         public Vector3 ScreenToWorldPoint(Vector3 p)
         {
             var c = transform.position;
             float h = orthographicSize, w = h * aspect;
             return new Vector3(c.x + (p.x / Screen.width * 2 - 1) * w, c.y + (p.y / Screen.height * 2 - 1) * h, c.z + p.z);
-        }
-        public Vector3 WorldToScreenPoint(Vector3 p)
-        {
-            var c = transform.position;
-            float h = orthographicSize, w = h * aspect;
-            return new Vector3(((p.x - c.x) / w + 1) / 2 * Screen.width, ((p.y - c.y) / h + 1) / 2 * Screen.height, p.z - c.z);
         }
     }
 
@@ -75,8 +61,6 @@ namespace UnityEngine
         static string P(Vector3 v) => matrix.MultiplyPoint(v).ToString();
         public static void DrawLine(Vector3 from, Vector3 to) => Console.WriteLine("gizmo line " + P(from) + " -> " + P(to));
         public static void DrawSphere(Vector3 center, float radius) => Console.WriteLine("gizmo sphere " + P(center) + " r=" + Mathf.F(radius));
-        public static void DrawWireSphere(Vector3 center, float radius) => Console.WriteLine("gizmo wiresphere " + P(center) + " r=" + Mathf.F(radius));
-        public static void DrawWireCube(Vector3 center, Vector3 size) => Console.WriteLine("gizmo wirecube " + P(center) + " size " + size);
         internal static void Reset() { color = Color.white; matrix = Matrix4x4.identity; }
     }
 
@@ -84,13 +68,8 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public bool loop;
-        public bool mute;
-        public float volume = 1f;
-        [NonSerialized] bool playing;
-        public bool isPlaying => playing && isActiveAndEnabled;
-        public void Play() { if (clip != null) playing = true; }
-        public void Stop() { playing = false; }
+        public void Play() { }
+        public void Stop() { }
         public void PlayOneShot(AudioClip clip) { }
-        public void PlayOneShot(AudioClip clip, float volumeScale) { }
     }
 }

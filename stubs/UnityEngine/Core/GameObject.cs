@@ -62,8 +62,7 @@ namespace UnityEngine
         {
             if (destroyed) throw new MissingReferenceException("The object of type 'GameObject' has been destroyed but you are still trying to access it.");
             foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (var rt in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-                    if (rt != null && GetComponent(rt) == null) AddComponent(rt);
+                if (rc.m_Type0 != null && GetComponent(rc.m_Type0) == null) AddComponent(rc.m_Type0);
             if (typeof(Transform).IsAssignableFrom(type))
             {
                 if (type.IsInstanceOfType(transformRef)) return transformRef;
@@ -101,7 +100,6 @@ namespace UnityEngine
         public T GetComponent<T>() { foreach (var c in components) if (c is T t && !c.destroyed) return t; return default; }
         public Component GetComponent(Type type) { foreach (var c in components) if (type.IsInstanceOfType(c) && !c.destroyed) return c; return null; }
         public T[] GetComponents<T>() { var l = new List<T>(); foreach (var c in components) if (c is T t && !c.destroyed) l.Add(t); return l.ToArray(); }
-        public Component[] GetComponents(Type type) { var l = new List<Component>(); foreach (var c in components) if (type.IsInstanceOfType(c) && !c.destroyed) l.Add(c); return l.ToArray(); }
 
         public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
         public T GetComponentInChildren<T>(bool includeInactive)
@@ -109,14 +107,6 @@ namespace UnityEngine
             var a = GetComponentsInChildren<T>(includeInactive);
             return a.Length > 0 ? a[0] : default;
         }
-        public Component GetComponentInChildren(Type type) => GetComponentInChildren(type, false);
-        public Component GetComponentInChildren(Type type, bool includeInactive)
-        {
-            var l = new List<Component>();
-            Collect(transformRef, type, includeInactive, l);
-            return l.Count > 0 ? l[0] : null;
-        }
-        public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
         public T[] GetComponentsInChildren<T>(bool includeInactive)
         {
             var l = new List<Component>();
@@ -124,12 +114,6 @@ namespace UnityEngine
             var r = new T[l.Count];
             for (int i = 0; i < r.Length; i++) r[i] = (T)(object)l[i];
             return r;
-        }
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
-        {
-            var l = new List<Component>();
-            Collect(transformRef, type, includeInactive, l);
-            return l.ToArray();
         }
         static void Collect(Transform t, Type type, bool includeInactive, List<Component> l)
         {
@@ -148,16 +132,7 @@ namespace UnityEngine
                 }
             return default;
         }
-        public Component GetComponentInParent(Type type)
-        {
-            for (var t = transformRef; t != null; t = t.parentRef)
-                if (t.go.activeInHierarchy) { var c = t.go.GetComponent(type); if (c != null) return c; }
-            return null;
-        }
 
-        public void SendMessage(string methodName) => SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
-        public void SendMessage(string methodName, object value) => SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
-        public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
             if (destroyed || !activeInHierarchy) return;

@@ -68,7 +68,6 @@ namespace UnityEngine
             Resources.ClearCache();
             PlayerPrefs.Unload();
             Application.lastURL = null;
-            Application.quitRequested = false;
             EngineHooks.Reset?.Invoke();
             Exceptions.Clear();
         }

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine statics (Time, Debug, Screen, Application, PlayerPrefs, Random, LayerMask) and attributes, for running the scripts headless.
+// Stand-in for UnityEngine statics (Time, Debug, Screen, Application, PlayerPrefs, Random, LayerMask), attributes and UnityEngine.Assertions, for running the scripts headless.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -38,24 +38,14 @@ namespace UnityEngine
         static bool On => Environment.GetEnvironmentVariable("GAME_LOG") == "1";
         static void Out(string prefix, object m) { if (On) Console.WriteLine(prefix + (m ?? "Null")); }
         public static void Log(object message) => Out("", message);
-        public static void Log(object message, Object context) => Out("", message);
         public static void LogWarning(object message) => Out("Warning: ", message);
-        public static void LogWarning(object message, Object context) => Out("Warning: ", message);
         public static void LogError(object message) => Out("Error: ", message);
-        public static void LogError(object message, Object context) => Out("Error: ", message);
-        public static void LogException(Exception e) => Out("Exception: ", e);
-        public static void LogException(Exception e, Object context) => Out("Exception: ", e);
     }
 
-    public struct Resolution
-    {
-        public int width, height, refreshRate;
-        public override string ToString() => width + " x " + height + " @ " + refreshRate + "Hz";
-    }
+    public struct Resolution { }
 
     public static class SleepTimeout
     {
-        public const int NeverSleep = -1;
         public const int SystemSetting = -2;
     }
 
@@ -63,14 +53,13 @@ namespace UnityEngine
     {
         public static int width => 1280;
         public static int height => 720;
-        public static Resolution currentResolution => new Resolution { width = width, height = height, refreshRate = 60 };
+        public static Resolution currentResolution => new Resolution();
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
     }
 
     public static class Application
     {
         public static string lastURL;
-        public static bool quitRequested;
         public static string identifier => "com.example.archery";
         public static string persistentDataPath
         {
@@ -83,7 +72,6 @@ namespace UnityEngine
             }
         }
         public static void OpenURL(string url) { lastURL = url; Console.WriteLine("open url " + url); }
-        public static void Quit() { quitRequested = true; }
     }
 
     public static class PlayerPrefs
@@ -118,16 +106,11 @@ namespace UnityEngine
 
         public static void SetInt(string key, int value) { Ensure(); Clear(key); ints[key] = value; Save(); }
         public static void SetFloat(string key, float value) { Ensure(); Clear(key); floats[key] = value; Save(); }
-        public static void SetString(string key, string value) { Ensure(); Clear(key); strings[key] = value ?? ""; Save(); }
         public static int GetInt(string key) => GetInt(key, 0);
         public static int GetInt(string key, int defaultValue) { Ensure(); return ints.TryGetValue(key, out var v) ? v : defaultValue; }
         public static float GetFloat(string key) => GetFloat(key, 0f);
         public static float GetFloat(string key, float defaultValue) { Ensure(); return floats.TryGetValue(key, out var v) ? v : defaultValue; }
-        public static string GetString(string key) => GetString(key, "");
-        public static string GetString(string key, string defaultValue) { Ensure(); return strings.TryGetValue(key, out var v) ? v : defaultValue; }
         public static bool HasKey(string key) { Ensure(); return ints.ContainsKey(key) || floats.ContainsKey(key) || strings.ContainsKey(key); }
-        public static void DeleteKey(string key) { Ensure(); Clear(key); Save(); }
-        public static void DeleteAll() { Ensure(); ints.Clear(); floats.Clear(); strings.Clear(); Save(); }
         public static void Save()
         {
             Ensure();
@@ -141,7 +124,6 @@ namespace UnityEngine
         static System.Random rng = new System.Random();
         public static void InitState(int seed) { rng = new System.Random(seed); }
         static float Unit() => (float)Math.Min(1.0, rng.Next() / (double)(int.MaxValue - 1));
-        public static float value => Unit();
         // float: max inclusive; int: max exclusive; reversed ranges give (max, min] like Unity.
         public static float Range(float min, float max) => min + (max - min) * Unit();
         public static int Range(int min, int max) => min < max ? min + rng.Next(max - min) : min > max ? min - rng.Next(min - max) : min;
@@ -150,7 +132,6 @@ namespace UnityEngine
     public struct LayerMask
     {
         int mask;
-        public int value { get => mask; set => mask = value; }
         public static implicit operator int(LayerMask m) => m.mask;
         public static implicit operator LayerMask(int i) => new LayerMask { mask = i };
 
@@ -181,7 +162,6 @@ namespace UnityEngine
             foreach (var kv in Layers) if (kv.Value == layerName) return kv.Key;
             return -1;
         }
-        public static string LayerToName(int layer) => Layers.TryGetValue(layer, out var n) ? n : "";
         public static int GetMask(params string[] layerNames)
         {
             int m = 0;
@@ -193,43 +173,22 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
     [AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
     [AttributeUsage(AttributeTargets.Field, Inherited = true, AllowMultiple = false)]
-    public abstract class PropertyAttribute : Attribute { public int order { get; set; } protected PropertyAttribute() { } }
-    public class HeaderAttribute : PropertyAttribute { public readonly string header; public HeaderAttribute(string header) { this.header = header; } }
+    public abstract class PropertyAttribute : Attribute { protected PropertyAttribute() { } }
+    public class HeaderAttribute : PropertyAttribute { public HeaderAttribute(string header) { } }
     [AttributeUsage(AttributeTargets.Field, Inherited = true, AllowMultiple = true)]
-    public class SpaceAttribute : PropertyAttribute { public readonly float height; public SpaceAttribute() { height = 8; } public SpaceAttribute(float height) { this.height = height; } }
-    public sealed class RangeAttribute : PropertyAttribute { public readonly float min, max; public RangeAttribute(float min, float max) { this.min = min; this.max = max; } }
-    public class TooltipAttribute : PropertyAttribute { public readonly string tooltip; public TooltipAttribute(string tooltip) { this.tooltip = tooltip; } }
-    public sealed class TextAreaAttribute : PropertyAttribute { public readonly int minLines, maxLines; public TextAreaAttribute() { minLines = 3; maxLines = 3; } public TextAreaAttribute(int minLines, int maxLines) { this.minLines = minLines; this.maxLines = maxLines; } }
-    public sealed class MultilineAttribute : PropertyAttribute { public readonly int lines; public MultilineAttribute() { lines = 3; } public MultilineAttribute(int lines) { this.lines = lines; } }
+    public class SpaceAttribute : PropertyAttribute { public SpaceAttribute(float height) { } }
+    public sealed class RangeAttribute : PropertyAttribute { public RangeAttribute(float min, float max) { } }
+    public class TooltipAttribute : PropertyAttribute { public TooltipAttribute(string tooltip) { } }
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true, Inherited = true)]
     public sealed class RequireComponent : Attribute
     {
-        public Type m_Type0, m_Type1, m_Type2;
+        public Type m_Type0;
         public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
-        public RequireComponent(Type requiredComponent, Type requiredComponent2) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; }
-        public RequireComponent(Type requiredComponent, Type requiredComponent2, Type requiredComponent3) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; m_Type2 = requiredComponent3; }
     }
-    [AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
-    [AttributeUsage(AttributeTargets.Class)] public sealed class DisallowMultipleComponent : Attribute { }
 }
 
 namespace UnityEngine.Assertions
 {
     // Stand-in for UnityEngine.Assertions.Assert (placeholder; the scripts only import the namespace).
-    public static class Assert
-    {
-        public static void IsTrue(bool condition, string message = null) { if (!condition) throw new Exception("Assertion failed. " + message); }
-        public static void IsNotNull(object value, string message = null) { if (value == null || value is UnityEngine.Object o && o == null) throw new Exception("Assertion failed. " + message); }
-    }
-}
-
-namespace UnityEditor
-{
-    // Stand-in for UnityEditor (placeholder; used only under UNITY_EDITOR, which is not defined here).
-}
-
-namespace UnityEditor.Callbacks
-{
-    // Stand-in for UnityEditor.Callbacks (placeholder).
-    [AttributeUsage(AttributeTargets.Method)] public sealed class DidReloadScripts : Attribute { }
+    public static class Assert { }
 }

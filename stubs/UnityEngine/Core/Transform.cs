@@ -33,7 +33,6 @@ namespace UnityEngine
             get => parentRef != null ? parentRef.rotation * lrot : lrot;
             set => lrot = (parentRef != null ? Quaternion.Inverse(parentRef.rotation) * value : value).normalized;
         }
-        public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
         public Vector3 lossyScale => parentRef != null ? Vector3.Scale(parentRef.lossyScale, lscale) : lscale;
         public Vector3 right => rotation * Vector3.right;
         public Vector3 up => rotation * Vector3.up;
@@ -60,17 +59,14 @@ namespace UnityEngine
         }
         static float Div(float a, float b) => b == 0 ? 0 : a / b;
         public Vector3 TransformDirection(Vector3 d) => rotation * d;
-        public void Translate(Vector3 t) => Translate(t, Space.Self);
         public void Translate(Vector3 t, Space relativeTo)
         {
             if (relativeTo == Space.World) position += t;
             else position += TransformDirection(t);
         }
-        public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z), Space.Self);
         public void Translate(float x, float y, float z, Space relativeTo) => Translate(new Vector3(x, y, z), relativeTo);
 
         public Transform parent { get => parentRef; set => SetParent(value, true); }
-        public Transform root { get { var t = this; while (t.parentRef != null) t = t.parentRef; return t; } }
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
         public void SetParent(Transform p) => SetParent(p, true);
@@ -92,12 +88,6 @@ namespace UnityEngine
             PlayerLoop.SyncTree(this);
         }
         public int GetSiblingIndex() => parentRef != null ? parentRef.children.FindIndex(x => ReferenceEquals(x, this)) : 0;
-        public void SetAsLastSibling()
-        {
-            if (parentRef == null) return;
-            PlayerLoop.RemoveRef(parentRef.children, this); parentRef.children.Add(this);
-        }
-        public bool IsChildOf(Transform p) { for (var t = this; t != null; t = t.parentRef) if (ReferenceEquals(t, p)) return true; return false; }
 
         public Transform Find(string n)
         {

@@ -10,11 +10,11 @@ namespace DG.Tweening
 {
     public delegate void TweenCallback();
 
-    public enum Ease { Unset, Linear, InQuad, OutQuad, InOutQuad, InCubic, OutBack }
+    public enum Ease { Linear, InQuad, OutQuad, InOutQuad, InCubic, OutBack }
 
     public enum PathType { Linear, CatmullRom }
 
-    public enum PathMode { Ignore, Full3D, TopDown2D, Sidescroller2D }
+    public enum PathMode { Full3D, TopDown2D }
 
     public abstract class Tween
     {
@@ -102,13 +102,6 @@ namespace DG.Tweening
             return Add(new TweenerCore<int, int, NoOptions>(), null, duration, () => s = getter(),
                 e => setter((int)Math.Round(s + (endValue - s) * e)));
         }
-
-        public static TweenerCore<float, float, FloatOptions> To(DOGetter<float> getter, DOSetter<float> setter, float endValue, float duration)
-        {
-            float s = 0;
-            return Add(new TweenerCore<float, float, FloatOptions>(), null, duration, () => s = getter(),
-                e => setter(s + (endValue - s) * e));
-        }
     }
 
     public static class TweenSettingsExtensions
@@ -131,21 +124,6 @@ namespace DG.Tweening
             return t;
         }
     }
-
-    public static class TweenExtensions
-    {
-        public static void Kill(this Tween t, bool complete = false)
-        {
-            if (!t.active) return;
-            t.active = false;
-            if (complete)
-            {
-                if (!t.started) t.startup();
-                t.apply(1f);
-                if (t.onComplete != null) t.onComplete();
-            }
-        }
-    }
 }
 
 namespace DG.Tweening.Core
@@ -162,8 +140,6 @@ namespace DG.Tweening.Core
 namespace DG.Tweening.Plugins.Options
 {
     public struct NoOptions { }
-
-    public struct FloatOptions { }
 
     public struct VectorOptions { }
 

@@ -6,13 +6,11 @@ namespace Stubs.Services
 {
     public static class Ads
     {
-        public static int RewardedWatched;
         public static readonly List<string> Interstitials = new List<string>();
 
         // A rewarded video is always watched to the end.
         public static bool ShowRewarded(string channel)
         {
-            RewardedWatched++;
             Console.WriteLine("[ads] rewarded video (" + channel + "): watched");
             return true;
         }

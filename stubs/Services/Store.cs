@@ -25,7 +25,6 @@ namespace Stubs.Services
             {
                 answerPaid = false;
                 Purchases.Clear();
-                Ads.RewardedWatched = 0;
                 Ads.Interstitials.Clear();
                 Leaderboard.Scores.Clear();
             };

@@ -1,5 +1,4 @@
 // Stand-in for the Spine runtime (namespace Spine): animation state, track entries, events and skeleton data.
-using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Text.Json;
@@ -22,8 +21,6 @@ namespace Spine
     public class EventData
     {
         public string name;
-
-        public string Name { get { return name; } }
 
         public EventData(string name)
         {
@@ -48,27 +45,13 @@ namespace Spine
         public Animation animation;
         public bool loop;
         public float trackTime;
-        public float timeScale = 1;
         internal float animationLast = -1;
-    }
-
-    public class Skin
-    {
-        public string Name { get; private set; }
-
-        public Skin(string name)
-        {
-            Name = name;
-        }
     }
 
     public class Skeleton
     {
-        public Skin Skin { get; private set; }
-
         public void SetSkin(string skinName)
         {
-            Skin = new Skin(skinName);
         }
 
         public void SetSlotsToSetupPose()
@@ -130,15 +113,12 @@ namespace Spine
 
         public event TrackEntryEventDelegate Event;
 
-        public float TimeScale { get; set; }
-
         readonly SkeletonData data;
         readonly List<TrackEntry> tracks = new List<TrackEntry>();
 
         public AnimationState(SkeletonData data)
         {
             this.data = data;
-            TimeScale = 1;
         }
 
         public TrackEntry GetCurrent(int trackIndex)
@@ -165,7 +145,7 @@ namespace Spine
         public void Update(float delta)
         {
             foreach (TrackEntry entry in tracks)
-                if (entry != null) entry.trackTime += delta * TimeScale * entry.timeScale;
+                if (entry != null) entry.trackTime += delta;
         }
 
         // Fires the events whose times were passed since the last Apply, once per loop.

@@ -1,6 +1,5 @@
 // Stand-in for spine-unity (Spine.Unity, Spine.Unity.Modules): a skeleton that plays placeholder animations over time.
 using System;
-using System.Collections.Generic;
 using UnityEngine;
 
 namespace Spine.Unity
@@ -85,11 +84,8 @@ namespace Spine.Unity.Modules
 {
     public class SkeletonRagdoll2D : MonoBehaviour
     {
-        public bool IsActive { get; private set; }
-
         public void Apply()
         {
-            IsActive = true;
         }
     }
 }

@@ -1,7 +1,6 @@
 // Stand-in for UnityEngine.Camera, GUI, Gizmos and AudioSource (Unity engine), for running the scripts headless.
 using System;
 using System.Collections.Generic;
-using System.Linq;
 
 namespace UnityEngine
 {
@@ -9,7 +8,6 @@ namespace UnityEngine
     {
         public bool orthographic = true;
         public float orthographicSize = 5f;
-        public float depth;
         float aspectValue = -1;
 
         public float aspect { get => aspectValue > 0 ? aspectValue : Screen.width / (float)Screen.height; set => aspectValue = value; }
@@ -22,7 +20,7 @@ namespace UnityEngine
                 foreach (var go in GameObject.allLive)
                     if (!go.destroyed && go.activeInHierarchy)
                         foreach (var c in go.components) if (c is Camera cam && !cam.destroyed && cam.enabledFlag) l.Add(cam);
-                return l.OrderBy(c => c.depth).ToArray();
+                return l.ToArray();
             }
         }
 
@@ -37,21 +35,17 @@ namespace UnityEngine
     public static class GUI
     {
         static HashSet<string> pending = new HashSet<string>(), current = new HashSet<string>();
-        // Stand-in only: labels of the buttons drawn in the last OnGUI pass.
-        public static readonly List<string> drawnButtons = new List<string>();
-        public static bool enabled { get; set; } = true;
 
         // Stand-in only: the player clicks the GUI button with this label; GUI.Button answers true in the next OnGUI.
         public static void Click(string label) => pending.Add(label);
         public static bool Button(Rect position, string text)
         {
-            drawnButtons.Add(text);
-            return enabled && current.Remove(text);
+            return current.Remove(text);
         }
 
-        internal static void BeginPass() { current = pending; pending = new HashSet<string>(); drawnButtons.Clear(); }
+        internal static void BeginPass() { current = pending; pending = new HashSet<string>(); }
         internal static void EndPass() => current.Clear();
-        internal static void Reset() { pending.Clear(); current.Clear(); drawnButtons.Clear(); enabled = true; }
+        internal static void Reset() { pending.Clear(); current.Clear(); }
     }
 
     public static class Gizmos

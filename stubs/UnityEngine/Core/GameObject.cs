@@ -1,7 +1,6 @@
 // Stand-in for UnityEngine.GameObject (Unity engine), for running the scripts headless.
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 
 namespace UnityEngine
 {

@@ -55,7 +55,7 @@ namespace UnityEngine
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             if (routine == null) throw new NullReferenceException("routine is null");
-            return Coroutines.Start(this, routine, null);
+            return Coroutines.Start(this, routine);
         }
         public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null);
         public Coroutine StartCoroutine(string methodName, object value)
@@ -67,23 +67,20 @@ namespace UnityEngine
                 return null;
             }
             var e = (IEnumerator)PlayerLoop.Call(m, this, m.GetParameters().Length == 1 ? new[] { value } : null);
-            return e == null ? null : Coroutines.Start(this, e, methodName);
+            return e == null ? null : Coroutines.Start(this, e);
         }
         public void StopAllCoroutines() => Coroutines.Stop(this, c => true);
     }
 
-    public class YieldInstruction { }
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
         internal MonoBehaviour host;
-        internal IEnumerator root;
-        internal string method;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal double resumeAt;
         internal Coroutine waitFor;
@@ -96,14 +93,14 @@ namespace UnityEngine
     {
         internal static readonly List<Coroutine> all = new List<Coroutine>();
 
-        internal static Coroutine Start(MonoBehaviour host, IEnumerator e, string method)
+        internal static Coroutine Start(MonoBehaviour host, IEnumerator e)
         {
             if (host.go == null || host.destroyed || !host.go.activeInHierarchy)
             {
                 Debug.LogError("Coroutine couldn't be started because the the game object '" + host.name + "' is inactive!");
                 return null;
             }
-            var c = new Coroutine { host = host, root = e, method = method };
+            var c = new Coroutine { host = host };
             c.stack.Push(e);
             all.Add(c);
             Step(c);

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Resources, ScriptableObject and asset types (Sprite, Texture2D, Font, AudioClip, Material, TextAsset), for running the scripts headless.
+// Stand-in for UnityEngine.Resources, ScriptableObject and asset types (Sprite, Font, AudioClip, TextAsset), for running the scripts headless.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -8,58 +8,19 @@ using System.Text.Json;
 
 namespace UnityEngine
 {
-    public class ScriptableObject : Object
-    {
-        public static T CreateInstance<T>() where T : ScriptableObject => (T)CreateInstance(typeof(T));
-        public static ScriptableObject CreateInstance(Type type)
-        {
-            var so = (ScriptableObject)Activator.CreateInstance(type, true);
-            Serial.InitDefaults(so);
-            PlayerLoop.Send(so, "Awake", null, false);
-            PlayerLoop.Send(so, "OnEnable", null, false);
-            return so;
-        }
-    }
+    public class ScriptableObject : Object { }
 
     public class TextAsset : Object
     {
         readonly byte[] data;
-        public TextAsset() : this("") { }
-        public TextAsset(string text) { data = System.Text.Encoding.UTF8.GetBytes(text ?? ""); }
         internal TextAsset(byte[] bytes) { data = bytes; }
         public string text => System.Text.Encoding.UTF8.GetString(data).TrimStart('\uFEFF');
-        public byte[] bytes => data;
         public override string ToString() => text;
     }
 
-    public class Texture : Object
-    {
-        public virtual int width { get; set; } = 1;
-        public virtual int height { get; set; } = 1;
-    }
-    public class Texture2D : Texture
-    {
-        public Texture2D() { }
-        public Texture2D(int width, int height) { this.width = width; this.height = height; }
-    }
-    public sealed class Sprite : Object
-    {
-        public Texture2D texture { get; internal set; }
-        public Rect rect { get; internal set; } = new Rect(0, 0, 1, 1);
-        public Vector2 pivot { get; internal set; } = new Vector2(0.5f, 0.5f);
-    }
+    public sealed class Sprite : Object { }
     public class Font : Object { }
-    public class Material : Object
-    {
-        public Material() { }
-        public Material(Material source) { name = source?.name ?? ""; color = source?.color ?? Color.white; }
-        public Color color { get; set; } = Color.white;
-    }
-    public sealed class AudioClip : Object
-    {
-        public float length => 0f;
-        public int samples => 0;
-    }
+    public sealed class AudioClip : Object { }
 
     public static class Resources
     {
@@ -135,7 +96,6 @@ namespace UnityEngine
                 // Art is not shipped: a blank placeholder named after the asset.
                 var blank = (Object)Activator.CreateInstance(type, true);
                 blank.name = path.Substring(path.LastIndexOf('/') + 1);
-                if (blank is Sprite sp) sp.texture = new Texture2D { name = blank.name };
                 return blank;
             }
             return null;
@@ -176,7 +136,7 @@ namespace UnityEngine
             if (type == typeof(string)) return e.ValueKind == JsonValueKind.String ? e.GetString() : e.GetRawText();
             if (typeof(Object).IsAssignableFrom(type))
             {
-                if (e.ValueKind == JsonValueKind.String && e.GetString().StartsWith("$") && !typeof(Texture).IsAssignableFrom(type) && type != typeof(Sprite))
+                if (e.ValueKind == JsonValueKind.String && e.GetString().StartsWith("$") && type != typeof(Sprite))
                     return Resources.Load(e.GetString().Substring(1), type);
                 return existing;
             }

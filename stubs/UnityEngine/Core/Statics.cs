@@ -9,11 +9,10 @@ namespace UnityEngine
 {
     public static class Time
     {
-        internal static double timeD, fixedTimeD, unscaledD, realD;
+        internal static double timeD, fixedTimeD, realD;
         internal static bool inFixed;
-        static float dt, udt, scale = 1f;
+        static float dt, scale = 1f;
         public static float deltaTime => inFixed ? fixedDeltaTime : dt;
-        public static float unscaledDeltaTime => udt;
         public static float timeScale { get => scale; set => scale = Math.Max(0f, value); }
         public static float time => inFixed ? (float)fixedTimeD : (float)timeD;
         public static float realtimeSinceStartup => (float)realD;
@@ -23,12 +22,12 @@ namespace UnityEngine
         internal static void BeginFrame(float d)
         {
             frameCount++;
-            udt = d; dt = d * scale;
-            timeD += dt; unscaledD += d; realD += d;
+            dt = d * scale;
+            timeD += dt; realD += d;
         }
         internal static void Reset()
         {
-            timeD = fixedTimeD = unscaledD = realD = 0; dt = udt = 0; scale = 1f; inFixed = false;
+            timeD = fixedTimeD = realD = 0; dt = 0; scale = 1f; inFixed = false;
             fixedDeltaTime = 0.02f; frameCount = 0;
         }
     }

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Joint2D, HingeJoint2D and JointAngleLimits2D (Unity engine): state only, for running the scripts headless.
+// Stand-in for UnityEngine.HingeJoint2D and JointAngleLimits2D (Unity engine): state only, for running the scripts headless.
 namespace UnityEngine
 {
     public struct JointAngleLimits2D
@@ -6,9 +6,7 @@ namespace UnityEngine
         public float min, max;
     }
 
-    public class Joint2D : Behaviour { }
-
-    public sealed class HingeJoint2D : Joint2D
+    public sealed class HingeJoint2D : Behaviour
     {
         public JointAngleLimits2D limits { get; set; }
     }

@@ -7,9 +7,6 @@ namespace UnityEngine
     public struct RaycastHit2D
     {
         public Collider2D collider { get; internal set; }
-        public Vector2 point { get; internal set; }
-        public Vector2 normal { get; internal set; }
-        public float distance { get; internal set; }
         public float fraction { get; internal set; }
     }
 
@@ -79,10 +76,9 @@ namespace UnityEngine
             {
                 if (!Usable(c) || (layerMask & (1 << c.gameObject.layer)) == 0) continue;
                 Shape2D b = c.Shape();
-                float t = Sweep(a, d, b, out Vector2 n);
+                float t = Sweep(a, d, b);
                 if (t < 0) continue;
-                Vector2 at = a.c + d * t;
-                found.Add(new RaycastHit2D { collider = c, point = a.h == Vector2.zero ? at : Closest(b, at), normal = t == 0 ? -dir : n, distance = t * distance, fraction = t });
+                found.Add(new RaycastHit2D { collider = c, fraction = t });
             }
             found.Sort((x, y) => x.fraction.CompareTo(y.fraction));
             int count = Math.Min(found.Count, results.Length);
@@ -113,9 +109,8 @@ namespace UnityEngine
 
         // Fraction in [0,1] of the move d at which shape a first touches b, or -1.
         // Exact for boxes and circle pairs; a circle against a box sweeps as its bounding box.
-        static float Sweep(Shape2D a, Vector2 d, Shape2D b, out Vector2 normal)
+        static float Sweep(Shape2D a, Vector2 d, Shape2D b)
         {
-            normal = Vector2.zero;
             if (Overlap(a, b)) return 0f;
             if (d.sqrMagnitude < 1e-12f) return -1f;
             if (a.circle && b.circle)
@@ -126,7 +121,6 @@ namespace UnityEngine
                 if (disc < 0) return -1f;
                 float t = (-qb - (float)Math.Sqrt(disc)) / (2 * qa);
                 if (t < 0 || t > 1) return -1f;
-                normal = (a.c + d * t - b.c).normalized;
                 return t;
             }
             Vector2 h = a.h + b.h;
@@ -137,7 +131,7 @@ namespace UnityEngine
                 if (Math.Abs(dv) < 1e-9f) { if (Math.Abs(p) >= h[i]) return -1f; continue; }
                 float t0 = (-h[i] - p) / dv, t1 = (h[i] - p) / dv;
                 if (t0 > t1) { float s = t0; t0 = t1; t1 = s; }
-                if (t0 > tin) { tin = t0; normal = i == 0 ? new Vector2(-Math.Sign(dv), 0) : new Vector2(0, -Math.Sign(dv)); }
+                if (t0 > tin) tin = t0;
                 tout = Math.Min(tout, t1);
                 if (tin > tout) return -1f;
             }
@@ -175,7 +169,7 @@ namespace UnityEngine
                     Vector2 d = (ra != null ? ra.moved : Vector2.zero) - (rb != null ? rb.moved : Vector2.zero);
                     Shape2D a = shapes[i];
                     a.c -= d;
-                    if (Sweep(a, d, shapes[j], out _) < 0) continue;
+                    if (Sweep(a, d, shapes[j]) < 0) continue;
                     int x = cols[i].GetInstanceID(), y = cols[j].GetInstanceID();
                     long key = x < y ? ((long)x << 32) | (uint)y : ((long)y << 32) | (uint)x;
                     now.Add(key);

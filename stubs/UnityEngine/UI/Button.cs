@@ -1,6 +1,5 @@
 // Stand-in for UnityEngine.UI.Button and Selectable (Unity UI), for running the scripts headless.
 using System;
-using System.Collections.Generic;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
 
@@ -22,7 +21,7 @@ namespace UnityEngine.UI
         }
     }
 
-    public class Button : Selectable, IPointerClickHandler
+    public class Button : Selectable
     {
         public class ButtonClickedEvent : UnityEvent { }
 
@@ -34,10 +33,9 @@ namespace UnityEngine.UI
             set { m_OnClick = value; }
         }
 
-        // A left click invokes onClick only when the button is active, enabled and interactable.
+        // A click invokes onClick only when the button is active, enabled and interactable.
         public virtual void OnPointerClick(PointerEventData eventData)
         {
-            if (eventData.button != PointerEventData.InputButton.Left) return;
             if (!IsActive() || !IsInteractable()) return;
             onClick.Invoke();
         }

@@ -5,24 +5,17 @@ using UnityEngine.UI;
 
 namespace UnityEngine.EventSystems
 {
-    public interface IEventSystemHandler { }
-
-    public interface IPointerClickHandler : IEventSystemHandler
-    {
-        void OnPointerClick(PointerEventData eventData);
-    }
-
-    public interface IBeginDragHandler : IEventSystemHandler
+    public interface IBeginDragHandler
     {
         void OnBeginDrag(PointerEventData eventData);
     }
 
-    public interface IDragHandler : IEventSystemHandler
+    public interface IDragHandler
     {
         void OnDrag(PointerEventData eventData);
     }
 
-    public interface IEndDragHandler : IEventSystemHandler
+    public interface IEndDragHandler
     {
         void OnEndDrag(PointerEventData eventData);
     }
@@ -44,12 +37,9 @@ namespace UnityEngine.EventSystems
 
     public class PointerEventData : BaseEventData
     {
-        public enum InputButton { Left, Right, Middle }
-
         public Vector2 position { get; set; }
         public Vector2 delta { get; set; }
         public Vector2 pressPosition { get; set; }
-        public InputButton button { get; set; }
 
         public PointerEventData(EventSystem eventSystem) : base(eventSystem)
         {
@@ -58,8 +48,6 @@ namespace UnityEngine.EventSystems
 
     public struct RaycastResult
     {
-        public GameObject gameObject;
-        public Vector2 screenPosition;
     }
 
     public class EventSystem : UIBehaviour
@@ -93,20 +81,20 @@ namespace UnityEngine.EventSystems
             systems.Remove(this);
         }
 
-        // Adds every live raycast-target Graphic whose screen rect (position, sizeDelta, pivot) holds the pointer.
+        // Adds every live Graphic whose screen rect (position, sizeDelta, pivot) holds the pointer.
         public void RaycastAll(PointerEventData eventData, List<RaycastResult> raycastResults)
         {
             Vector2 p = eventData.position;
             foreach (Graphic g in Object.FindObjectsOfType<Graphic>())
             {
-                if (!g.raycastTarget || !g.isActiveAndEnabled) continue;
+                if (!g.isActiveAndEnabled) continue;
                 RectTransform rt = g.transform as RectTransform;
                 if (rt == null) continue;
                 Vector3 pos = rt.position, scale = rt.lossyScale;
                 float w = rt.sizeDelta.x * Math.Abs(scale.x), h = rt.sizeDelta.y * Math.Abs(scale.y);
                 float x = pos.x - rt.pivot.x * w, y = pos.y - rt.pivot.y * h;
                 if (w > 0 && h > 0 && p.x >= x && p.x <= x + w && p.y >= y && p.y <= y + h)
-                    raycastResults.Add(new RaycastResult { gameObject = g.gameObject, screenPosition = p });
+                    raycastResults.Add(new RaycastResult());
             }
         }
     }

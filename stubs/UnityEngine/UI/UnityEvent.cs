@@ -1,5 +1,4 @@
 // Stand-in for UnityEngine.Events (Unity engine), for running the scripts headless.
-using System;
 using System.Collections.Generic;
 
 namespace UnityEngine.Events

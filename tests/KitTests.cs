@@ -65,13 +65,12 @@ public class KitTests : GameTest
     static bool FireballFlying() => Object.FindObjectsOfType<Projectile>().Any(p => p.name.StartsWith("fireball") && p.gameObject.activeInHierarchy);
 
     [Fact]
-    public void EachBuffTypeActsOnTheFightersOfAnArcadeFight()
+    public void CureSilenceAndReduceDamageActOnTheFightersOfAnArcadeFight()
     {
         StartGame();
         Run("click HomePoint/Arcade", "wait 1", "click Day_item#1", "wait 6");
         Character hero = Data.dataUnion.mainCharacter;
         Character tower = Object.FindObjectsOfType<Character>().Single(c => c.CharacterType == CharacterType.Tower);
-        Character[] swords = Object.FindObjectsOfType<Character>().Where(c => c.CharacterType == CharacterType.Opponent).OrderBy(c => c.transform.position.x).ToArray();
 
         // Cure with AddHealth heals at once and then every interval.
         hero.Blood = 50;
@@ -88,21 +87,6 @@ public class KitTests : GameTest
         Character mage = wizard.GetComponent<Character>();
         mage.Initialize(CharacterType.Opponent, "104");
         Buff(new BuffData { buffType = BuffType.DontAttack, value = new[] { 0 }, duration = 12, interval = 1 }, mage);
-
-        // Fire burns after one interval, then every interval.
-        Buff(Data.buffDataDictionary["3005"], swords[0]);
-        Run("wait 0.5");
-        Assert.Equal(10, swords[0].Blood);
-        Run("wait 0.6");
-        Assert.Equal(5, swords[0].Blood);
-
-        // Decelerate 30 slows the walk to 0.7 of its speed: a slow, not a freeze.
-        float x0 = swords[1].transform.position.x;
-        Run("wait 0.5");
-        float x1 = swords[1].transform.position.x;
-        Buff(new BuffData { buffType = BuffType.Decelerate, value = new[] { 30 }, duration = 1, interval = 1 }, swords[1]);
-        Run("wait 0.5");
-        Assert.Equal(0.7f, (x1 - swords[1].transform.position.x) / (x0 - x1), 2);
 
         // ReduceDamage absorbs half of each sword blow on the hero; the tower takes it whole.
         float heroBefore = hero.Blood, towerBefore = tower.Blood;

@@ -2,7 +2,9 @@ using UnityEngine;
 
 namespace ZendaRa
 {
-    // Music and tones from "Audio/<name>"; the on/off settings are kept in PlayerPrefs.
+    /// <summary>
+    /// Music and tones from "Audio/<name>"; the on/off settings are kept in PlayerPrefs.
+    /// </summary>
     public class AudioManager : MonoBehaviour
     {
         public static AudioManager Instance;

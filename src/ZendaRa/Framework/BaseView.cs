@@ -2,7 +2,9 @@ using UnityEngine;
 
 namespace ZendaRa
 {
-    // Views show, hide or destroy themselves; the base bodies do nothing.
+    /// <summary>
+    /// Views show, hide or destroy themselves; the base bodies do nothing.
+    /// </summary>
     public abstract class BaseView : MonoBehaviour
     {
         public virtual void InitOnce()

@@ -3,7 +3,9 @@ using UnityEngine;
 
 namespace ZendaRa
 {
-    // The text table "Localization/en": lines "key<TAB>text".
+    /// <summary>
+    /// The text table "Localization/en": lines "key<TAB>text".
+    /// </summary>
     public static class LTLocalization
     {
         private const string TablePath = "Localization/en";

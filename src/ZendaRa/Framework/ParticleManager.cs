@@ -4,7 +4,9 @@ using UnityEngine;
 
 namespace ZendaRa
 {
-    // Plays pooled effects from "Prefab/Effect/<type>"; each goes back to the pool after its lifetime.
+    /// <summary>
+    /// Plays pooled effects from "Prefab/Effect/<type>"; each goes back to the pool after its lifetime.
+    /// </summary>
     public class ParticleManager : MonoBehaviour
     {
         public static ParticleManager Instance;
@@ -41,7 +43,9 @@ namespace ZendaRa
             return effect;
         }
 
-        // Returns the effect unless it was taken for a later play meanwhile.
+        /// <summary>
+        /// Returns the effect unless it was taken for a later play meanwhile.
+        /// </summary>
         private IEnumerator ReturnLater(GameObject effect, int play)
         {
             yield return new WaitForSeconds(LifeTime);

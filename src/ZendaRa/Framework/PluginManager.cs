@@ -4,7 +4,9 @@ using Stubs.Services;
 
 namespace ZendaRa
 {
-    // The game's bridge to the store, ad and leaderboard services.
+    /// <summary>
+    /// The game's bridge to the store, ad and leaderboard services.
+    /// </summary>
     public class PluginManager : MonoBehaviour
     {
         public static PluginManager Instance;

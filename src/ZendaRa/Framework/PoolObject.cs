@@ -2,7 +2,9 @@ using UnityEngine;
 
 namespace ZendaRa
 {
-    // ResourceManager calls InitOnce once, when it first creates the pooled object.
+    /// <summary>
+    /// ResourceManager calls InitOnce once, when it first creates the pooled object.
+    /// </summary>
     public class PoolObject : MonoBehaviour
     {
         public virtual void InitOnce()

@@ -3,7 +3,9 @@ using System.Collections.Generic;
 using UnityEngine;
 using ZendaRa;
 
-// Pools objects by Resources path; returned objects wait inactive under this persistent object.
+/// <summary>
+/// Pools objects by Resources path; returned objects wait inactive under this persistent object.
+/// </summary>
 public class ResourceManager : MonoBehaviour
 {
     public static ResourceManager Instance;

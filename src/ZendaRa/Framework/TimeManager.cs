@@ -13,7 +13,9 @@ namespace ZendaRa
             get { return isPaused; }
         }
 
-        // The game's frame step: 0 while paused.
+        /// <summary>
+        /// The game's frame step: 0 while paused.
+        /// </summary>
         public static float FrameTime
         {
             get { return Instance != null && Instance.isPaused ? 0f : Time.deltaTime; }

@@ -39,7 +39,9 @@ namespace ZendaRa
             return type;
         }
 
-        // The live view of the type, or null when there is none.
+        /// <summary>
+        /// The live view of the type, or null when there is none.
+        /// </summary>
         public GameObject GetLiveUI(UIType type)
         {
             GameObject view;
@@ -78,7 +80,9 @@ namespace ZendaRa
             return view;
         }
 
-        // The scene's UI canvas: a root Canvas if there is one.
+        /// <summary>
+        /// The scene's UI canvas: a root Canvas if there is one.
+        /// </summary>
         private static Transform FindCanvas()
         {
             Canvas[] canvases = Object.FindObjectsOfType<Canvas>();

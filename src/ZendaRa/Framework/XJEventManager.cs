@@ -3,7 +3,9 @@ using System.Collections.Generic;
 
 namespace ZendaRa
 {
-    // Handlers run synchronously, in the order they were added.
+    /// <summary>
+    /// Handlers run synchronously, in the order they were added.
+    /// </summary>
     public class XJEventManager
     {
         private readonly Dictionary<XJEventType, EventHandler> handlers = new Dictionary<XJEventType, EventHandler>();

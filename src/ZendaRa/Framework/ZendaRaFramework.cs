@@ -4,7 +4,9 @@ using UnityEngine;
 
 namespace ZendaRa
 {
-    // The persistent object that carries the managers and loads the game's data.
+    /// <summary>
+    /// The persistent object that carries the managers and loads the game's data.
+    /// </summary>
     public class ZendaRaFramework : MonoBehaviour
     {
         public static ZendaRaFramework Instance;
@@ -29,7 +31,9 @@ namespace ZendaRa
             Instance = this;
         }
 
-        // Runs a frame later, so the caller has set loadEvent by then.
+        /// <summary>
+        /// Runs a frame later, so the caller has set loadEvent by then.
+        /// </summary>
         private IEnumerator Load()
         {
             yield return null;

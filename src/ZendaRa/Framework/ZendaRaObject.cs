@@ -4,7 +4,9 @@ using UnityEngine;
 
 namespace ZendaRa
 {
-    // A data record that keeps its saved state in its own protobuf file.
+    /// <summary>
+    /// A data record that keeps its saved state in its own protobuf file.
+    /// </summary>
     [Serializable]
     public class ZendaRaObject
     {

@@ -2,7 +2,9 @@ using UnityEngine;
 
 namespace ZendaRa.StrategyGameKit
 {
-    // The ray starts Length behind the probe point (position + rotated Extent), reaching LookAhead past it.
+    /// <summary>
+    /// The ray starts Length behind the probe point (position + rotated Extent), reaching LookAhead past it.
+    /// </summary>
     public class BasicRaycast
     {
         protected int layerMask;

@@ -2,7 +2,9 @@ using UnityEngine;
 
 namespace ZendaRa.StrategyGameKit
 {
-    // The scene camera; CameraDistance is its distance to the gameplay plane z = 0.
+    /// <summary>
+    /// The scene camera; CameraDistance is its distance to the gameplay plane z = 0.
+    /// </summary>
     public class CameraMove : MonoBehaviour
     {
         public static CameraMove Instance;

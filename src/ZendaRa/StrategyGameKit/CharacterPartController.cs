@@ -4,7 +4,9 @@ using Spine.Unity;
 
 namespace ZendaRa.StrategyGameKit
 {
-    // The bones and colliders of a character's skeleton that attacks, AIs and buffs reach for.
+    /// <summary>
+    /// The bones and colliders of a character's skeleton that attacks, AIs and buffs reach for.
+    /// </summary>
     public class CharacterPartController : MonoBehaviour
     {
         public Transform headRootBone;

@@ -2,7 +2,9 @@ using UnityEngine;
 
 namespace ZendaRa.StrategyGameKit
 {
-    // Sits on a bow platform and returns it to the pool once its archer is gone.
+    /// <summary>
+    /// Sits on a bow platform and returns it to the pool once its archer is gone.
+    /// </summary>
     public class DestroyController : MonoBehaviour
     {
         private GameObject target;

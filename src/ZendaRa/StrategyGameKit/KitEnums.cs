@@ -13,7 +13,9 @@ public enum NPCType
 
 namespace ZendaRa.StrategyGameKit
 {
-    // Member names are the skeleton animation names; every value is distinct.
+    /// <summary>
+    /// Member names are the skeleton animation names; every value is distinct.
+    /// </summary>
     public enum AnimationState
     {
         NONE = 0,
@@ -97,7 +99,9 @@ namespace ZendaRa.StrategyGameKit
         Ice
     }
 
-    // Weapon slot = value, attack id = 1001 + value; tower skills sit at 13..15.
+    /// <summary>
+    /// Weapon slot = value, attack id = 1001 + value; tower skills sit at 13..15.
+    /// </summary>
     public enum SkillAttackType
     {
         NormalAttack = 0,

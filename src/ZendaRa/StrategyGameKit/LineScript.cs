@@ -3,7 +3,9 @@ using UnityEngine;
 
 namespace ZendaRa.StrategyGameKit
 {
-    // Aiming guide: the predicted flight path of the next arrow, shown after a delay.
+    /// <summary>
+    /// Aiming guide: the predicted flight path of the next arrow, shown after a delay.
+    /// </summary>
     public class LineScript : MonoBehaviour
     {
         public int pointCount = 60;

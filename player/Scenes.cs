@@ -28,7 +28,6 @@ public static class Scenes
         GameObject cam = new GameObject("Main Camera");
         cam.transform.position = new Vector3(0, 0, -10);
         Camera camera = cam.AddComponent<Camera>();
-        camera.orthographic = true;
         camera.orthographicSize = 5.4f;
         if (withCameraMove) cam.AddComponent<CameraMove>();
     }

@@ -1,6 +1,5 @@
 public enum GameMode
 {
     ArcadeMode,
-    RushMode,
-    StoryMode
+    RushMode
 }

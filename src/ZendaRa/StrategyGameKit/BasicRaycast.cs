@@ -62,11 +62,7 @@ namespace ZendaRa.StrategyGameKit
 
         public virtual RaycastHit2D GetRaycastHit()
         {
-            if (Disabled)
-            {
-                return new RaycastHit2D();
-            }
-            return Physics2D.Raycast(WorldPosition, Transform.rotation * GetDirection(), Length + LookAhead, LayerMask);
+            return new RaycastHit2D();
         }
     }
 }

@@ -2,13 +2,7 @@ using System;
 
 public enum NPCType
 {
-    Sword,
-    Shield,
-    Bow,
-    Wizard,
-    Ninja,
-    Combater,
-    Hulk
+    Sword
 }
 
 namespace ZendaRa.StrategyGameKit
@@ -70,17 +64,12 @@ namespace ZendaRa.StrategyGameKit
     {
         None = 0,
         Left,
-        Right,
-        Up,
-        Down
+        Right
     }
 
     public enum ButtonState
     {
-        Idle,
-        Down,
-        Held,
-        Up
+        Idle
     }
 
     [Flags]
@@ -94,9 +83,7 @@ namespace ZendaRa.StrategyGameKit
 
     public enum DamageType
     {
-        Normal,
-        Fire,
-        Ice
+        Normal
     }
 
     /// <summary>
@@ -163,16 +150,12 @@ namespace ZendaRa.StrategyGameKit
 
     public enum ProjectileType
     {
-        Arrow,
-        Magic,
-        Throw
+        Arrow
     }
 
     public enum ProjectileRotateType
     {
-        None,
-        FollowVelocity,
-        Spin
+        None
     }
 
     public enum BuffType

@@ -1,13 +1,7 @@
-using UnityEngine;
-using ZendaRa.StrategyGameKit;
-
 namespace ZendaRa.StrategyGameKit
 {
     public interface IMob
     {
-        Transform Transform { get; }
-        Vector2 Velocity { get; set; }
-        bool Grounded { get; }
     }
 
     public interface IStrategy
@@ -19,13 +13,10 @@ namespace Helper
 {
     public interface IHurtable
     {
-        Character Character { get; }
-        void Damage(DamageInfo info);
     }
 
     public interface IRaycastColliderWithIMob
     {
-        IMob Mob { get; set; }
     }
 }
 

@@ -16,11 +16,6 @@ namespace ZendaRa.StrategyGameKit
         private bool wantShow;
         private bool isShown;
 
-        public List<Vector3> Points
-        {
-            get { return points; }
-        }
-
         public bool IsShown
         {
             get { return isShown; }
@@ -55,11 +50,6 @@ namespace ZendaRa.StrategyGameKit
                 pointShown.Add(true);
             }
             pointShown[index] = show;
-        }
-
-        public bool IsPointShown(int index)
-        {
-            return index >= pointShown.Count || pointShown[index];
         }
 
         public void SetPos(Vector3 startPos, Vector3 velocity, float timeStep, bool isNormalAttack, float startWidth, float endWidth)

@@ -6,11 +6,9 @@ namespace UnityEngine
 {
     public class Camera : Behaviour
     {
-        public bool orthographic = true;
         public float orthographicSize = 5f;
-        float aspectValue = -1;
 
-        public float aspect { get => aspectValue > 0 ? aspectValue : Screen.width / (float)Screen.height; set => aspectValue = value; }
+        public float aspect => Screen.width / (float)Screen.height;
 
         public static Camera[] allCameras
         {

@@ -26,14 +26,7 @@ namespace UnityEngine
     {
         static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>();
 
-        public static string Root
-        {
-            get
-            {
-                var env = Environment.GetEnvironmentVariable("GAME_RESOURCES");
-                return string.IsNullOrEmpty(env) ? Path.Combine(AppContext.BaseDirectory, "Resources") : env;
-            }
-        }
+        public static string Root => Path.Combine(AppContext.BaseDirectory, "Resources");
 
         internal static void ClearCache() => cache.Clear();
 

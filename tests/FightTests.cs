@@ -225,13 +225,19 @@ public class FightTests : GameTest
         Assert.Equal("STAGE:2", Text("FightView/StageProcess"));
     }
 
+    // Day 1 with opponents that hit hard, up to the lose screen.
+    void Lose()
+    {
+        StartGame();
+        Data.npcDataDictionary["101"].attack = 100;
+        Enter();
+        WaitFor(() => Find("EndView") != null, 40);
+    }
+
     [Fact]
     public void DyingShowsDefeatAndRetryPlaysTheSameDayAgain()
     {
-        StartGame();
-        Data.npcDataDictionary["101"].attack = 50;
-        Enter();
-        WaitFor(() => Find("EndView") != null, 40);
+        Lose();
         Assert.Equal(LTLocalization.GetText("83"), Text("EndView/background/Image/Tittle"));
         Assert.Equal(LTLocalization.GetText("161"), Text("EndView/background/CoinText"));
         Assert.Equal(LTLocalization.GetText("152"), Text("EndView/background/Control/Text"));
@@ -279,10 +285,7 @@ public class FightTests : GameTest
     [Fact]
     public void EndScreenOpensTheShopAndGoesBackToTheMenu()
     {
-        StartGame();
-        Data.npcDataDictionary["101"].attack = 100;
-        Enter();
-        WaitFor(() => Find("EndView") != null, 40);
+        Lose();
         Run("click EndView/background/Shop");
         Assert.True(Shown("ShopView"));
         Assert.False(Shown("EndView"));

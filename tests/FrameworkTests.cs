@@ -57,12 +57,5 @@ public class FrameworkTests : GameTest
         Assert.True(Data.weaponDataDictionary.ContainsKey(profile.CurrWeaponId));
         Assert.True(Data.towerDataDictionary.ContainsKey(profile.CurrTowerId));
         Assert.True(File.Exists(Path.Combine(DataDir, "ProfileData_" + profile.id + ".bytes")));
-
-        int coins = profile.Coin + 7;
-        profile.Coin = coins;
-        Reset();
-        StartGame();
-        Assert.Equal(coins, Data.profileData.Coin);
-        Assert.Equal(coins.ToString(), Text("HomePoint/Coin/coinIconbg/Text"));
     }
 }

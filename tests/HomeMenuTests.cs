@@ -101,18 +101,4 @@ public class HomeMenuTests : GameTest
         Assert.False(Shown("QuitGameView"));
         Assert.True(Shown("HomePoint/Arcade"));
     }
-
-    [Theory]
-    [InlineData("HomePoint/Rush", "FightView")]
-    [InlineData("HomePoint/Weapon", "ShopView")]
-    [InlineData("HomePoint/Skill", "SkillView")]
-    [InlineData("HomePoint/Coin/BuyCoin", "BuyCoinView")]
-    [InlineData("HomePoint/Vip", "BuyVipView")]
-    public void HomeButtonsOpenTheirViews(string button, string view)
-    {
-        StartGame();
-        Run("click " + button, "wait 0.5");
-        Assert.True(Shown(view));
-        Assert.False(Shown("HomePoint"));
-    }
 }

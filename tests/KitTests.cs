@@ -22,6 +22,8 @@ public class KitTests : GameTest
         Data.profileData.UnLockSkillIdList = new List<string> { "1014", "1015" };
         Data.profileData.UsingArrowIdList = new List<string> { "1003" };
         Data.profileData.KillMonsterNum = 9;
+        Data.profileData.Coin = 0;
+        Data.profileData.CurrWeaponId = Data.profileData.CurrTowerId = "2";
         Data.helmetDataList[1].Own = Data.scarfDataList[2].Own = Data.weaponDataList[3].Own = true;
         Assert.Equal(9, ProFileDataProtobuf.Parser.ParseFrom(File.ReadAllBytes(Path.Combine(DataDir, "ProfileData_1.bytes"))).KillMonsterNum);
 
@@ -30,6 +32,7 @@ public class KitTests : GameTest
         Assert.Equal(new[] { "1014", "1015" }, Data.profileData.UnLockSkillIdList);
         Assert.Equal(new[] { "1003" }, Data.profileData.UsingArrowIdList);
         Assert.Equal(9, Data.profileData.KillMonsterNum);
+        Assert.Equal((0, "2", "2"), (Data.profileData.Coin, Data.profileData.CurrWeaponId, Data.profileData.CurrTowerId));
         Assert.Equal((false, true, true, true), (Data.helmetDataList[0].Own, Data.helmetDataList[1].Own, Data.scarfDataList[2].Own, Data.weaponDataList[3].Own));
     }
 

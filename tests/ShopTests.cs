@@ -12,7 +12,7 @@ public class ShopTests : GameTest
     static bool Enabled(string path) => Find(path).GetComponent<Button>().interactable;
 
     [Fact]
-    public void UpgradesWeaponAndTowerWithCoinsAndKeepsThemAfterRestart()
+    public void UpgradesWeaponAndTowerWithCoins()
     {
         StartGame();
         Profile.Coin = 700;
@@ -30,12 +30,6 @@ public class ShopTests : GameTest
         Assert.Equal((0, "2", "2"), (Profile.Coin, Profile.CurrTowerId, Profile.CurrWeaponId));
         Run("click BuyCoinView/back", "click ShopView/Back", "wait 0.1");
         Assert.NotNull(Find("HomePoint/Arcade"));
-
-        Reset();
-        StartGame();
-        Run("click HomePoint/Weapon");
-        Assert.Equal(("2", "2", 0), (Profile.CurrWeaponId, Profile.CurrTowerId, Profile.Coin));
-        Assert.Equal("Long Bow", Text("WeaponDetail/CurrentWeaponName"));
     }
 
     [Fact]

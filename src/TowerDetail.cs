@@ -91,11 +91,11 @@ public class TowerDetail : MonoBehaviour
     }
     void UnlockTower()
     {
-        ShopView.instance.ShowTipPoint();
         // The id is saved before the refresh, because ShowTowerInfo finds the current row by
         // CurrTowerId.
         GameData.Instance.profileData.CurrTowerId = tower.id;
         ShowTowerInfo();
+        ShopView.instance.ShowTipPoint();
         ShopView.instance.ShowCoin();
     }
 }

@@ -94,12 +94,12 @@ public class WeaponDetail : MonoBehaviour
     }
     void UnLockWeapon()
     {
-        ShopView.instance.ShowTipPoint();
         // Ownership is set before the id changes and the display refreshes, so the refreshed view
         // reads a weapon that is already owned.
         weapon.Own = true;
         GameData.Instance.profileData.CurrWeaponId = weapon.weaponId;
         ShowWeaponInfo();
+        ShopView.instance.ShowTipPoint();
         ShopView.instance.ShowCoin();
     }
 }

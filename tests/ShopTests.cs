@@ -18,6 +18,8 @@ public class ShopTests : GameTest
         Profile.Coin = 700;
         Run("click HomePoint/Weapon", "click WeaponDetail/UpgradeButton");
         Assert.Equal("Long Bow", Text("WeaponDetail/CurrentWeaponName"));
+        // 400 coins left, the next bow costs 800: no upgrade dot.
+        Assert.Null(Find("WeaponDetail/UpgradeButton/Image"));
         Run("click BackGround/Tower", "click TowerDetail/UpgradeButton");
         Assert.Equal("Stone Tower", Text("TowerDetail/CurrentTowerName"));
         Assert.Equal("0", Text("ShopView/Coin/coinIconbg/Text"));
@@ -51,6 +53,15 @@ public class ShopTests : GameTest
         Run("click BackGround/Weapon");
         Assert.Equal("-", Text("NextWeaponInfobg/NextWeaponName"));
         Assert.False(Enabled("WeaponDetail/UpgradeButton"));
+    }
+
+    [Fact]
+    public void TheTowerDotIsWorkedOutForTheNewTower()
+    {
+        StartGame();
+        Profile.Coin = 1000;
+        Run("click HomePoint/Weapon", "click BackGround/Tower", "click TowerDetail/UpgradeButton", "click BackGround/Tower");
+        Assert.Null(Find("TowerDetail/UpgradeButton/Image"));
     }
 
     [Fact]

@@ -66,8 +66,6 @@ public class HelDetail : MonoBehaviour,IBeginDragHandler, IEndDragHandler, IDrag
         // is 150.
         itemSpacing = containerHeight / itemCountInContainer;
 
-        currentHelId = -1;
-        
         //只加载一次
         if (!initOnce)
         {
@@ -80,6 +78,7 @@ public class HelDetail : MonoBehaviour,IBeginDragHandler, IEndDragHandler, IDrag
 	//装备物体列表
     private void LoadObjects()
     {
+        currentHelId = -1;
         itemList = new List<GameObject>();
         int num = GameData.Instance.helmetDataList.Count;
         helList = GameData.Instance.helmetDataList;

@@ -71,7 +71,7 @@ public class ShopTests : GameTest
         Run("click HomePoint/Skill", "click Hel_Item/Buy#2");
         Assert.Equal((300, "2"), (Profile.Coin, Profile.CurrHelmetId));
         Assert.Equal("Equipped", Text("Hel_Item/Equip/Text"));
-        Run("click Hel_Item/Equip");
+        Run("click BackGround/Hel", "click Hel_Item/Equip");
         Assert.Equal(("0", "Equip"), (Profile.CurrHelmetId, Text("Hel_Item/Equip/Text")));
         Run("click Hel_Item/Equip");
         Assert.Equal("2", Profile.CurrHelmetId);

@@ -52,6 +52,12 @@ public class SkillDetail : MonoBehaviour,IBeginDragHandler,IEndDragHandler,IDrag
     {
 
         chosenSkillIdList = new List<string>();
+        // The slot items of the last enable go back to the pool before the slots are rebuilt.
+        if (SkillItemList != null)
+        {
+            for (int i = 0; i < SkillItemList.Count; i++)
+                ResourceManager.Instance.ReturnObjectToPool(SkillItemList[i].gameObject);
+        }
         SkillItemList = new List<SkillItemManager>(3);
         scrollPanelRt = transform.Find("Mask/Panel").GetComponent<RectTransform>();
         containerHeight = this.gameObject.GetComponent<RectTransform>().sizeDelta.y;

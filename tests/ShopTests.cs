@@ -130,6 +130,9 @@ public class ShopTests : GameTest
         Run("click Slot2/Skill_Item");
         Assert.Equal(new[] { "1014", "1016" }, Profile.UsingSkillIdList);
         Assert.Null(Find("Slot3/Skill_Item"));
+        Run("click BackGround/Hel", "click BackGround/Skill", "click Slot1/Skill_Item");
+        Assert.Equal(new[] { "1016" }, Profile.UsingSkillIdList);
+        Assert.Null(Find("Slot2/Skill_Item"));
     }
 
     [Fact]

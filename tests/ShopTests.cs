@@ -18,6 +18,8 @@ public class ShopTests : GameTest
         Profile.Coin = 700;
         Run("click HomePoint/Weapon", "click WeaponDetail/UpgradeButton");
         Assert.Equal("Long Bow", Text("WeaponDetail/CurrentWeaponName"));
+        // 400 coins left, the next bow costs 800: no upgrade dot.
+        Assert.Null(Find("WeaponDetail/UpgradeButton/Image"));
         Run("click BackGround/Tower", "click TowerDetail/UpgradeButton");
         Assert.Equal("Stone Tower", Text("TowerDetail/CurrentTowerName"));
         Assert.Equal("0", Text("ShopView/Coin/coinIconbg/Text"));
@@ -48,13 +50,22 @@ public class ShopTests : GameTest
     }
 
     [Fact]
+    public void TheTowerDotIsWorkedOutForTheNewTower()
+    {
+        StartGame();
+        Profile.Coin = 1000;
+        Run("click HomePoint/Weapon", "click BackGround/Tower", "click TowerDetail/UpgradeButton", "click BackGround/Tower");
+        Assert.Null(Find("TowerDetail/UpgradeButton/Image"));
+    }
+
+    [Fact]
     public void BuysEquipsAndUnequipsAHelmet()
     {
         StartGame();
         Run("click HomePoint/Skill", "click Hel_Item/Buy#2");
         Assert.Equal((300, "2"), (Profile.Coin, Profile.CurrHelmetId));
         Assert.Equal("Equipped", Text("Hel_Item/Equip/Text"));
-        Run("click Hel_Item/Equip");
+        Run("click BackGround/Hel", "click Hel_Item/Equip");
         Assert.Equal(("0", "Equip"), (Profile.CurrHelmetId, Text("Hel_Item/Equip/Text")));
         Run("click Hel_Item/Equip");
         Assert.Equal("2", Profile.CurrHelmetId);
@@ -113,6 +124,9 @@ public class ShopTests : GameTest
         Run("click Slot2/Skill_Item");
         Assert.Equal(new[] { "1014", "1016" }, Profile.UsingSkillIdList);
         Assert.Null(Find("Slot3/Skill_Item"));
+        Run("click BackGround/Hel", "click BackGround/Skill", "click Slot1/Skill_Item");
+        Assert.Equal(new[] { "1016" }, Profile.UsingSkillIdList);
+        Assert.Null(Find("Slot2/Skill_Item"));
     }
 
     [Fact]

@@ -149,6 +149,9 @@ public class Driver
             output.WriteLine("text " + PathOf(text.transform) + ": " + text.text);
         foreach (Button b in UnityEngine.Object.FindObjectsOfType<Button>().Where(Shown).OrderBy(t => PathOf(t.transform)))
             output.WriteLine("button " + PathOf(b.transform) + (b.interactable && b.enabled ? "" : " (disabled)"));
+        foreach (ScrollRect list in UnityEngine.Object.FindObjectsOfType<ScrollRect>().Where(Shown).OrderBy(l => PathOf(l.transform)))
+            output.WriteLine(string.Format(CultureInfo.InvariantCulture, "list {0} content at ({1:0.00}, {2:0.00})",
+                PathOf(list.transform), list.content.anchoredPosition.x, list.content.anchoredPosition.y));
         foreach (Character c in UnityEngine.Object.FindObjectsOfType<Character>())
         {
             Vector3 p = c.transform.position;

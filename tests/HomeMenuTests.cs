@@ -43,6 +43,16 @@ public class HomeMenuTests : GameTest
     }
 
     [Fact]
+    public void DraggingThePickerMovesItAndSnapsToADay()
+    {
+        StartGame();
+        Run("click HomePoint/Arcade", "drag ProcessScrollRect -500 0");
+        ProcessScrollRectHelper picker = ProcessScrollRectHelper.instance;
+        Assert.Equal(2, picker.CurrentIndex);
+        Assert.Equal(-2 * picker.ItemSpacing, picker.ScrollPanelRt.anchoredPosition.x, 1);
+    }
+
+    [Fact]
     public void SettingShowsStatsKeepsTheTogglesAndOpensTheLinks()
     {
         StartGame();

@@ -126,12 +126,14 @@ namespace Spine
             return trackIndex < tracks.Count ? tracks[trackIndex] : null;
         }
 
-        // An animation missing from the data plays for 1 second with no events.
+        // As Spine does, an animation missing from the data is an ArgumentException.
         public TrackEntry SetAnimation(int trackIndex, string animationName, bool loop)
         {
+            Animation animation = data.FindAnimation(animationName);
+            if (animation == null) throw new System.ArgumentException("Animation not found: " + animationName, "animationName");
             while (tracks.Count <= trackIndex) tracks.Add(null);
             TrackEntry entry = new TrackEntry();
-            entry.animation = data.FindAnimation(animationName) ?? new Animation(animationName, 1f);
+            entry.animation = animation;
             entry.loop = loop;
             tracks[trackIndex] = entry;
             return entry;

@@ -25,6 +25,7 @@ public abstract class GameTest : IDisposable
     // A restart: the engine and the game's own singletons start over, the saved data stays.
     protected void Reset()
     {
+        Assert.Empty(PlayerLoop.Exceptions);
         PlayerLoop.Reset();
         foreach (Type t in new[] { typeof(XJEventManager), typeof(UIManager), typeof(ContextManager) })
             typeof(Singleton<>).MakeGenericType(t).GetField("instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
@@ -51,7 +52,9 @@ public abstract class GameTest : IDisposable
 
     public void Dispose()
     {
+        Exception[] thrown = PlayerLoop.Exceptions.ToArray();
         PlayerLoop.Reset();
         try { Directory.Delete(DataDir, true); } catch (IOException) { }
+        Assert.Empty(thrown);
     }
 }

@@ -154,6 +154,8 @@ public class Driver
             Vector3 p = c.transform.position;
             output.WriteLine(string.Format(CultureInfo.InvariantCulture, "character {0} {1} at ({2:0.00}, {3:0.00}) blood {4:0}/{5:0}",
                 c.CharacterType, c.name, p.x, p.y, c.Blood, c.MaxBlood));
+            Image mark = c.transform.Find("body_skeleton/Canvas/HeadShot")?.GetComponent<Image>();
+            if (mark != null && mark.gameObject.activeInHierarchy && mark.color.a > 0) output.WriteLine("head-shot mark on " + c.name);
         }
         foreach (LineScript line in UnityEngine.Object.FindObjectsOfType<LineScript>())
             if (line.IsShown) output.WriteLine("aiming guide shown");

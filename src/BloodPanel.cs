@@ -81,9 +81,7 @@ public class BloodPanel : MonoBehaviour
 
     public void HeadShot()
     {
-        // AlphaValue is an int, so the tween from 1 to 0 jumps straight to integer steps. The
-        // head-shot image never fades gradually.
-        int AlphaValue = 1;
+        float AlphaValue = 1;
         var Alpha = DOTween.To(() => { return AlphaValue; }, (x) => { AlphaValue = x; }, 0, 3);
         Alpha.OnUpdate(() => {
             headShot.color = new Vector4(1, 1, 1, AlphaValue);

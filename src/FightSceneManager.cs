@@ -76,8 +76,9 @@ public class FightSceneManager : MonoBehaviour {
 
 	void GameEnd(object sender, System.EventArgs args){
 		float realTime = Time.realtimeSinceStartup;
-		// Play time is added in whole seconds; the fraction is dropped on each add.
-		GameData.Instance.profileData.GameTime += (int)(realTime - startTime);
+		// Play time is added in whole seconds; the fraction is dropped on each add. A win or a
+		// death has added it already.
+		if(!isFinishGame){GameData.Instance.profileData.GameTime += (int)(realTime - startTime);}
 		ResetData();
 	}
 
@@ -172,9 +173,13 @@ public class FightSceneManager : MonoBehaviour {
 	}
 
 	void GameFightStart(){
-		// Only the flat health growth is started; the other rush coroutines run only if something
-		// else starts them.
+		// The rush growth of health, speed and coin, each with its own scaling.
 		StartCoroutine("ControlMonsterHealth");
+		StartCoroutine("ControlMonsterHealthAdditiveScale");
+		StartCoroutine("ControlMonsterSpeed");
+		StartCoroutine("ControlMonsterSpeedAdditiveScale");
+		StartCoroutine("ControlMonsterCoin");
+		StartCoroutine("ControlMonsterCoinAdditiveScale");
 
 	}
 	private bool isStartGame;

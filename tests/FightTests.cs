@@ -35,11 +35,11 @@ public class FightTests : GameTest
 
     void Shoot(string to = "200 310", float wait = 1) => Run("touch 300 300 began", "touch " + to + " moved", "touch " + to + " ended", "wait " + wait);
 
-    Character ShootFirstOpponent()
+    Character ShootFirstOpponent(string to = "200 310")
     {
         WaitFor(() => Opponents.Any(c => c.transform.position.x < 2));
         Character target = Opponents.First(c => c.transform.position.x < 2);
-        Shoot();
+        Shoot(to);
         return target;
     }
 
@@ -402,5 +402,92 @@ public class FightTests : GameTest
         Assert.True(Data.dataUnion.isWin);
         Assert.Equal(0, Data.profileData.DeadNum);
         Assert.Single(Object.FindObjectsOfType<EndView>());
+    }
+
+    [Fact]
+    public void AnOpponentsStrikeLeavesTheHeadsOfOpponentsAlone()
+    {
+        StartGame();
+        Day1(new[] { 2 }, "101").passCondition = 9;
+        Enter();
+        WaitFor(() => Opponents.Count == 2);
+        Character a = Opponents[0], b = Opponents[1];
+        Strike(a, "1011", b, "collider/tou");
+        Run("wait 0.1");
+        Assert.Equal(b.MaxBlood, b.Blood);
+        Assert.Equal(0, Data.profileData.HitTargetNum);
+    }
+
+    [Fact]
+    public void TowerSkillCooldownsKeepToTheirSkillWithTwoUnlocked()
+    {
+        StartGame();
+        Data.profileData.UnLockSkillIdList.AddRange(new[] { "1015", "1016" });
+        Data.profileData.UsingSkillIdList.AddRange(new[] { "1015", "1016" });
+        Enter();
+        Run("click SpecialSkill1", "click SpecialSkill2", "wait 1");
+        Assert.Equal("13", Text("SpecialSkill1/Image/Text"));
+        Assert.Equal("28", Text("SpecialSkill2/Image/Text"));
+        Assert.False(Find("SpecialSkill2").GetComponent<UnityEngine.UI.Button>().interactable);
+    }
+
+    [Fact]
+    public void RushGrowthGoesOnInHealthSpeedAndCoinUpToTheCap()
+    {
+        StartGame();
+        Enter("Rush");
+        for (int i = 0; i < 140; i++)
+        {
+            Opponents.ForEach(Kill);
+            Run("wait 0.5");
+        }
+        WaitFor(() => Opponents.Count > 0);
+        Character c = Opponents[0];
+        Assert.True(c.MaxBlood > c.NpcData.health + 30);
+        Assert.True(c.Speed > c.NpcData.minSpeed);
+        Assert.InRange(c.ProvideCoin - c.NpcData.provideCoin, 1, Data.stageDataDictionary["1000"].maxAdditiveCoin);
+    }
+
+    [Fact]
+    public void ASelfKilledKungFuFighterIsPaidOnce()
+    {
+        StartGame();
+        Day1(new[] { 2 }, "106").passCondition = 9;
+        Enter();
+        WaitFor(() => Opponents.Count > 0);
+        Character k = Opponents[0];
+        int coins = Data.profileData.Coin;
+        WaitFor(() => Data.profileData.Coin > coins, 20);
+        Strike(Hero, "1001", k, "collider/tou");
+        Run("wait 0.1");
+        Assert.Equal(coins + 25, Data.profileData.Coin);
+    }
+
+    [Fact]
+    public void PlayTimeIsAddedOncePerFight()
+    {
+        StartGame();
+        Data.npcDataDictionary["101"].attack = 100;
+        Enter();
+        WaitFor(() => Find("EndView") != null, 40);
+        int time = Data.profileData.GameTime;
+        Run("wait 5", "click EndView/background/BackMenu", "wait 1");
+        Assert.Equal(time, Data.profileData.GameTime);
+
+        Run("click HomePoint/Arcade", "click Day_item#1", "wait 5", "click FightView/Pause", "click PauseView/quit", "wait 1");
+        Assert.True(Data.profileData.GameTime > time);
+    }
+
+    [Fact]
+    public void AHeadShotShowsTheMarkWhichFades()
+    {
+        StartGame();
+        Enter();
+        Run("screen");
+        Assert.DoesNotContain("head-shot mark", Output.ToString());
+        Character target = ShootFirstOpponent("0 315");
+        Run("screen");
+        Assert.Contains("head-shot mark on opponent101", Output.ToString());
+        Assert.InRange(target.transform.Find("body_skeleton/Canvas/HeadShot").GetComponent<UnityEngine.UI.Image>().color.a, 0.05f, 0.95f);
     }
 }

@@ -102,6 +102,12 @@ namespace DG.Tweening
             return Add(new TweenerCore<int, int, NoOptions>(), null, duration, () => s = getter(),
                 e => setter((int)Math.Round(s + (endValue - s) * e)));
         }
+
+        public static TweenerCore<float, float, FloatOptions> To(DOGetter<float> getter, DOSetter<float> setter, float endValue, float duration)
+        {
+            float s = 0;
+            return Add(new TweenerCore<float, float, FloatOptions>(), null, duration, () => s = getter(), e => setter(s + (endValue - s) * e));
+        }
     }
 
     public static class TweenSettingsExtensions
@@ -140,6 +146,8 @@ namespace DG.Tweening.Core
 namespace DG.Tweening.Plugins.Options
 {
     public struct NoOptions { }
+
+    public struct FloatOptions { }
 
     public struct VectorOptions { }
 

@@ -98,9 +98,9 @@ namespace ZendaRa.StrategyGameKit
 			
 			
 			
-			towerCoolDownTimes = new float[releaseSkill.Count];
+			towerCoolDownTimes = new float[3];
 			for (int i = 0; i < towerCoolDownTimes.Length; i++) {
-				towerCoolDownTimes[i] = GameData.Instance.attackDataDictionary[releaseSkill[i]].coolDownTime;
+				towerCoolDownTimes[i] = GameData.Instance.attackDataList[i + 13].coolDownTime;
 				towerCoolDownTimes[i] = 0;
 			}
 			
@@ -523,7 +523,7 @@ namespace ZendaRa.StrategyGameKit
 			for (int i = 0; i < releaseSkill.Count; i++) {
 				if (releaseSkill[i] == skillString) {
 					
-					towerCoolDownTimes[i] = GameData.Instance.attackDataDictionary[releaseSkill[i]].coolDownTime;
+					towerCoolDownTimes[(int)skillType - 13] = GameData.Instance.attackDataDictionary[releaseSkill[i]].coolDownTime;
 					
 				}
 				

@@ -190,6 +190,12 @@ namespace ZendaRa.StrategyGameKit
                 {
                     continue;
                 }
+                // Aimed at the other side, hurt boxes of the owner's own side (heads share the Head
+                // layer) are skipped.
+                if ((damageBoxData.targetType == TargetType.Opponent || damageBoxData.targetType == TargetType.NearestOpponent) && component.Character.CharacterType == character.CharacterType)
+                {
+                    continue;
+                }
                 // Keyed by the character rather than the collider, so a character with several
                 // hurt boxes (for example body and head) is damaged once.
                 num2 = component.Character.GetInstanceID();

@@ -60,12 +60,13 @@ namespace ZendaRa.StrategyGameKit {
 		}
 		#region kongfu monster
 		/// <summary>
-		/// Kills the character with zero damage so it goes through the normal death path.
+		/// Sets Blood to 0 and kills the character so it goes through the normal death path.
 		/// </summary>
 		private System.Collections.IEnumerator DestroySelf(float time) {
 			yield return new WaitForSeconds(time);
 			AttackData attackData = new AttackData();
 			DamageInfo damageInfo = new DamageInfo(character, 0, attackData);
+			character.Blood = 0;
 			character.Kill(damageInfo);
 		}
 

@@ -469,10 +469,7 @@ public class FightTests : GameTest
     [Fact]
     public void PlayTimeIsAddedOncePerFight()
     {
-        StartGame();
-        Data.npcDataDictionary["101"].attack = 100;
-        Enter();
-        WaitFor(() => Find("EndView") != null, 40);
+        Lose();
         int time = Data.profileData.GameTime;
         Run("wait 5", "click EndView/background/BackMenu", "wait 1");
         Assert.Equal(time, Data.profileData.GameTime);

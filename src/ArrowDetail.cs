@@ -42,11 +42,17 @@ public class ArrowDetail : MonoBehaviour,IBeginDragHandler, IEndDragHandler, IDr
 
     /// <summary>
     /// Runs from Start and may be called again. The skill list is built only once, but the equipped
-    /// slots are rebuilt from the saved id list on every call.
+    /// slots are rebuilt from the saved id list on every call, after the old slot items go back to
+    /// the pool.
     /// </summary>
     public void Init()
     {
         chosenArrowId = new List<string>();
+        if (ArrowItemList != null)
+        {
+            for (int i = 0; i < ArrowItemList.Count; i++)
+                ResourceManager.Instance.ReturnObjectToPool(ArrowItemList[i].gameObject);
+        }
         ArrowItemList = new  List<ArrowItemManager>(3);
         scrollPanelRt = transform.Find("Mask/Panel").GetComponent<RectTransform>();
         containerHeight = transform.GetComponent<RectTransform>().sizeDelta.y;
@@ -85,9 +91,9 @@ public class ArrowDetail : MonoBehaviour,IBeginDragHandler, IEndDragHandler, IDr
             }
         }
         int itemCount = tempList.Count;
-        // The panel is three items shorter than the list plus one container height. With 10 items,
-        // spacing 100 and height 500, it is 7 * 100 + 500 = 1200.
-        float panelYSiz = (itemCount - 3) * itemSpacing + containerHeight;
+        // The panel is itemCountInContainer items shorter than the list plus one container height.
+        // With 10 items, spacing 100 and height 500, it is 5 * 100 + 500 = 1000.
+        float panelYSiz = (itemCount - itemCountInContainer) * itemSpacing + containerHeight;
         scrollPanelRt.sizeDelta = new Vector2(scrollPanelRt.sizeDelta.x, panelYSiz);
         for (int i = 0; i < itemCount; i++)
         {

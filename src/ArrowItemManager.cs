@@ -27,14 +27,15 @@ public class ArrowItemManager : ZendaRa.PoolObject
     }
 
     /// <summary>
-    /// Each call adds another listener to the child button. On a reused pooled object, one click
-    /// may then fire the callback more than once.
+    /// Each call replaces the child button's listeners, so a reused pooled object fires the
+    /// callback once per click.
     /// </summary>
     public void Init( String skillId, Action<ArrowItemManager> callback)
     {
         this.callback = callback;
         id = skillId;
         equipButton = gameObject.GetComponentInChildren<UnityEngine.UI.Button>();
+        equipButton.onClick.RemoveAllListeners();
         equipButton.onClick.AddListener(OnSelectedButtonClick);
     }
 

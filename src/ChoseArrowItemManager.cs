@@ -75,7 +75,8 @@ public class ChoseArrowItemManager : PoolObject
         // nothing.
         buttonCoin.Init(attackData, GameCashType.Coin, Success, CoinCostType.Arrow);
 
-        // Calling Init again on a pooled row adds a second equip listener.
+        // Calling Init again on a pooled row replaces the equip listener.
+        equipButtonObject.GetComponent<Button>().onClick.RemoveAllListeners();
         equipButtonObject.GetComponent<Button>().onClick.AddListener(OnSelectedButtonClick);
     }
 

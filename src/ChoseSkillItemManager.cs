@@ -68,6 +68,7 @@ public class ChoseSkillItemManager : PoolObject {
             buyButtonObject.SetActive(false);
             equipButtonObject.SetActive(true);
 
+            equipButtonObject.GetComponent<Button>().onClick.RemoveAllListeners();
             equipButtonObject.GetComponent<Button>().onClick.AddListener(OnSelectedButtonClick);
         }
         else

@@ -15,12 +15,8 @@ public class DayItemManager : PoolObject
     public void Init(bool unlock, int process)
     {
         currentArcadeProcess = process;
-        // A false unlock never clears isUnlock, so a pooled item that was unlocked before stays
-        // unlocked.
-        if (unlock)
-        {
-            isUnlock = true;
-        }
+        isUnlock = unlock;
+        this.GetComponent<Button>().onClick.RemoveAllListeners();
         this.GetComponent<Button>().onClick.AddListener(() => { Press(); });
     }
 

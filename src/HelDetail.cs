@@ -92,7 +92,7 @@ public class HelDetail : MonoBehaviour,IBeginDragHandler, IEndDragHandler, IDrag
         }
         helList = newList;
         //显示改为3个
-        float scrollPanelHeight = (newList.Count-3) * itemSpacing + containerHeight;
+        float scrollPanelHeight = (newList.Count-itemCountInContainer) * itemSpacing + containerHeight;
         scrollPanelRt.sizeDelta = new Vector2(scrollPanelRt.sizeDelta.x, scrollPanelHeight);
 
         for (int i = 0; i < newList.Count; i++)

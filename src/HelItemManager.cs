@@ -58,8 +58,9 @@ public class HelItemManager : PoolObject
         {
             buyButtonObject.SetActive(false);
             equipButtonObject.SetActive(true);
-            // A click listener is added on every Init of an owned helmet; a pooled row that is
-            // initialised more than once keeps the earlier listeners too.
+            // Every Init of an owned helmet replaces the click listener, so a pooled row that is
+            // initialised more than once keeps one.
+            equipButtonObject.GetComponent<Button>().onClick.RemoveAllListeners();
             equipButtonObject.GetComponent<Button>().onClick.AddListener(() =>
             {
                 AudioManager.Instance.PlayTone(ToneType.ButtonClick);

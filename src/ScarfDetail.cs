@@ -71,7 +71,7 @@ public class ScarfDetail: MonoBehaviour,IBeginDragHandler,IEndDragHandler,IDragH
         // Panel height is sized so that the last item can still reach the snap line. For example,
         // 6 scarves with a 300 container and 3 items per view give itemSpacing 100 and height (6 -
         // 3) * 100 + 300 = 600.
-        float height = (count - 3) * itemSpacing + containerHeight;
+        float height = (count - itemCountInContainer) * itemSpacing + containerHeight;
         scrollPanelRt.sizeDelta = new Vector2(scrollPanelRt.sizeDelta.x, height);
         for (int i = 0;i < scarfList.Count;i++)     // create n objects
         {

@@ -60,6 +60,7 @@ public class ScarfItemManager : PoolObject {
         {
             buyButtonObject.SetActive(false);
             equipButtonObject.SetActive(true);
+            equipButtonObject.GetComponent<Button>().onClick.RemoveAllListeners();
             equipButtonObject.GetComponent<Button>().onClick.AddListener(() =>
             {
                 ZendaRa.AudioManager.Instance.PlayTone(ToneType.ButtonClick);

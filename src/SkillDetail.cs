@@ -96,9 +96,9 @@ public class SkillDetail : MonoBehaviour,IBeginDragHandler,IEndDragHandler,IDrag
             }
         }
         int count = tempList.Count;
-        // Same sizing as the scarf list. With fewer than 3 skills the panel becomes shorter than
-        // the container.
-        float height = (count - 3) * itemSpacing + containerHeight;
+        // Same sizing as the scarf list. With fewer than itemCountInContainer skills the panel
+        // becomes shorter than the container.
+        float height = (count - itemCountInContainer) * itemSpacing + containerHeight;
         scrollPanelRt.sizeDelta = new Vector2(scrollPanelRt.sizeDelta.x, height);
         for (int i = 0; i < count; i++)     // create n objects
         {

@@ -33,8 +33,9 @@ public class SkillItemManager : PoolObject
         // from attackDataDictionary throws here.
         icon.sprite = Resources.Load<Sprite>("Texture/Weapons/icon_skill/" + GameData.Instance.attackDataDictionary[skillId].icon);
         equipButton = gameObject.GetComponentInChildren<Button>();
-        // Each call adds another listener, so calling Init again on the same pooled item makes one
-        // click fire the callback more than once.
+        // Each call replaces the listener, so calling Init again on the same pooled item still makes
+        // one click fire the callback once.
+        equipButton.onClick.RemoveAllListeners();
         equipButton.onClick.AddListener(OnSelectedButtonClick);
     }
     public void OnSelectedButtonClick()

@@ -43,6 +43,21 @@ public class HomeMenuTests : GameTest
     }
 
     [Fact]
+    public void ADayInitialisedAgainIsLockedWhenToldAndEntersOncePerPress()
+    {
+        StartGame();
+        int entered = 0;
+        Singleton<XJEventManager>.Instance.AddListener(XJEventType.EnterGame, (s, e) => entered++);
+        Run("click HomePoint/Arcade");
+        Find("Day_item#1").GetComponent<DayItemManager>().Init(false, 1);
+        Run("click Day_item#1", "wait 0.5");
+        Assert.Null(Find("FightView"));
+        ProcessScrollRectHelper.instance.RefreshLock(0);
+        Run("click Day_item#1", "wait 0.5");
+        Assert.Equal(1, entered);
+    }
+
+    [Fact]
     public void DraggingThePickerMovesItAndSnapsToADay()
     {
         StartGame();

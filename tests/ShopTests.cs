@@ -144,6 +144,19 @@ public class ShopTests : GameTest
     }
 
     [Fact]
+    public void ArrowSlotsBuiltAgainKeepOneItemThatAnswersAClickOnce()
+    {
+        StartGame();
+        Run("click HomePoint/Skill", "click BackGround/Arrow", "click ChoseArrowItem/Buy/ButtonEquip#1");
+        Find("BackGround/ArrowDetail").GetComponent<ArrowDetail>().Init();
+        Assert.Null(Find("Slot1/Arrow_Item#2"));
+        int clicks = 0;
+        Find("Slot1/Arrow_Item").GetComponent<ArrowItemManager>().Init("1002", _ => clicks++);
+        Run("click Slot1/Arrow_Item");
+        Assert.Equal(1, clicks);
+    }
+
+    [Fact]
     public void CoinPacksCreditOnlyAPaidPurchaseOfTheirOwnProduct()
     {
         StartGame();

@@ -174,7 +174,7 @@ public class BuyCoinView:BaseView
             obj.transform.SetParent(transform.Find("particle"));
             // The start point is jittered by ±1 on x and by -0.5 to +1 on y around the pack image.
             obj.transform.position = new Vector3(UnityEngine.Random.Range(ParticleStartPositon.x - 1f, ParticleStartPositon.x + 1f), UnityEngine.Random.Range(ParticleStartPositon.y - 0.5f, ParticleStartPositon.y + 1f), 0);
-            var tweener = obj.transform.DOPath(new[] { obj.transform.position, ParticleEndPositon }, 1, PathType.CatmullRom, PathMode.Full3D, 10, Color.red).SetEase(Ease.InCubic);
+            var tweener = obj.transform.DOPath(new[] { obj.transform.position, ParticleEndPositon }, 1, PathType.CatmullRom, PathMode.Full3D, 10, Color.red).SetEase(Ease.InCubic).SetLink(gameObject);
             tweener.OnComplete(() =>
             {
                 DestroyObj(obj);
@@ -187,7 +187,7 @@ public class BuyCoinView:BaseView
         }, (x) =>
         {
             CurrentGoldCount = x;
-        }, GameData.Instance.profileData.Coin, 1);
+        }, GameData.Instance.profileData.Coin, 1).SetLink(gameObject);
         t.OnUpdate(() =>
         {
             coinText.text = (CurrentGoldCount)+"";

@@ -95,9 +95,11 @@ public class BuyVipView :BaseView {
             assistLineIcon.SetActive(isUseAssistLine);
         }
 
-        // Each Init call adds another listener, so after a resume one click runs Back or
-        // UseAssistLine more than once.
+        // Init runs again on resume, so the old listeners go first and one click runs Back or
+        // UseAssistLine once.
+        backButton.onClick.RemoveAllListeners();
         backButton.onClick.AddListener(Back);
+        useAssistLineButton.onClick.RemoveAllListeners();
         useAssistLineButton.onClick.AddListener(UseAssistLine);
         // Product key "1000" must exist in the dictionary or this throws.
         buyVipButtonIap.Init(ZendaRaData.Instance.iapProductDataDictionary["1000"], IapProductType.Vip);
@@ -135,6 +137,7 @@ public class BuyVipView :BaseView {
             GameData.Instance.profileData.IsVip = true;
             GameData.Instance.profileData.IsUseGuideLine = true;
             isUseAssistLine = true;
+            assistLineIcon.SetActive(isUseAssistLine);
             // Membership grants 50 of each skill arrow on top of the current counts.
             GameData.Instance.profileData.StormSkillNum += 50;
             GameData.Instance.profileData.FireSkillNum += 50;

@@ -128,6 +128,7 @@ public class ProfileData : ZendaRaObject
     public override void WriteToProtobuf()
     {
         ProFileDataProtobuf data = new ProFileDataProtobuf();
+        data.Id = id;
         data.Coin = Coin;
         data.VideoNum = VideoNum;
         data.CurrWeaponId = CurrWeaponId;
@@ -417,9 +418,10 @@ public class ProfileData : ZendaRaObject
         get { return usingSkillIdList; }
         set
         {
-            // Clears the old list before storing the new one. If the caller passes the same list
-            // object, it is emptied and then saved empty.
-            usingSkillIdList.Clear();
+            // Clears the old list before storing a new one; the same list object passed back is
+            // kept as it is and saved.
+            if (usingSkillIdList != value)
+                usingSkillIdList.Clear();
             usingSkillIdList = value;
             WriteToProtobuf();
         }
@@ -430,8 +432,9 @@ public class ProfileData : ZendaRaObject
         get { return usingArrowIdList; }
         set
         {
-            // Same rule as UsingSkillIdList: passing the current list back empties it.
-            usingArrowIdList.Clear();
+            // Same rule as UsingSkillIdList: passing the current list back keeps it.
+            if (usingArrowIdList != value)
+                usingArrowIdList.Clear();
             usingArrowIdList = value;
             WriteToProtobuf();
         }

@@ -37,6 +37,23 @@ public class KitTests : GameTest
     }
 
     [Fact]
+    public void TheProfileKeepsItsIdAndAUsingListAssignedBackToItself()
+    {
+        StartGame();
+        ProfileData profile = Data.profileData;
+        profile.UsingSkillIdList.Add("1014");
+        profile.UsingSkillIdList = profile.UsingSkillIdList;
+        profile.UsingArrowIdList.Add("1003");
+        profile.UsingArrowIdList = profile.UsingArrowIdList;
+
+        Reset();
+        StartGame();
+        Assert.Equal("1", Data.profileData.id);
+        Assert.Equal(new[] { "1014" }, Data.profileData.UsingSkillIdList);
+        Assert.Equal(new[] { "1003" }, Data.profileData.UsingArrowIdList);
+    }
+
+    [Fact]
     public void PoolReusesAReturnedObjectInitsItOnceAndSkipsADestroyedOne()
     {
         StartGame();

@@ -130,6 +130,26 @@ public class ShopTests : GameTest
     }
 
     [Fact]
+    public void TokenButtonsTurnOnWhenSetUpAgainWithEnoughTokens()
+    {
+        StartGame();
+        Run("click HomePoint/Skill", "click BackGround/Scart");
+        Assert.False(Enabled("Scarf_Item/Buy/ButtonAds#2"));
+        Profile.VideoNum = 10;
+        Find("Scarf_Item#2").GetComponent<ScarfItemManager>().Init(Data.scarfDataList[1], 1);
+        Run("click Scarf_Item/Buy/ButtonAds#2");
+        Assert.Equal((6, true), (Profile.VideoNum, Data.scarfDataList[1].Own));
+
+        Profile.VideoNum = 0;
+        Run("click BackGround/Skill");
+        Assert.False(Enabled("ChoseSkillItem/Buy/ButtonAds#1"));
+        Profile.VideoNum = 10;
+        Find("ChoseSkillItem#1").GetComponent<ChoseSkillItemManager>().Init(Data.attackDataList.First(a => a.id == "1014"), _ => { });
+        Run("click ChoseSkillItem/Buy/ButtonAds#1");
+        Assert.Equal((8, "1014"), (Profile.VideoNum, Profile.UnLockSkillIdList.Single()));
+    }
+
+    [Fact]
     public void BuysAnArrowPackAndEquipsAtMostThreeArrows()
     {
         StartGame();
@@ -158,6 +178,29 @@ public class ShopTests : GameTest
         Assert.Equal((1700, "1700"), (Profile.Coin, Text("BuyCoinView/Coin/coinIconbg/Text")));
         Run("click BuyCoinView/back", "wait 0.1");
         Assert.Equal("1700", Text("HomePoint/Coin/coinIconbg/Text"));
+    }
+
+    [Fact]
+    public void BackDuringTheCoinAnimationStopsItsCount()
+    {
+        StartGame();
+        Run("click HomePoint/Coin/BuyCoin", "wait 0.1");
+        Text coins = Find("BuyCoinView/Coin/coinIconbg/Text").GetComponent<Text>();
+        Store.AnswerPaidForTests(true);
+        Run("click BuyCoin1/BuyCoinButton", "wait 1.5", "click BuyCoinView/back");
+        string shown = coins.text;
+        Run("wait 1");
+        Assert.Equal((shown, "1000"), (coins.text, Text("HomePoint/Coin/coinIconbg/Text")));
+    }
+
+    [Fact]
+    public void VipBackPopsOnlyItselfAfterAPauseAndResume()
+    {
+        StartGame();
+        Run("click HomePoint/Vip");
+        Singleton<ContextManager>.Instance.Push(new SettingContext());
+        Run("click Return", "click BuyVipView/Back", "wait 0.1");
+        Assert.NotNull(Find("HomePoint/Arcade"));
     }
 
     [Fact]

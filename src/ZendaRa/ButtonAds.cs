@@ -51,12 +51,13 @@ namespace ZendaRa
                     ScarfData sd = (ScarfData)zendaRaObject;
                     adsText.text = "" + sd.upgradeVideoCost;
                     // When the balance is short at setup, the button is disabled and given no
-                    // listener. It stays disabled until Init runs again.
+                    // listener. It stays disabled until Init runs again with enough tokens.
                     if (GameData.Instance.profileData.VideoNum < sd.upgradeVideoCost)
                     {
                         button.interactable = false;
                         return;
                     }
+                    button.interactable = true;
                     button.onClick.RemoveAllListeners();
                     button.onClick.AddListener(delegate
                     {
@@ -86,6 +87,7 @@ namespace ZendaRa
                         button.interactable = false;
                         return;
                     }
+                    button.interactable = true;
                     button.onClick.RemoveAllListeners();
                     button.onClick.AddListener(delegate
                     {

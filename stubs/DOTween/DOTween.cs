@@ -19,6 +19,7 @@ namespace DG.Tweening
     public abstract class Tween
     {
         internal object target;
+        internal GameObject link;
         internal float duration, elapsed;
         internal Ease ease = Ease.OutQuad;
         internal bool started, active = true;
@@ -29,7 +30,7 @@ namespace DG.Tweening
         internal void Step(float dt)
         {
             UnityEngine.Object o = target as UnityEngine.Object;
-            if (target != null && o == null)
+            if ((target != null && o == null) || (!ReferenceEquals(link, null) && link == null))
             {
                 active = false;
                 return;
@@ -115,6 +116,13 @@ namespace DG.Tweening
         public static T SetEase<T>(this T t, Ease ease) where T : Tween
         {
             t.ease = ease;
+            return t;
+        }
+
+        // The tween is killed once the linked GameObject is destroyed.
+        public static T SetLink<T>(this T t, GameObject gameObject) where T : Tween
+        {
+            t.link = gameObject;
             return t;
         }
 

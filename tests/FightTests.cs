@@ -80,6 +80,7 @@ public class FightTests : GameTest
         StartGame();
         Enter();
         Run("touch 300 300 began", "touch 300 300 ended", "wait 0.5");
+        Run("touch 300 300 began", "touch 301 301 moved", "touch 301 301 ended", "wait 0.5");
         Assert.Equal(0, Data.profileData.TotalShotNum);
 
         int coins = Data.profileData.Coin;
@@ -300,12 +301,12 @@ public class FightTests : GameTest
     }
 
     // The damage box an attack drops (through its projectile, if any) at a part of the target.
-    static void Strike(Character owner, string attack, Character target, string part)
+    static void Strike(Character owner, string attack, Character target, string part, Character aim = null)
     {
         AttackData a = Data.attackDataDictionary[attack];
         Data.projectileDataDictionary.TryGetValue(a.segments, out ProjectileData p);
         DamageBoxData box = Data.explosionBoxDataDictionary[p != null ? p.damageBoxs : a.segments];
-        DamageBox.CreateDamageBox(box, owner, target.transform.Find(part).position, 1, Vector3.right * 10, p, target, a);
+        DamageBox.CreateDamageBox(box, owner, target.transform.Find(part).position, 1, Vector3.right * 10, p, aim ?? target, a);
     }
 
     static void Buff(string id, Character c) => BuffSystem.Instance.AddBuff(Data.buffDataDictionary[id], Hero, c, new AttackData(), c.transform);
@@ -408,7 +409,7 @@ public class FightTests : GameTest
     }
 
     [Fact]
-    public void AnOpponentsStrikeLeavesTheHeadsOfOpponentsAlone()
+    public void StrikesLeaveOpponentsAloneThatTheyAreNotAimedAt()
     {
         StartGame();
         Day1(new[] { 2 }, "101").passCondition = 9;
@@ -419,6 +420,51 @@ public class FightTests : GameTest
         Run("wait 0.1");
         Assert.Equal(b.MaxBlood, b.Blood);
         Assert.Equal(0, Data.profileData.HitTargetNum);
+
+        // A fire arrow's box that overlaps b on its way to a burns neither.
+        Strike(Hero, "1003", b, "collider/shenzi", a);
+        Run("wait 0.1");
+        Assert.Equal(b.MaxBlood, b.Blood);
+        Assert.Null(b.GetComponent<BuffCure>());
+    }
+
+    static Character Spawn(string npc, float x)
+    {
+        GameObject go = (GameObject)Object.Instantiate(Resources.Load("Prefab/Character/opponent" + Data.npcDataDictionary[npc].modelAction));
+        go.transform.position = new Vector3(x, -3.34f, 0);
+        Character c = go.GetComponent<Character>();
+        c.Initialize(CharacterType.Opponent, npc);
+        return c;
+    }
+
+    [Fact]
+    public void AHelmetlessOpponentWithoutAHeadBoneShowsItsHeadAndFallsApartSlowed()
+    {
+        StartGame();
+        Day1(new[] { 2 }, "101").passCondition = 9;
+        Enter();
+        Character c = Spawn("101", 6);
+        c.characterPartController.headRootBone = null;
+        Run("wait 0.1");
+        Assert.True(c.transform.Find("collider/tou").gameObject.activeSelf);
+        // Killed under a slow, it drops its (missing) helmet and falls apart.
+        Buff("3004", c);
+        Kill(c);
+        Assert.False(c.transform.Find("body_skeleton/shenzi").GetComponent<HingeJoint2D>().enabled);
+    }
+
+    [Fact]
+    public void AnArcherOutOfReachAimsItsBowAlongItsShot()
+    {
+        StartGame();
+        Day1(new[] { 2 }, "101").passCondition = 9;
+        Enter();
+        Character archer = Spawn("103", 40);
+        WaitFor(() => archer.State == CharacterState.PrepareAttack, 10);
+        Run("wait 0.2");
+        // The arrow flies straight left, and the bow arm turns round to it.
+        Assert.Equal(Vector3.left * 15, archer.GetComponent<ArcherAIAttack>().shootVector);
+        Assert.True(Mathf.Abs(archer.characterPartController.rightArmRootBone.rotation.z) > 0.9f);
     }
 
     [Fact]

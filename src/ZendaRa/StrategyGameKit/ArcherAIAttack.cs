@@ -240,10 +240,11 @@ namespace ZendaRa.StrategyGameKit
 			this.wantsAttackDir = new Vector3(xyAttackDir.x, xyAttackDir.y, 0);
 
 
-			// NaN means the aim point is out of reach at this speed, so the arrow flies straight
-			// along Vector3.left.
+			// NaN means the aim point is out of reach at this speed, so the bow aims and the arrow
+			// flies straight along Vector3.left.
 			if (float.IsNaN(tanAlpha)) {
 				Debug.Log("怪物给定攻击速度超出了范围");
+				this.wantsAttackDir = inialDir;
 				shootVector = inialDir*attackSpeed;
 
 			} else {

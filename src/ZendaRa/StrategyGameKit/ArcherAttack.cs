@@ -38,7 +38,7 @@ namespace ZendaRa.StrategyGameKit
 
 		LineScript lineScript;
 		Vector3 preTouchPos;
-		float minDist;
+		float minDist = 0.1f;
 		
 		
 		float preAttackLastTime;
@@ -208,7 +208,7 @@ namespace ZendaRa.StrategyGameKit
 				coolDownTimes[currentAttack] = attacks[currentAttack].coolDownTime;
 			}
 
- 			if (currSelectAttack != 0) {
+ 			if (currentAttack != 0) {
 				character.OnSkillAttackRelease();
 			}
 
@@ -335,8 +335,12 @@ namespace ZendaRa.StrategyGameKit
 					}
 					break;
 
+				case TouchPhase.Canceled:
 				case TouchPhase.Ended:
-
+					// A touch the system cancels ends the aim without a shot.
+					if (touch.phase == TouchPhase.Canceled) {
+						attackReady = false;
+					}
 					if (isUseLine) {
 						lineScript.Hidden();
 
@@ -347,9 +351,10 @@ namespace ZendaRa.StrategyGameKit
 	
 						
 						// On release, a special slot still on cooldown falls back to the normal
-						// arrow. A normal arrow on cooldown leaves -1, so nothing fires.
+						// arrow unless that is cooling down too. A normal arrow on cooldown leaves
+						// -1, so nothing fires.
 						if (coolDownTimes[currSelectAttack] > 0f  ) {
-							if (currSelectAttack != 0) {  //  定身不会打断攻击
+							if (currSelectAttack != 0 && coolDownTimes[0] <= 0f) {  //  定身不会打断攻击
 								currentAttack = 0;
 								Debug.Log("interval attacks !!");
 							}  else {

@@ -37,11 +37,12 @@ namespace ZendaRa.StrategyGameKit
                 acceptCharacter.Blood = Mathf.Clamp(acceptCharacter.Blood + buffData.value[0], 0, acceptCharacter.MaxBlood);
                 acceptCharacter.ChangeBlood();
                  // A tick that empties Blood kills with zero damage credited to the giver and
-                 // removes the buff without BuffEnd.
+                 // ends the buff, returning its particle.
                  if (acceptCharacter.Blood <= 0)
                 {
                     DamageInfo info = new DamageInfo(attackCharacter, 0, attackData); 
                     acceptCharacter.Kill(info);
+                    BuffEnd();
                     Destroy(this);
                 }
             }

@@ -220,6 +220,7 @@ namespace ZendaRa.StrategyGameKit
                         DealWithBuffIfExist(this.Character, component.Character, skillAttackData, component.transform);
                         return;
                     }
+                    continue;
                 }
                 GameObject gameObject2 = component.transform.gameObject;
                 damageInfo2 = new DamageInfo(this, damageCauserVelocity, projectileData, skillAttackData);

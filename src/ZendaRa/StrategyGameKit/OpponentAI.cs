@@ -43,8 +43,13 @@ namespace ZendaRa.StrategyGameKit {
 				// rather than on the next animation update.
 				skeletonAnim.Skeleton.SetSlotsToSetupPose();
 				skeletonAnim.AnimationState.Apply(skeletonAnim.Skeleton);
-				Transform helmet = character.characterPartController.headRootBone.Find("DropHelmet");
-				helmet.gameObject.SetActive(false);
+				Transform helmet = null;
+				if (character.characterPartController.headRootBone != null) {
+					helmet = character.characterPartController.headRootBone.Find("DropHelmet");
+				}
+				if (helmet != null) {
+					helmet.gameObject.SetActive(false);
+				}
 				character.transform.Find("collider/tou").gameObject.SetActive(true);
 			}
 			else {
@@ -102,7 +107,7 @@ namespace ZendaRa.StrategyGameKit {
 			// later hits and collisions treat them apart.
 			character.transform.Find("collider/tou").gameObject.layer = LayerMask.NameToLayer("Head");
             Transform helmet = null;
-			if (character.characterPartController != null) {
+			if (character.characterPartController != null && character.characterPartController.headRootBone != null) {
 				helmet = character.characterPartController.headRootBone.Find("DropHelmet");
 			}
 			if (helmet == null) {

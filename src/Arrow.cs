@@ -154,6 +154,7 @@ public class Arrow : Projectile
             {
                 ResourceManager.Instance.ReturnObjectToPool(particles[i]);
             }
+            particles.Clear();
         }
     }
 
@@ -193,6 +194,7 @@ public class Arrow : Projectile
             {
                 ResourceManager.Instance.ReturnObjectToPool(particles[i]);
             }
+            particles.Clear();
         }
 
 
@@ -212,6 +214,13 @@ public class Arrow : Projectile
         }
 
 
+        // A helmeted head is skipped before the character is marked, so its Helmet box can still
+        // take the hit.
+        if (hitBox.part == CharacterPart.Head && hitBox.Character.IsHaveHelmet)
+        {
+            return;
+        }
+
         // One hit per character: another hurt box on the same character (head, body, helmet) is
         // ignored.
         int targetHashId = hitBox.Character.GetInstanceID();
@@ -227,8 +236,7 @@ public class Arrow : Projectile
             case ZendaRa.StrategyGameKit.PassThroughType.NotPass:
                 {
 
-                    // Damage is started before the part check, so even a head hit returned for a
-                    // helmeted target still does damage.
+                    // Damage is started before the part check.
                     ZendaRaFramework.Instance.StartCoroutine(LauchDamageBox(damageBoxArray, hitBox.Character));
 
                     if (attackData.skillAttackType == SkillAttackType.MonsterMagician)
@@ -240,6 +248,7 @@ public class Arrow : Projectile
                                 ResourceManager.Instance.ReturnObjectToPool(particles[i]);
                             }
                         }
+                        particles.Clear();
 
                         Debug.Log("bing,,,,");
                     }

@@ -164,9 +164,8 @@ public class EndView : BaseView
         else {
             rewardGold = stageData.finishRewardNum;
         }
-        // Only the Coin case adds rewardGold to the profile, inside CoinCache. The skill cases add
-        // finishRewardNum alone, so the first-finish bonus appears in the text but is not granted
-        // as skill uses.
+        // The Coin case adds rewardGold to the profile inside CoinCache; the skill cases add it as
+        // skill uses, as the text shows.
         switch (stageData.finishRewardType) {
             case FinishRewardType.Coin:
                 coinText.text = "0";
@@ -174,15 +173,15 @@ public class EndView : BaseView
                 break;
             case FinishRewardType.FireTimes:
                 coinText.text = string.Empty + rewardGold;
-                GameData.Instance.profileData.FireSkillNum += stageData.finishRewardNum;
+                GameData.Instance.profileData.FireSkillNum += rewardGold;
                 break;
             case FinishRewardType.IceTimes:
                 coinText.text = string.Empty + rewardGold;
-                GameData.Instance.profileData.IceSkillNum += stageData.finishRewardNum;
+                GameData.Instance.profileData.IceSkillNum += rewardGold;
                 break;
             case FinishRewardType.StormTimes:
                 coinText.text = string.Empty + rewardGold;
-                GameData.Instance.profileData.StormSkillNum += stageData.finishRewardNum;
+                GameData.Instance.profileData.StormSkillNum += rewardGold;
                 break;
         }
         // Progress advances only when the player beat their furthest stage, so replaying an older
@@ -196,6 +195,10 @@ public class EndView : BaseView
                 return;
             }
             ProcessScrollRectHelper.instance.RefreshLock(GameData.Instance.dataUnion.currEnterStage);
+        }
+        // A replayed last stage has no next stage either.
+        if (GameData.Instance.dataUnion.currEnterStage >= GameData.Instance.dataUnion.totalArcadeNum) {
+            return;
         }
         controlButton.onClick.AddListener(() => {
             AudioManager.Instance.PlayTone(ToneType.ButtonClick);

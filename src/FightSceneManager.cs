@@ -326,18 +326,16 @@ public class FightSceneManager : MonoBehaviour {
 				for(int i = 0;i <middleMonster.Count;i ++){
 					 Vector3 position2 = middleMonster[i].transform.position;
 					// Up to 50 random spots in the A..B box are tried per archer. A spot fails
-					// only if it lies within 1 unit horizontally and 1.73 vertically of that
-					// archer.
+					// if it lies within 1 unit horizontally and 1.73 vertically of any archer.
 					for(int j = 0;j < 50;j ++){
 						position = new Vector3(Random.Range(A.x,B.x),Random.Range(A.y,B.y),0);
-						if(position.x <= position2.x + 1f && position.x >= position2.x - 1f && position.y <= position2.y + 1.73f && position.y >= position2.y - 1.73f){
+						if(middleMonster.Exists(m => Mathf.Abs(position.x - m.transform.position.x) <= 1f && Mathf.Abs(position.y - m.transform.position.y) <= 1.73f)){
 							Debug.Log ("find fail");
 						} else {
 							isFind = true;break;
 						}
 					}
-					// The search stops at the first archer with a clear spot, so the new one may
-					// still overlap later archers.
+					// The search stops at the first clear spot.
 					if(isFind){break;}
 				}
 				 if(isFind){

@@ -103,8 +103,8 @@ public class FightView : BaseView
         // Pausing hides the view by scaling it to zero instead of deactivating it, which keeps the
         // event listeners from OnEnable attached.
         this.gameObject.transform.localScale = Vector3.zero;
-        // The selected-skill glow is turned off on pause but not turned back on in OnResume, even
-        // though the selected skill type in dataUnion is unchanged.
+        // The selected-skill glow is turned off on pause and back on in OnResume for the skill
+        // still selected in dataUnion.
         skillCoolDownEffect1.SetActive(false);
         skillCoolDownEffect2.SetActive(false);
         skillCoolDownEffect3.SetActive(false);
@@ -113,6 +113,9 @@ public class FightView : BaseView
     {
         base.OnResume(context);
         this.gameObject.transform.localScale = Vector3.one;
+        skillCoolDownEffect1.SetActive(GameData.Instance.dataUnion.currSkillAttackType == SkillAttackType.StormAttack);
+        skillCoolDownEffect2.SetActive(GameData.Instance.dataUnion.currSkillAttackType == SkillAttackType.FireArrowAttack);
+        skillCoolDownEffect3.SetActive(GameData.Instance.dataUnion.currSkillAttackType == SkillAttackType.IceArrowAttack);
     }
 	public void Init()
 	{
@@ -174,6 +177,9 @@ public class FightView : BaseView
         stageProcessText = transform.Find("StageProcess").GetComponent<Text>();
         //技能类型初始化
         GameData.Instance.dataUnion.currSkillAttackType = SkillAttackType.NormalAttack;
+        skillCoolDownEffect1.SetActive(false);
+        skillCoolDownEffect2.SetActive(false);
+        skillCoolDownEffect3.SetActive(false);
         //进度和波数
         if (GameData.Instance.gameMode == GameMode.ArcadeMode)
         {
@@ -408,9 +414,9 @@ public class FightView : BaseView
                 if (GameData.Instance.profileData.StormSkillNum == 0)
                 {
                     // Once stock is empty, the skill goes back to normal attack if this arrow came
-                    // from stock, or if coins fall below the next skill's coinCost. This check
-                    // reads skillAttackList by position 0, 1 and 2, unlike Init.
-                    if (isHaveStormArrow || GameData.Instance.profileData.Coin < GameData.Instance.dataUnion.skillAttackList[0].coinCost)
+                    // from stock, or if coins fall below the next arrow's price, as the button
+                    // checks it.
+                    if (isHaveStormArrow || GameData.Instance.profileData.Coin < GameData.Instance.attackDataDictionary["1002"].coinCost * GameData.Instance.gloabalConstantData.buyArrowEx)
                     {
                         GameData.Instance.dataUnion.currSkillAttackType = SkillAttackType.NormalAttack;
                         skillCoolDownEffect1.SetActive(false);
@@ -429,7 +435,7 @@ public class FightView : BaseView
                 skillCoolDown2.Init(2, SkillType.character);
                 if (GameData.Instance.profileData.FireSkillNum == 0)
                 {
-                    if (isHaveFireArrow || GameData.Instance.profileData.Coin < GameData.Instance.dataUnion.skillAttackList[1].coinCost)
+                    if (isHaveFireArrow || GameData.Instance.profileData.Coin < GameData.Instance.attackDataDictionary["1003"].coinCost * GameData.Instance.gloabalConstantData.buyArrowEx)
                     {
                         GameData.Instance.dataUnion.currSkillAttackType = SkillAttackType.NormalAttack;
                         skillCoolDownEffect2.SetActive(false);
@@ -448,7 +454,7 @@ public class FightView : BaseView
                 skillCoolDown3.Init(3, SkillType.character);
                 if (GameData.Instance.profileData.IceSkillNum == 0)
                 {
-                    if (isHaveIceArrow || GameData.Instance.profileData.Coin < GameData.Instance.dataUnion.skillAttackList[2].coinCost)
+                    if (isHaveIceArrow || GameData.Instance.profileData.Coin < GameData.Instance.attackDataDictionary["1004"].coinCost * GameData.Instance.gloabalConstantData.buyArrowEx)
                     {
                         GameData.Instance.dataUnion.currSkillAttackType = SkillAttackType.NormalAttack;
                         skillCoolDownEffect3.SetActive(false);

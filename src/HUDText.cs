@@ -81,11 +81,11 @@ public class HUDText : MonoBehaviour
 
     public void DestroyAll()
     {
-        // Children are queued for destruction, which Unity runs at the end of the frame. The
-        // indexes stay valid while this loop runs.
-        for (int i = 0; i < transform.childCount; i++)
+        // The texts live under targetPoint. Its children are queued for destruction, which Unity
+        // runs at the end of the frame. The indexes stay valid while this loop runs.
+        for (int i = 0; i < targetPoint.childCount; i++)
         {
-            Destroy(transform.GetChild(i).gameObject);
+            Destroy(targetPoint.GetChild(i).gameObject);
         }
     }
 }

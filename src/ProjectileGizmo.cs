@@ -33,6 +33,8 @@ public class ProjectileGizmo : MonoBehaviour
     }
     void OnDrawGizmos()
     {
+        // Edit mode runs no OnEnable, so the collider is looked up here too.
+        OnEnable();
         Matrix4x4 defauleMat = Gizmos.matrix;
         Gizmos.matrix = transform.localToWorldMatrix;
         Color defauleColor = Gizmos.color;
@@ -54,7 +56,7 @@ public class ProjectileGizmo : MonoBehaviour
             endPoint = new Vector3(offset.x - size.x / 2, offset.y - size.y / 2);
             Gizmos.DrawLine(beginPoint, endPoint);
         }
-        else
+        else if (circleCollider2D != null)
         {
             offset = circleCollider2D.offset;
             Gizmos.DrawSphere(offset, circleCollider2D.radius);

@@ -490,4 +490,114 @@ public class FightTests : GameTest
         Assert.Contains("head-shot mark on opponent101", Output.ToString());
         Assert.InRange(target.transform.Find("body_skeleton/Canvas/HeadShot").GetComponent<UnityEngine.UI.Image>().color.a, 0.05f, 0.95f);
     }
+
+    // A shot goes back to the pool 5 s after it flies, its effect 1 s after it plays: the third
+    // shot reuses the first while the second still carries the effect the first had.
+    [Fact]
+    public void AFireArrowsEffectGoneBackAtItsHitIsNotTakenFromTheNextArrow()
+    {
+        StartGame();
+        Data.profileData.FireSkillNum = 5;
+        Data.npcDataDictionary["101"].health = 1000;
+        Day1(new[] { 2 }, "101").passCondition = 9;
+        Enter();
+        Run("click FightView/Skill2");
+        ShootFirstOpponent();
+        Run("wait 3.5");
+        Shoot(Up, 0.1f);
+        GameObject effect = Find("Fire_arrow");
+        Transform arrow = effect.transform.parent;
+        Run("click FightView/Skill2", "wait 0.45");
+        Shoot(Up, 0.1f);
+        Assert.True(effect.activeInHierarchy && effect.transform.parent == arrow);
+    }
+
+    // An opponent's shot from its owner at a point, flying up.
+    static void Fling(string attack, Character owner, Vector3 at)
+    {
+        AttackData a = Data.attackDataDictionary[attack];
+        Projectile.CreateProjectile(Data.projectileDataDictionary[a.segments], owner, at, Vector3.up * 8, 1, a);
+    }
+
+    [Fact]
+    public void AShurikenThroughTheHelmetedHeadBouncesOffTheHelmetAndLetsItsEffectGo()
+    {
+        StartGame();
+        Data.profileData.CurrHelmetId = "1";
+        Day1(new[] { 2 }, "101").passCondition = 9;
+        Enter();
+        WaitFor(() => Opponents.Count > 0);
+        Character o = Opponents[0];
+        Fling("1009", o, Hero.transform.Find("collider/tou").position - new Vector3(0, 0.5f, 0));
+        Run("wait 0.2");
+        Arrow shuriken = Object.FindObjectsOfType<Arrow>().Single();
+        Assert.Equal(LayerMask.NameToLayer("Broken"), shuriken.gameObject.layer);
+
+        Run("wait 4.3");
+        Fling("1009", o, new Vector3(0, 3, 0));
+        Run("wait 0.1");
+        GameObject effect = Find("Feibiao");
+        Transform other = effect.transform.parent;
+        Run("wait 0.5");
+        Fling("1009", o, new Vector3(0, 3, 0));
+        Run("wait 0.1");
+        Assert.True(effect.activeInHierarchy && effect.transform.parent == other);
+    }
+
+    [Fact]
+    public void ASingletonHUDTextReplacesTheEarlierOnesUnderItsTargetPoint()
+    {
+        HUDText hud = new GameObject("hud").AddComponent<HUDText>();
+        hud.targetPoint = new GameObject("texts").transform;
+        hud.fonts = new List<Font> { new Font() };
+        hud.controllers = new List<RuntimeAnimatorController> { new RuntimeAnimatorController() };
+        hud.Add("-5", 0, 0, 3, true);
+        hud.Add("-7", 0, 0, 3, true);
+        Run("wait 0.1");
+        Assert.Equal(1, hud.targetPoint.childCount);
+    }
+
+    [Fact]
+    public void GizmosDrawABoxFoundAfterEnableAndNothingWithoutACollider()
+    {
+        GameObject a = new GameObject("a"), b = new GameObject("b");
+        a.AddComponent<ProjectileGizmo>();
+        a.AddComponent<BoxCollider2D>();
+        b.AddComponent<DamageBoxGizmo>();
+        var drawn = new System.IO.StringWriter();
+        System.IO.TextWriter console = System.Console.Out;
+        System.Console.SetOut(drawn);
+        Run("gizmos");
+        System.Console.SetOut(console);
+        Assert.Equal(4, drawn.ToString().Split("gizmo line").Length - 1);
+    }
+
+    // Day n with one opponent on the ground lane, won by its first kill.
+    void WinDay(int day)
+    {
+        StageData s = Data.stageDataDictionary["" + (100 + day)];
+        s.monsterAppearPos = new[] { 2 };
+        s.monsterPoolConfig1 = s.monsterPoolConfig2 = s.monsterPoolConfig3 = new[] { "101" };
+        s.passCondition = 1;
+        Run("click HomePoint/Arcade", "click Day_item#" + day, "wait 3.5");
+        ShootFirstOpponent();
+        Run("wait 3");
+    }
+
+    [Fact]
+    public void TheLastDayHasNoNextAndAFirstClearGrantsTheSkillRewardShown()
+    {
+        StartGame();
+        Data.profileData.CurrStageProcess = 106;
+        WinDay(5);
+        Run("click EndView/background/Control", "wait 3");
+        Assert.Equal(5, Data.dataUnion.currEnterStage);
+        Assert.NotNull(Find("EndView"));
+
+        Run("click EndView/background/BackMenu", "wait 2");
+        Data.profileData.CurrStageProcess = 102;
+        WinDay(2);
+        Assert.Equal("103", Text("EndView/background/CoinText"));
+        Assert.Equal(103, Data.profileData.StormSkillNum);
+    }
 }

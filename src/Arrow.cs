@@ -236,7 +236,6 @@ public class Arrow : Projectile
             case ZendaRa.StrategyGameKit.PassThroughType.NotPass:
                 {
 
-                    // Damage is started before the part check.
                     ZendaRaFramework.Instance.StartCoroutine(LauchDamageBox(damageBoxArray, hitBox.Character));
 
                     if (attackData.skillAttackType == SkillAttackType.MonsterMagician)
@@ -257,20 +256,6 @@ public class Arrow : Projectile
 
                     switch (hitBox.part)
                     {
-                        case CharacterPart.Head:
-                            {
-                                // With a helmet the head box is skipped and the arrow flies on, so
-                                // the Helmet box can handle the hit.
-                                if (hitBox.Character.IsHaveHelmet)
-                                {
-                                    return;
-                                }
-                                else
-                                {
-                                    HitOpponent(collider.transform);
-                                }
-                                break;
-                            }
                         case CharacterPart.Helmet:
                         case CharacterPart.Shield:
                             {

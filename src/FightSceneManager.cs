@@ -324,7 +324,6 @@ public class FightSceneManager : MonoBehaviour {
 				}
 
 				for(int i = 0;i <middleMonster.Count;i ++){
-					 Vector3 position2 = middleMonster[i].transform.position;
 					// Up to 50 random spots in the A..B box are tried per archer. A spot fails
 					// if it lies within 1 unit horizontally and 1.73 vertically of any archer.
 					for(int j = 0;j < 50;j ++){

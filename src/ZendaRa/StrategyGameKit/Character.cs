@@ -1002,6 +1002,11 @@ namespace ZendaRa.StrategyGameKit
         /// </summary>
         public virtual void Kill(DamageInfo info)
         {
+            // A character killed with blood left, as a self-kill is, has none after it.
+            if (Blood > 0)
+            {
+                Blood = 0;
+            }
             if (ai != null)
             {
                 ai.Killed(info);

@@ -98,12 +98,11 @@ namespace ZendaRa.StrategyGameKit
             if(character.Blood > 0)
             {
                 Debug.Log("disppear");
-                // A ninja still alive after its attack is set to 0 Blood and killed, credited to
+                // A ninja still alive after its attack is killed with zero damage credited to
                 // itself. Its GameObject goes 1 s later, after the death has had time to show.
                 AttackData aa = new AttackData();
                 DamageInfo bb = new DamageInfo(character, 0, aa);
 
-                character.Blood = 0;
                 character.Kill(bb);
                 yield return new WaitForSeconds(1f);
                 Destroy(gameObject);

@@ -34,6 +34,10 @@ namespace ZendaRa.StrategyGameKit {
 			if (character.NpcData.modelAction == "105" || character.NpcData.modelAction == "106" || character.NpcData.modelAction == "107") {
 				return;
 			}
+			Transform tou = null;
+			if (character.characterPartController.headRootBone != null) {
+				tou = character.characterPartController.headRootBone.Find("DropHelmet");
+			}
 			if (!character.IsHaveHelmet) {
 				// Without a helmet the default skin "0" is applied, the dropped-helmet object is
 				// hidden and the bare-head collider is enabled.
@@ -43,12 +47,8 @@ namespace ZendaRa.StrategyGameKit {
 				// rather than on the next animation update.
 				skeletonAnim.Skeleton.SetSlotsToSetupPose();
 				skeletonAnim.AnimationState.Apply(skeletonAnim.Skeleton);
-				Transform helmet = null;
-				if (character.characterPartController.headRootBone != null) {
-					helmet = character.characterPartController.headRootBone.Find("DropHelmet");
-				}
-				if (helmet != null) {
-					helmet.gameObject.SetActive(false);
+				if (tou != null) {
+					tou.gameObject.SetActive(false);
 				}
 				character.transform.Find("collider/tou").gameObject.SetActive(true);
 			}
@@ -58,10 +58,6 @@ namespace ZendaRa.StrategyGameKit {
 				skeleton.Skeleton.SetSkin(helmetSkin);
 				skeleton.Skeleton.SetSlotsToSetupPose();
 				skeleton.AnimationState.Apply(skeleton.Skeleton);
-				Transform tou = null;
-				if (character.characterPartController.headRootBone != null) {
-					tou = character.characterPartController.headRootBone.Find("DropHelmet");
-				}
 				if (tou != null) {
 					tou.gameObject.SetActive(true);
 					SpriteRenderer spriteRenderer = tou.Find("sprite").GetComponent<SpriteRenderer>();

@@ -60,13 +60,12 @@ namespace ZendaRa.StrategyGameKit {
 		}
 		#region kongfu monster
 		/// <summary>
-		/// Sets Blood to 0 and kills the character so it goes through the normal death path.
+		/// Kills the character with zero damage so it goes through the normal death path.
 		/// </summary>
 		private System.Collections.IEnumerator DestroySelf(float time) {
 			yield return new WaitForSeconds(time);
 			AttackData attackData = new AttackData();
 			DamageInfo damageInfo = new DamageInfo(character, 0, attackData);
-			character.Blood = 0;
 			character.Kill(damageInfo);
 		}
 

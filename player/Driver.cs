@@ -87,7 +87,6 @@ public class Driver
                 break;
             case "touch":
                 Vector2 pos = new Vector2(F(a[1]), F(a[2]));
-                InputDriver.MousePosition = pos;
                 InputDriver.Touch(pos, (TouchPhase)Enum.Parse(typeof(TouchPhase), a[3], true));
                 Frames(1);
                 break;

@@ -10,7 +10,7 @@ namespace DG.Tweening
 {
     public delegate void TweenCallback();
 
-    public enum Ease { Linear, InQuad, OutQuad, InOutQuad, InCubic, OutBack }
+    public enum Ease { Linear, OutQuad, InCubic }
 
     public enum PathType { Linear, CatmullRom }
 
@@ -56,10 +56,7 @@ namespace DG.Tweening
             switch (ease)
             {
                 case Ease.Linear: return t;
-                case Ease.InQuad: return t * t;
-                case Ease.InOutQuad: return t < 0.5f ? 2 * t * t : -1 + (4 - 2 * t) * t;
                 case Ease.InCubic: return t * t * t;
-                case Ease.OutBack: t -= 1; return t * t * (2.70158f * t + 1.70158f) + 1;
                 default: return t * (2 - t);
             }
         }

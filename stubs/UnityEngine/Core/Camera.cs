@@ -10,17 +10,7 @@ namespace UnityEngine
 
         public float aspect => Screen.width / (float)Screen.height;
 
-        public static Camera[] allCameras
-        {
-            get
-            {
-                var l = new List<Camera>();
-                foreach (var go in GameObject.allLive)
-                    if (!go.destroyed && go.activeInHierarchy)
-                        foreach (var c in go.components) if (c is Camera cam && !cam.destroyed && cam.enabledFlag) l.Add(cam);
-                return l.ToArray();
-            }
-        }
+        public static Camera[] allCameras => Array.FindAll(FindObjectsOfType<Camera>(), c => c.enabledFlag);
 
         public Vector3 ScreenToWorldPoint(Vector3 p)
         {

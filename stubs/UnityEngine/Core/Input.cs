@@ -50,7 +50,7 @@ namespace UnityEngine
         internal static void Reset()
         {
             EndFrame(); held.Clear(); InputDriver.pending.Clear();
-            mouse = Vector3.zero; InputDriver.mousePos = Vector3.zero; fingerDown = false;
+            mouse = Vector3.zero; fingerDown = false;
         }
 
         internal static void Key(KeyCode k, bool press)
@@ -58,7 +58,6 @@ namespace UnityEngine
             if (press) { if (held.Add(k)) down.Add(k); }
             else if (held.Remove(k)) up.Add(k);
         }
-        internal static void SetMouse(Vector3 p) { mouse = p; }
         internal static void AddTouch(Vector2 pos, TouchPhase phase)
         {
             lastTouch = pos;
@@ -73,14 +72,8 @@ namespace UnityEngine
     public static class InputDriver
     {
         internal static readonly List<Action> pending = new List<Action>();
-        internal static Vector3 mousePos;
         public static void KeyDown(KeyCode key) => pending.Add(() => Input.Key(key, true));
         public static void KeyUp(KeyCode key) => pending.Add(() => Input.Key(key, false));
-        public static void Touch(Vector2 position, TouchPhase phase) { mousePos = position; pending.Add(() => Input.AddTouch(position, phase)); }
-        public static Vector3 MousePosition
-        {
-            get => mousePos;
-            set { mousePos = value; pending.Add(() => Input.SetMouse(value)); }
-        }
+        public static void Touch(Vector2 position, TouchPhase phase) => pending.Add(() => Input.AddTouch(position, phase));
     }
 }

@@ -69,7 +69,7 @@ namespace UnityEngine
             var e = (IEnumerator)PlayerLoop.Call(m, this, m.GetParameters().Length == 1 ? new[] { value } : null);
             return e == null ? null : Coroutines.Start(this, e);
         }
-        public void StopAllCoroutines() => Coroutines.Stop(this, c => true);
+        public void StopAllCoroutines() => Coroutines.StopAll(this);
     }
 
     public sealed class WaitForSeconds
@@ -107,9 +107,9 @@ namespace UnityEngine
             return c;
         }
 
-        internal static void Stop(MonoBehaviour host, Predicate<Coroutine> which)
+        internal static void StopAll(MonoBehaviour host)
         {
-            foreach (var c in all) if (c.host == (object)host && !c.done && which(c)) c.done = true;
+            foreach (var c in all) if (c.host == (object)host) c.done = true;
         }
 
         static void Step(Coroutine c)

@@ -143,13 +143,13 @@ namespace UnityEngine
                     else
                     {
                         Deactivate(c);
-                        if (c is MonoBehaviour mb) Coroutines.Stop(mb, _ => true);
+                        if (c is MonoBehaviour mb) mb.StopAllCoroutines();
                     }
                 }
             }
         }
 
-        static void Collect(Transform t, List<Transform> list)
+        internal static void Collect(Transform t, List<Transform> list)
         {
             list.Add(t);
             foreach (var c in t.children) Collect(c, list);
@@ -187,7 +187,7 @@ namespace UnityEngine
                 foreach (var t in list)
                 {
                     t.go.destroyed = true;
-                    foreach (var c in t.go.components) { c.destroyed = true; if (c is MonoBehaviour mb) Coroutines.Stop(mb, _ => true); }
+                    foreach (var c in t.go.components) { c.destroyed = true; if (c is MonoBehaviour mb) mb.StopAllCoroutines(); }
                     if (t.go.live) RemoveRef(GameObject.allLive, t.go);
                 }
                 if (go.transformRef.parentRef != null) RemoveRef(go.transformRef.parentRef.children, go.transformRef);
@@ -199,7 +199,7 @@ namespace UnityEngine
                 Deactivate(c);
                 if (c.awoken) { c.EngineDestroy(); Send(c, "OnDestroy", null, false); }
                 c.destroyed = true;
-                if (c is MonoBehaviour mb) Coroutines.Stop(mb, _ => true);
+                if (c is MonoBehaviour mb) mb.StopAllCoroutines();
                 if (c.go != null) RemoveRef(c.go.components, c);
             }
             else
@@ -266,7 +266,7 @@ namespace UnityEngine
         {
             Exceptions.Add(ex);
             string ctx = context is Object o && !ReferenceEquals(o, null) ? o.GetType().Name + " on '" + SafeName(o) + "'" : context?.GetType().Name;
-            if (Environment.GetEnvironmentVariable("GAME_LOG") == "1") Console.Error.WriteLine("Exception in " + where + " of " + ctx + ": " + ex);
+            if (Debug.On) Console.Error.WriteLine("Exception in " + where + " of " + ctx + ": " + ex);
             else
             {
                 var st = ex.StackTrace?.Split('\n');

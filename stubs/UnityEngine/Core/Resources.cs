@@ -63,11 +63,9 @@ namespace UnityEngine
                 if (File.Exists(file + ".json"))
                 {
                     using var doc = JsonDocument.Parse(File.ReadAllText(file + ".json"), new JsonDocumentOptions { AllowTrailingCommas = true, CommentHandling = JsonCommentHandling.Skip });
-                    var t = type;
-                    if (doc.RootElement.ValueKind == JsonValueKind.Object && doc.RootElement.TryGetProperty("$type", out var tn)) t = FindType(tn.GetString()) ?? type;
-                    if (typeof(ScriptableObject).IsAssignableFrom(t) && !t.IsAbstract)
+                    if (typeof(ScriptableObject).IsAssignableFrom(type) && !type.IsAbstract)
                     {
-                        var so = (ScriptableObject)Activator.CreateInstance(t, true);
+                        var so = (ScriptableObject)Activator.CreateInstance(type, true);
                         so.name = path.Substring(path.LastIndexOf('/') + 1);
                         Serial.InitDefaults(so);
                         Json.Fill(so, doc.RootElement, 0);
@@ -93,18 +91,6 @@ namespace UnityEngine
             }
             return null;
         }
-
-        static Type FindType(string name)
-        {
-            foreach (var asm in AppDomain.CurrentDomain.GetAssemblies())
-            {
-                var t = asm.GetType(name);
-                if (t != null) return t;
-                foreach (var x in SafeTypes(asm)) if (x.Name == name) return x;
-            }
-            return null;
-        }
-        static Type[] SafeTypes(System.Reflection.Assembly a) { try { return a.GetTypes(); } catch { return Type.EmptyTypes; } }
 
     }
 
@@ -148,15 +134,7 @@ namespace UnityEngine
                 var et = type.IsArray ? type.GetElementType() : type.GetGenericArguments()[0];
                 var items = new List<object>();
                 foreach (var x in e.EnumerateArray()) items.Add(Convert(x, et, et.IsValueType ? Activator.CreateInstance(et) : null, depth + 1));
-                if (type.IsArray)
-                {
-                    var a = Array.CreateInstance(et, items.Count);
-                    for (int i = 0; i < items.Count; i++) a.SetValue(items[i], i);
-                    return a;
-                }
-                var l = (IList)Activator.CreateInstance(type);
-                foreach (var x in items) l.Add(x);
-                return l;
+                return Serial.Sequence(type, items);
             }
             if (e.ValueKind == JsonValueKind.Array && type.Namespace == "UnityEngine" && type.IsValueType)
             {

@@ -34,7 +34,7 @@ namespace UnityEngine
 
     public static class Debug
     {
-        static bool On => Environment.GetEnvironmentVariable("GAME_LOG") == "1";
+        internal static bool On => Environment.GetEnvironmentVariable("GAME_LOG") == "1";
         static void Out(string prefix, object m) { if (On) Console.WriteLine(prefix + (m ?? "Null")); }
         public static void Log(object message) => Out("", message);
         public static void LogWarning(object message) => Out("Warning: ", message);
@@ -134,16 +134,18 @@ namespace UnityEngine
         public static implicit operator int(LayerMask m) => m.mask;
         public static implicit operator LayerMask(int i) => new LayerMask { mask = i };
 
+        // Resources/Layers.txt: "n name" lines name the layers, "ignore A B" lines fill the
+        // project's layer collision matrix.
         static Dictionary<int, string> layers;
-        static string loadedFrom;
+        static HashSet<(int, int)> ignored;
         static Dictionary<int, string> Layers
         {
             get
             {
+                if (layers != null) return layers;
                 string file = Path.Combine(Resources.Root, "Layers.txt");
-                if (layers != null && loadedFrom == file) return layers;
-                loadedFrom = file;
                 layers = new Dictionary<int, string> { [0] = "Default", [1] = "TransparentFX", [2] = "Ignore Raycast", [4] = "Water", [5] = "UI" };
+                var ignores = new List<string[]>();
                 if (File.Exists(file))
                     foreach (var line in File.ReadAllLines(file))
                     {
@@ -152,9 +154,23 @@ namespace UnityEngine
                         int sp = t.IndexOfAny(new[] { ' ', '\t' });
                         if (sp > 0 && int.TryParse(t.Substring(0, sp), NumberStyles.Integer, CultureInfo.InvariantCulture, out int n) && n >= 0 && n < 32)
                             layers[n] = t.Substring(sp + 1).Trim();
+                        string[] w = t.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                        if (w.Length == 3 && w[0] == "ignore") ignores.Add(w);
                     }
+                ignored = new HashSet<(int, int)>();
+                foreach (var w in ignores)
+                {
+                    int x = NameToLayer(w[1]), y = NameToLayer(w[2]);
+                    ignored.Add((x, y));
+                    ignored.Add((y, x));
+                }
                 return layers;
             }
+        }
+        internal static bool Ignored(int a, int b)
+        {
+            _ = Layers;
+            return ignored.Contains((a, b));
         }
         public static int NameToLayer(string layerName)
         {

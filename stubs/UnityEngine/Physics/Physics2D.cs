@@ -45,26 +45,6 @@ namespace UnityEngine
         static bool Usable(Collider2D c) => c != null && c.enabled && c.gameObject.activeInHierarchy;
 
         // Sweeps the shape along direction*distance (0 = overlap test); hits sorted by distance, triggers included.
-        // The project's layer collision matrix: the "ignore A B" lines of Resources/Layers.txt.
-        static HashSet<(int, int)> ignored;
-        static bool Ignored(int a, int b)
-        {
-            if (ignored == null)
-            {
-                ignored = new HashSet<(int, int)>();
-                string file = System.IO.Path.Combine(Resources.Root, "Layers.txt");
-                if (System.IO.File.Exists(file))
-                    foreach (string line in System.IO.File.ReadAllLines(file))
-                    {
-                        string[] t = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-                        if (t.Length != 3 || t[0] != "ignore") continue;
-                        int x = LayerMask.NameToLayer(t[1]), y = LayerMask.NameToLayer(t[2]);
-                        ignored.Add((x, y));
-                        ignored.Add((y, x));
-                    }
-            }
-            return ignored.Contains((a, b));
-        }
 
         static int Cast(Shape2D a, Vector2 direction, float distance, RaycastHit2D[] results, int layerMask)
         {
@@ -161,7 +141,7 @@ namespace UnityEngine
                 for (int j = i + 1; j < cols.Count; j++)
                 {
                     if (!cols[i].isTrigger && !cols[j].isTrigger) continue;
-                    if (Ignored(cols[i].gameObject.layer, cols[j].gameObject.layer)) continue;
+                    if (LayerMask.Ignored(cols[i].gameObject.layer, cols[j].gameObject.layer)) continue;
                     Rigidbody2D ra = rbs[i], rb = rbs[j];
                     if (ra == rb && ra != null) continue;
                     if ((ra == null || ra.bodyType == RigidbodyType2D.Static) && (rb == null || rb.bodyType == RigidbodyType2D.Static)) continue;

@@ -1,5 +1,3 @@
-using System;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -46,19 +44,11 @@ public class AnalyticsTests : GameTest
         StartGame();
         EnterFirstStage();
         DamageBox box = null;
-        for (int i = 0; i < 1000 && box == null; i++)
-        {
-            Player.Frames(1);
-            box = UnityEngine.Object.FindObjectsOfType<DamageBox>().FirstOrDefault();
-        }
-        Assert.NotNull(box);
-        StringWriter drawn = new StringWriter();
-        TextWriter console = Console.Out;
-        Console.SetOut(drawn);
-        try { Run("gizmos"); } finally { Console.SetOut(console); }
+        WaitFor(() => (box = UnityEngine.Object.FindObjectsOfType<DamageBox>().FirstOrDefault()) != null, 20);
+        string drawn = Printed("gizmos");
         Vector2 size = box.GetComponent<BoxCollider2D>().size;
         Vector3 p = box.transform.position, a = p - (Vector3)size / 2, b = p + new Vector3(size.x, -size.y) / 2;
-        Assert.Equal(4, drawn.ToString().Split('\n').Count(l => l.StartsWith("gizmo line")));
-        Assert.Contains("gizmo line " + a + " -> " + b, drawn.ToString());
+        Assert.Equal(4, drawn.Split('\n').Count(l => l.StartsWith("gizmo line")));
+        Assert.Contains("gizmo line " + a + " -> " + b, drawn);
     }
 }

@@ -10,23 +10,18 @@ public class FightTests : GameTest
     static Character Hero => Data.dataUnion.mainCharacter;
     static Character Tower => Object.FindObjectsOfType<Character>().First(c => c.CharacterType == CharacterType.Tower);
     static List<Character> Opponents => Object.FindObjectsOfType<Character>().Where(c => c.CharacterType == CharacterType.Opponent && c.Blood > 0).ToList();
-    static bool Shown(string path) => Find(path) != null && Find(path).activeInHierarchy && Find(path).transform.lossyScale.x != 0;
 
     void Enter(string button = "Day_item#1") => Run(button == "Rush" ? "click HomePoint/Rush" : "click HomePoint/Arcade", button == "Rush" ? "wait 0" : "click " + button, "wait 3.5");
 
-    // Stage 101 with its lanes and opponents set by the test.
-    static StageData Day1(int[] lanes, params string[] npcs)
+    // Stage 100 + day with its lanes and opponents set by the test; Day1 is stage 101.
+    static StageData Day1(int[] lanes, params string[] npcs) => Day(1, lanes, npcs);
+
+    static StageData Day(int day, int[] lanes, params string[] npcs)
     {
-        StageData s = Data.stageDataDictionary["101"];
+        StageData s = Data.stageDataDictionary["" + (100 + day)];
         s.monsterAppearPos = lanes;
         s.monsterPoolConfig1 = s.monsterPoolConfig2 = s.monsterPoolConfig3 = npcs;
         return s;
-    }
-
-    void WaitFor(System.Func<bool> done, float seconds = 30)
-    {
-        for (int i = 0; i < seconds / Driver.FrameTime && !done(); i++) Player.Frames(1);
-        Assert.True(done());
     }
 
     // A drag from where the finger lands shoots the other way: to "200 310" a flat arrow falls on the
@@ -178,13 +173,13 @@ public class FightTests : GameTest
         Data.profileData.UsingSkillIdList.AddRange(new[] { "1014", "1015", "1016" });
         Day1(new[] { 2 }, "101").passCondition = 9;
         Enter();
-        Assert.True(Shown("SpecialSkill3") && Find("SpecialSkill3").GetComponent<UnityEngine.UI.Button>().interactable);
+        Assert.True(Shown("SpecialSkill3") && Enabled("SpecialSkill3"));
 
         Hero.Blood = 50;
         Run("click SpecialSkill1", "wait 1.5");
         Assert.Equal(70, Hero.Blood);
         Assert.Equal("8", Text("SpecialSkill1/Image/Text"));
-        Assert.False(Find("SpecialSkill1").GetComponent<UnityEngine.UI.Button>().interactable);
+        Assert.False(Enabled("SpecialSkill1"));
         Run("click SpecialSkill1", "wait 0.1");
         Assert.Equal("8", Text("SpecialSkill1/Image/Text"));
 
@@ -199,7 +194,7 @@ public class FightTests : GameTest
         Assert.Equal(coins + 20, Data.profileData.Coin);
 
         Run("wait 9");
-        Assert.True(Find("SpecialSkill1").GetComponent<UnityEngine.UI.Button>().interactable);
+        Assert.True(Enabled("SpecialSkill1"));
         Assert.Equal("", Text("SpecialSkill1/Image/Text"));
     }
 
@@ -428,15 +423,6 @@ public class FightTests : GameTest
         Assert.Null(b.GetComponent<BuffCure>());
     }
 
-    static Character Spawn(string npc, float x)
-    {
-        GameObject go = (GameObject)Object.Instantiate(Resources.Load("Prefab/Character/opponent" + Data.npcDataDictionary[npc].modelAction));
-        go.transform.position = new Vector3(x, -3.34f, 0);
-        Character c = go.GetComponent<Character>();
-        c.Initialize(CharacterType.Opponent, npc);
-        return c;
-    }
-
     [Fact]
     public void AHelmetlessOpponentWithoutAHeadBoneShowsItsHeadAndFallsApartSlowed()
     {
@@ -477,7 +463,7 @@ public class FightTests : GameTest
         Run("click SpecialSkill1", "click SpecialSkill2", "wait 1");
         Assert.Equal("13", Text("SpecialSkill1/Image/Text"));
         Assert.Equal("28", Text("SpecialSkill2/Image/Text"));
-        Assert.False(Find("SpecialSkill2").GetComponent<UnityEngine.UI.Button>().interactable);
+        Assert.False(Enabled("SpecialSkill2"));
     }
 
     [Fact]
@@ -610,22 +596,14 @@ public class FightTests : GameTest
         a.AddComponent<ProjectileGizmo>();
         a.AddComponent<BoxCollider2D>();
         b.AddComponent<DamageBoxGizmo>();
-        var drawn = new System.IO.StringWriter();
-        System.IO.TextWriter console = System.Console.Out;
-        System.Console.SetOut(drawn);
-        Run("gizmos");
-        System.Console.SetOut(console);
-        Assert.Equal(4, drawn.ToString().Split("gizmo line").Length - 1);
+        Assert.Equal(4, Printed("gizmos").Split("gizmo line").Length - 1);
     }
 
     // Day n with one opponent on the ground lane, won by its first kill.
     void WinDay(int day)
     {
-        StageData s = Data.stageDataDictionary["" + (100 + day)];
-        s.monsterAppearPos = new[] { 2 };
-        s.monsterPoolConfig1 = s.monsterPoolConfig2 = s.monsterPoolConfig3 = new[] { "101" };
-        s.passCondition = 1;
-        Run("click HomePoint/Arcade", "click Day_item#" + day, "wait 3.5");
+        Day(day, new[] { 2 }, "101").passCondition = 1;
+        Enter("Day_item#" + day);
         ShootFirstOpponent();
         Run("wait 3");
     }

@@ -29,7 +29,6 @@ public abstract class GameTest : IDisposable
         PlayerLoop.Reset();
         foreach (Type t in new[] { typeof(XJEventManager), typeof(UIManager), typeof(ContextManager) })
             typeof(Singleton<>).MakeGenericType(t).GetField("instance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
-        Stubs.Services.Store.AnswerPaidForTests(false);
     }
 
     protected void Run(params string[] lines)
@@ -49,6 +48,36 @@ public abstract class GameTest : IDisposable
     protected static string Text(string path) => Find(path)?.GetComponent<Text>()?.text;
 
     protected static GameData Data => GameData.Instance;
+
+    protected static bool Shown(string path) => Find(path) is GameObject g && g.activeInHierarchy && g.transform.lossyScale.x != 0;
+
+    protected static bool Enabled(string path) => Find(path).GetComponent<Button>().interactable;
+
+    // What the lines print to the console (the leaderboard, gizmos).
+    protected string Printed(params string[] lines)
+    {
+        StringWriter printed = new StringWriter();
+        TextWriter console = Console.Out;
+        Console.SetOut(printed);
+        try { Run(lines); } finally { Console.SetOut(console); }
+        return printed.ToString();
+    }
+
+    protected void WaitFor(Func<bool> done, float seconds = 30)
+    {
+        for (int i = 0; i < seconds / Driver.FrameTime && !done(); i++) Player.Frames(1);
+        Assert.True(done());
+    }
+
+    // An opponent of that NPC on the ground lane at x.
+    protected static ZendaRa.StrategyGameKit.Character Spawn(string npc, float x)
+    {
+        GameObject go = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("Prefab/Character/opponent" + Data.npcDataDictionary[npc].modelAction));
+        go.transform.position = new Vector3(x, -3.34f, 0);
+        ZendaRa.StrategyGameKit.Character c = go.GetComponent<ZendaRa.StrategyGameKit.Character>();
+        c.Initialize(ZendaRa.StrategyGameKit.CharacterType.Opponent, npc);
+        return c;
+    }
 
     public void Dispose()
     {

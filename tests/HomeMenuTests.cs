@@ -1,13 +1,9 @@
-using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 using ZendaRa;
 
 public class HomeMenuTests : GameTest
 {
-    static bool Shown(string path) => Find(path) != null && Find(path).activeInHierarchy && Find(path).transform.lossyScale.x != 0;
-
     [Fact]
     public void HomeShowsCoinsTokensAndTheHintDotAndRefreshesThemOnResume()
     {
@@ -107,12 +103,7 @@ public class HomeMenuTests : GameTest
     public void RankingShowsTheLeaderboard()
     {
         StartGame();
-        TextWriter console = Console.Out;
-        StringWriter shown = new StringWriter();
-        Console.SetOut(shown);
-        try { Run("click HomePoint/ranking"); }
-        finally { Console.SetOut(console); }
-        Assert.Contains("[leaderboard] scores", shown.ToString());
+        Assert.Contains("[leaderboard] scores", Printed("click HomePoint/ranking"));
     }
 
     [Fact]

@@ -102,10 +102,7 @@ public class KitTests : GameTest
         hero.GetComponent<BuffCure>().DirectDestroy();
 
         // DontAttack: a wizard casts nothing while silenced.
-        GameObject wizard = (GameObject)Object.Instantiate(Resources.Load("Prefab/Character/opponent104"));
-        wizard.transform.position = new Vector3(6.5f, -3.34f, 0);
-        Character mage = wizard.GetComponent<Character>();
-        mage.Initialize(CharacterType.Opponent, "104");
+        Character mage = Spawn("104", 6.5f);
         Buff(new BuffData { buffType = BuffType.DontAttack, value = new[] { 0 }, duration = 12, interval = 1 }, mage);
 
         // ReduceDamage absorbs half of each sword blow on the hero; the tower takes it whole.
@@ -119,12 +116,7 @@ public class KitTests : GameTest
         Assert.True(towerBefore - tower.Blood >= 10);
         Assert.Equal((towerBefore - tower.Blood) / 2, heroBefore - hero.Blood);
 
-        bool cast = false;
-        for (int i = 0; i < 60 && !cast; i++)
-        {
-            Run("wait 0.1");
-            cast = FireballFlying();
-        }
-        Assert.True(cast && !mage.isDontAttack);
+        WaitFor(FireballFlying, 6);
+        Assert.False(mage.isDontAttack);
     }
 }

@@ -9,7 +9,6 @@ using Store = Stubs.Services.Store;
 public class ShopTests : GameTest
 {
     static ProfileData Profile => Data.profileData;
-    static bool Enabled(string path) => Find(path).GetComponent<Button>().interactable;
 
     [Fact]
     public void UpgradesWeaponAndTowerWithCoins()

@@ -204,12 +204,12 @@ namespace ZendaRa.StrategyGameKit
 			Vector3 downPos = mainCharacter.characterPartController.leftFootRootBone.position;
 
 
-			Vector3 currTargetPos = character.characterPartController.weaponShootPos.position;
+			Vector3 shootPos = character.characterPartController.weaponShootPos.position;
 
 			// 看看是否为攻击时候
-			int atPera = (int)currPrecision;
-			float currRead = Random.Range(0, 100);
-			if (currRead < atPera) {
+			int precision = (int)currPrecision;
+			float roll = Random.Range(0, 100);
+			if (roll < precision) {
 				upPos = Vector3.Lerp(upPos, downPos, Random.Range(0f, 1f  ));
 				ResetPrecision();
 
@@ -230,12 +230,12 @@ namespace ZendaRa.StrategyGameKit
 			
 			// Finds the launch angle for a fixed speed of 15 under gravity -9.8 so the arc passes
 			// through the aim point, taking the lower-arc root.
-			float xGap = currTargetPos.x - upPos.x;
-			float yGap = currTargetPos.y -  upPos.y;			
+			float xGap = shootPos.x - upPos.x;
+			float yGap = shootPos.y -  upPos.y;			
 			float a = acceleration * xGap / (2 * attackSpeed * attackSpeed);
 			float tanAlpha = (1 - Mathf.Sqrt(1 - 4 * a * ( a + yGap/xGap))) / (2 * a);
-			float computAngle = Mathf.Rad2Deg * Mathf.Atan( tanAlpha );
-			Vector3 xyAttackDir = Quaternion.Euler(0, 0, computAngle) * inialDir;
+			float launchAngle = Mathf.Rad2Deg * Mathf.Atan( tanAlpha );
+			Vector3 xyAttackDir = Quaternion.Euler(0, 0, launchAngle) * inialDir;
 
 			this.wantsAttackDir = new Vector3(xyAttackDir.x, xyAttackDir.y, 0);
 

@@ -167,9 +167,9 @@ namespace ZendaRa.StrategyGameKit
 
             // Precision works as a percent chance. At 60, rolls 0 to 59 aim somewhere between the
             // raised head point and the left foot, and the hit may reset precision.
-            int faken = (int)currPrecision;
-            float temp = Random.Range(0, 100);
-            if (temp < faken)
+            int precision = (int)currPrecision;
+            float roll = Random.Range(0, 100);
+            if (roll < precision)
             {
                 target = Vector3.Lerp(target, leftfootBone, Random.Range(0.0f, 1.0f));
                 ResetPrecision();
@@ -177,44 +177,44 @@ namespace ZendaRa.StrategyGameKit
             else
             {
                 // Otherwise the aim is pushed sideways, to one side or the other with equal odds.
-                int cc = Random.Range(0, 2);
-                float aa = cc == 0 ? Random.Range(4f, 7f) : Random.Range(-5, -9);
-                target += new Vector3(aa, 0, 0);
+                int side = Random.Range(0, 2);
+                float sideShift = side == 0 ? Random.Range(4f, 7f) : Random.Range(-5, -9);
+                target += new Vector3(sideShift, 0, 0);
             }
 
-            Vector3 direc = Vector3.left;
+            Vector3 baseDir = Vector3.left;
 
             // Launch speed is fixed at 6 and only the angle is solved. Gravity is scaled by
             // slowScale.
             float xxZhanXiu = 6;
             //将时间转换为游戏场景下的速度
-            float g111 = -9.8f * slowScale;
+            float gravity = -9.8f * slowScale;
             //首先求出目标点和发射点，在X轴和Y轴上的距离。
             float posX = posA.x - target.x;
             float posY = posA.y - target.y;
             //求出中间值k 带入公式之中，然后求得B的值。
-            float tempK = g111 * posX / (2 * xxZhanXiu * xxZhanXiu);
+            float tempK = gravity * posX / (2 * xxZhanXiu * xxZhanXiu);
             // With k = g·posX/(2·v²), b is the tangent of the launch angle, a root of k·b² − b +
             // (k + posY/posX) = 0. A negative discriminant makes Sqrt return NaN, meaning no angle
-            // reaches the target at this speed. 57.29578 converts radians to degrees.
+            // reaches the target at this speed.
             float b = (1 - Mathf.Sqrt(1 - 4 * tempK * (tempK + posY / posX))) / (2 * tempK);
             //求出角度，
-            float temprAngle = (57.29578f) * Mathf.Atan(b);
+            float angle = Mathf.Rad2Deg * Mathf.Atan(b);
             //转换成实际的Vector的向量
-            Vector3 aaa = Quaternion.Euler(0, 0, temprAngle) * direc;
+            Vector3 shootDir = Quaternion.Euler(0, 0, angle) * baseDir;
             // The direction is Vector3.left turned by an angle between -90 and 90 degrees, so
             // shots always travel left.
-            wantsAttackDir = new Vector3(aaa.x, aaa.y, 0);
+            wantsAttackDir = new Vector3(shootDir.x, shootDir.y, 0);
             // Unreachable target: fall back to a flat leftward shot at the same speed.
             if (float.IsNaN(b))
             {
                 Debug.Log("怪物给定攻击速度超出了范围");
-                shootVector = direc * xxZhanXiu;
+                shootVector = baseDir * xxZhanXiu;
 
             }
             else
             {
-                shootVector = aaa * xxZhanXiu;
+                shootVector = shootDir * xxZhanXiu;
             }
 
 

@@ -167,9 +167,7 @@ namespace ZendaRa.StrategyGameKit
 		protected Vector3 ScreenToWorld(Vector3 tAxis) {
 			// Setting z to the camera distance puts the world point on the gameplay plane.
 			tAxis.z = CameraMove.Instance.CameraDistance;
-			Vector3 v3 = CameraMove.Instance.MainCamera.ScreenToWorldPoint(tAxis);
-			
-			return v3;
+			return CameraMove.Instance.MainCamera.ScreenToWorldPoint(tAxis);
 		}
 
 		

@@ -10,22 +10,22 @@ namespace ZendaRa.StrategyGameKit
     /// </summary>
     public class BuffDecelerate : Buff
     {
-        MeshRenderer[] dmr;
+        MeshRenderer[] meshRenderers;
 
         #region Public Methods
         public override void Init(BuffData buffData, Character attackCharacter, Character acceptCharacter, AttackData attackData, GameObject particle=null)
         {
             base.Init(buffData, attackCharacter, acceptCharacter, attackData,particle);
-            dmr = transform.GetComponentsInChildren<MeshRenderer>();
+            meshRenderers = transform.GetComponentsInChildren<MeshRenderer>();
 
             if (acceptCharacter.characterPartController.colliders != null)
             {
                 for (int i = 0; i < acceptCharacter.characterPartController.colliders.Count; i++)
                 {
-                    Transform xx = acceptCharacter.characterPartController.colliders[i].Find("iceEffect");
-                    if(xx != null)
+                    Transform iceEffect = acceptCharacter.characterPartController.colliders[i].Find("iceEffect");
+                    if(iceEffect != null)
                     {
-                        xx.gameObject.SetActive(true);
+                        iceEffect.gameObject.SetActive(true);
                     }
                 }
             }
@@ -35,8 +35,8 @@ namespace ZendaRa.StrategyGameKit
             {
                 // 30 gives 0.7. 100 or more gives 0 and freezes the animation. Negative values
                 // clamp to 1.
-                float aa =(100 - buffData.value[0])/100f;
-                skeletonAnimation[i].timeScale = Mathf.Clamp(aa ,0,1);
+                float timeScale =(100 - buffData.value[0])/100f;
+                skeletonAnimation[i].timeScale = Mathf.Clamp(timeScale ,0,1);
             }
 
         }
@@ -52,11 +52,11 @@ namespace ZendaRa.StrategyGameKit
             {
                 for (int i = 0; i < acceptCharacter.characterPartController.colliders.Count; i++)
                 {
-                    Transform xx = acceptCharacter.characterPartController.colliders[i].Find("iceEffect");
-                    if (xx != null)
+                    Transform iceEffect = acceptCharacter.characterPartController.colliders[i].Find("iceEffect");
+                    if (iceEffect != null)
                     {
 
-                        xx.gameObject.SetActive(false);
+                        iceEffect.gameObject.SetActive(false);
                     }
                 }
             }
@@ -70,7 +70,7 @@ namespace ZendaRa.StrategyGameKit
                 skeletonAnimation[i].timeScale = 1f;
             }
 
-            dmr = transform.GetComponentsInChildren<MeshRenderer>();
+            meshRenderers = transform.GetComponentsInChildren<MeshRenderer>();
         }
 
         #endregion

@@ -622,8 +622,8 @@ namespace ZendaRa.StrategyGameKit
                 // This check is separate from the player check above; the opponent branch pairs
                 // with this one.
                 string currentTowerId = GameData.Instance.profileData.CurrTowerId;
-                TowerData tData = GameData.Instance.towerDataDictionary[currentTowerId];
-                MaxBlood = tData.health;
+                TowerData towerData = GameData.Instance.towerDataDictionary[currentTowerId];
+                MaxBlood = towerData.health;
                 Blood = MaxBlood;
             }
             // npc类型

@@ -100,10 +100,10 @@ namespace ZendaRa.StrategyGameKit
                 Debug.Log("disppear");
                 // A ninja still alive after its attack is killed with zero damage credited to
                 // itself. Its GameObject goes 1 s later, after the death has had time to show.
-                AttackData aa = new AttackData();
-                DamageInfo bb = new DamageInfo(character, 0, aa);
+                AttackData attackData = new AttackData();
+                DamageInfo damageInfo = new DamageInfo(character, 0, attackData);
 
-                character.Kill(bb);
+                character.Kill(damageInfo);
                 yield return new WaitForSeconds(1f);
                 Destroy(gameObject);
             }

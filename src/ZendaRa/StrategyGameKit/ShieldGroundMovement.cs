@@ -64,9 +64,9 @@ namespace ZendaRa.StrategyGameKit
 				 var hand = character.characterPartController.leftArmRootBone;
                 if(hand!=null)
                 {
-                   var collder= hand.GetComponent<Collider2D>();
-                    if(collder!=null)
-                        collder.enabled=false;
+                   var handCollider= hand.GetComponent<Collider2D>();
+                    if(handCollider!=null)
+                        handCollider.enabled=false;
                 }
 			}
            

@@ -155,77 +155,75 @@ namespace ZendaRa.StrategyGameKit
         /// </summary>
         void Update()
         {
-            int num = 0;
+            int hitCount = 0;
             switch (damageBoxData.boxType)
             {
                 case BoxType.Square:
                     // The box cast uses angle 0, so the hit area ignores the transform rotation
                     // set for projectiles.
-                    num = Physics2D.BoxCastNonAlloc(new Vector2(transform.position.x, transform.position.y), damageBoxData.boxSize, 0f, Vector2.zero, raycastHit2DArray, 0f, layerMask);
+                    hitCount = Physics2D.BoxCastNonAlloc(new Vector2(transform.position.x, transform.position.y), damageBoxData.boxSize, 0f, Vector2.zero, raycastHit2DArray, 0f, layerMask);
                     break;
                 case BoxType.Circle:
                     // Circle radius is half of boxSize.x; boxSize.y is ignored here.
-                    num = Physics2D.CircleCastNonAlloc(new Vector2(transform.position.x, transform.position.y), damageBoxData.boxSize.x / 2f, Vector2.zero, raycastHit2DArray, 0f, layerMask);
+                    hitCount = Physics2D.CircleCastNonAlloc(new Vector2(transform.position.x, transform.position.y), damageBoxData.boxSize.x / 2f, Vector2.zero, raycastHit2DArray, 0f, layerMask);
                     break;
             }
-            if (num <= 0)
+            if (hitCount <= 0)
             {
                 return;
             }
-            int num2 = 0;
-            for (int i = 0; i < num; i++)
+            int characterId = 0;
+            for (int i = 0; i < hitCount; i++)
             {
-                CharacterHurtBox component = raycastHit2DArray[i].collider.gameObject.GetComponent<CharacterHurtBox>();
+                CharacterHurtBox hurtBox = raycastHit2DArray[i].collider.gameObject.GetComponent<CharacterHurtBox>();
                 // For Myself, hurt boxes of any other character are skipped, so only the owner is
                 // hit.
-                if (damageBoxData.targetType == TargetType.Myself && (component != null && component.Character != character))
+                if (damageBoxData.targetType == TargetType.Myself && (hurtBox != null && hurtBox.Character != character))
                 {
                     continue;
                 }
-                if (component == null)
+                if (hurtBox == null)
                 {
                     continue;
                 }
-                if (component.Character == null)
+                if (hurtBox.Character == null)
                 {
                     continue;
                 }
                 // Aimed at the other side, hurt boxes of the owner's own side (heads share the Head
                 // layer) are skipped.
-                if ((damageBoxData.targetType == TargetType.Opponent || damageBoxData.targetType == TargetType.NearestOpponent) && component.Character.CharacterType == character.CharacterType)
+                if ((damageBoxData.targetType == TargetType.Opponent || damageBoxData.targetType == TargetType.NearestOpponent) && hurtBox.Character.CharacterType == character.CharacterType)
                 {
                     continue;
                 }
                 // Keyed by the character rather than the collider, so a character with several
                 // hurt boxes (for example body and head) is damaged once.
-                num2 = component.Character.GetInstanceID();
-                if (targetHashSet.Contains(num2))
+                characterId = hurtBox.Character.GetInstanceID();
+                if (targetHashSet.Contains(characterId))
                 {
                     continue;
                 }
-                targetHashSet.Add(num2);
-                DamageInfo damageInfo2 = null;
+                targetHashSet.Add(characterId);
+                DamageInfo damageInfo = null;
                 // NearestOpponent hits one character only: the projectile's target, or the first
                 // new hit if there is no target. The box then returns to the pool right away.
                 // Other characters found along the way are recorded as hit but get no damage.
                 if (damageBoxData.targetType == TargetType.NearestOpponent)
                 {
-                    if (projectileTarget == null || component.Character == projectileTarget)
+                    if (projectileTarget == null || hurtBox.Character == projectileTarget)
                     {
-                        GameObject gameObject = component.transform.gameObject;
-                        damageInfo2 = new DamageInfo(this, damageCauserVelocity, projectileData, skillAttackData);
-                        component.Damage(damageInfo2);
+                        damageInfo = new DamageInfo(this, damageCauserVelocity, projectileData, skillAttackData);
+                        hurtBox.Damage(damageInfo);
                         ResourceManager.Instance.ReturnObjectToPool(base.gameObject);
                         targetHashSet.Clear();
-                        DealWithBuffIfExist(this.Character, component.Character, skillAttackData, component.transform);
+                        DealWithBuffIfExist(this.Character, hurtBox.Character, skillAttackData, hurtBox.transform);
                         return;
                     }
                     continue;
                 }
-                GameObject gameObject2 = component.transform.gameObject;
-                damageInfo2 = new DamageInfo(this, damageCauserVelocity, projectileData, skillAttackData);
-                component.Damage(damageInfo2);
-                DealWithBuffIfExist(this.Character, component.Character, skillAttackData, component.transform);
+                damageInfo = new DamageInfo(this, damageCauserVelocity, projectileData, skillAttackData);
+                hurtBox.Damage(damageInfo);
+                DealWithBuffIfExist(this.Character, hurtBox.Character, skillAttackData, hurtBox.transform);
             }
         }
 

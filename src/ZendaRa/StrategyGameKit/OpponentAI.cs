@@ -34,9 +34,9 @@ namespace ZendaRa.StrategyGameKit {
 			if (character.NpcData.modelAction == "105" || character.NpcData.modelAction == "106" || character.NpcData.modelAction == "107") {
 				return;
 			}
-			Transform tou = null;
+			Transform helmet = null;
 			if (character.characterPartController.headRootBone != null) {
-				tou = character.characterPartController.headRootBone.Find("DropHelmet");
+				helmet = character.characterPartController.headRootBone.Find("DropHelmet");
 			}
 			if (!character.IsHaveHelmet) {
 				// Without a helmet the default skin "0" is applied, the dropped-helmet object is
@@ -47,8 +47,8 @@ namespace ZendaRa.StrategyGameKit {
 				// rather than on the next animation update.
 				skeletonAnim.Skeleton.SetSlotsToSetupPose();
 				skeletonAnim.AnimationState.Apply(skeletonAnim.Skeleton);
-				if (tou != null) {
-					tou.gameObject.SetActive(false);
+				if (helmet != null) {
+					helmet.gameObject.SetActive(false);
 				}
 				character.transform.Find("collider/tou").gameObject.SetActive(true);
 			}
@@ -58,13 +58,13 @@ namespace ZendaRa.StrategyGameKit {
 				skeleton.Skeleton.SetSkin(helmetSkin);
 				skeleton.Skeleton.SetSlotsToSetupPose();
 				skeleton.AnimationState.Apply(skeleton.Skeleton);
-				if (tou != null) {
-					tou.gameObject.SetActive(true);
-					SpriteRenderer spriteRenderer = tou.Find("sprite").GetComponent<SpriteRenderer>();
+				if (helmet != null) {
+					helmet.gameObject.SetActive(true);
+					SpriteRenderer spriteRenderer = helmet.Find("sprite").GetComponent<SpriteRenderer>();
 					spriteRenderer.sprite = GameData.Instance.helmetDataDictionary[character.NpcData.helmetId].texture;
 					// The helmet sprite is set now but kept hidden; DropHelmet shows it when the
 					// helmet falls off.
-					tou.Find("sprite").gameObject.SetActive(false);
+					helmet.Find("sprite").gameObject.SetActive(false);
 				}
 			}
 		}
@@ -81,7 +81,7 @@ namespace ZendaRa.StrategyGameKit {
                 Transform skeletonRoot1 = transform.Find("body_skeleton");
                 Transform child = skeletonRoot1.Find(boneName);
                 if (child != null) {
-                    child.GetComponent<Rigidbody2D>().AddForce(info.damageCauserVelocity * 100 * 1);
+                    child.GetComponent<Rigidbody2D>().AddForce(info.damageCauserVelocity * 100);
 				}
             }
         }
@@ -243,7 +243,7 @@ namespace ZendaRa.StrategyGameKit {
 								// Each severing raises the blood anchor by 0.25 before the effect
 								// plays.
 								blood.localPosition += new Vector3(0, 0.25f, 0);
-								GameObject obj = ParticleManager.Instance.PlayEffect(ParticleType.Blood_4, hitpos, blood, 1);
+								ParticleManager.Instance.PlayEffect(ParticleType.Blood_4, hitpos, blood, 1);
 							}
 							AudioManager.Instance.PlayTone(ToneType.Blood2);
 							character.HitHead();
@@ -271,7 +271,7 @@ namespace ZendaRa.StrategyGameKit {
 					// Normal damage to a non-head bone pushes that bone with scale 200 and knocks
 					// the helmet off.
 					if (rbody != null && child != tou) {
-						child.GetComponent<Rigidbody2D>().AddForce(info.damageCauserVelocity * deadPower * 200 * 1);
+						child.GetComponent<Rigidbody2D>().AddForce(info.damageCauserVelocity * deadPower * 200);
 						DropHelmet();
 					}
 				}
@@ -303,8 +303,8 @@ namespace ZendaRa.StrategyGameKit {
 							hingeJoint.enabled = false;
 							Rigidbody2D childRb = child.GetComponent<Rigidbody2D>();
 							if (childRb != null) {
-								float randomF = info.skillAttackData.skillAttackType == SkillAttackType.StormAttack ? 200 : 50;
-								child.GetComponent<Rigidbody2D>().AddForce(info.damageCauserVelocity * deadPower * randomF * 1);
+								float forceScale = info.skillAttackData.skillAttackType == SkillAttackType.StormAttack ? 200 : 50;
+								child.GetComponent<Rigidbody2D>().AddForce(info.damageCauserVelocity * deadPower * forceScale);
 							}
 						}
 					}

@@ -81,7 +81,7 @@ public class ResourceManager : MonoBehaviour
         GameObject go;
         if (prefab != null)
         {
-            go = (GameObject)Instantiate(prefab);
+            go = Instantiate(prefab);
         }
         else if (createIfNoPrefab && componentType != null)
         {

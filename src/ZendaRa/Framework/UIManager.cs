@@ -69,7 +69,7 @@ namespace ZendaRa
             {
                 canvas = FindCanvas();
             }
-            view = (GameObject)Object.Instantiate(prefab);
+            view = Object.Instantiate(prefab);
             view.name = type.Name;
             if (canvas != null)
             {

@@ -18,7 +18,7 @@ namespace ZendaRa
         {
             if (Instance == null)
             {
-                GameObject go = (GameObject)Instantiate(Resources.Load<GameObject>(path));
+                GameObject go = Instantiate(Resources.Load<GameObject>(path));
                 DontDestroyOnLoad(go);
                 Instance = go.GetComponent<ZendaRaFramework>();
             }

@@ -62,13 +62,13 @@ namespace ZendaRa.StrategyGameKit
             // animations and AttackProcessEnd.
             if (character.ai is OpponentCombaterAI)
             {
-                ((OpponentCombaterAI)character.ai).AttackProcessStay();
+                character.ai.AttackProcessStay();
             }
 
             yield return new WaitForSeconds(0.11f);
             if (character.ai is OpponentCombaterAI)
             {
-                ((OpponentCombaterAI)character.ai).AttackProcessRush();
+                character.ai.AttackProcessRush();
             }
 
             yield return new WaitForSeconds(0.7f);

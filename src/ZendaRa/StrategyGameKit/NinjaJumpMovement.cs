@@ -80,7 +80,7 @@ namespace ZendaRa.StrategyGameKit
             if (character.ai is OpponentNinjaAI)
             {
                 Debug.Log("in");
-              ((OpponentNinjaAI)character.ai).AttackProcessStay();
+              character.ai.AttackProcessStay();
             }
 
             yield return new WaitForSeconds(0.6f);
@@ -88,7 +88,7 @@ namespace ZendaRa.StrategyGameKit
             if (character.ai is OpponentNinjaAI)
             {
                 Debug.Log("in");
-                ((OpponentNinjaAI)character.ai).AttackProcessRush();
+                character.ai.AttackProcessRush();
             }
 
             yield return new WaitForSeconds(1f);

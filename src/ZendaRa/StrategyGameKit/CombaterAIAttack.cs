@@ -39,14 +39,14 @@ namespace ZendaRa.StrategyGameKit
         /// </summary>
         public override Movement Init(Character character)
         {
-            Movement moveMent = base.Init(character);
+            Movement movement = base.Init(character);
             attacks = new List<AttackData>();
-            string[] str = new string[] { "1010" };
-            for (int i = 0; i < str.Length; i++)
+            string[] attackIds = new string[] { "1010" };
+            for (int i = 0; i < attackIds.Length; i++)
             {
-                if (GameData.Instance.attackDataDictionary.ContainsKey(str[i]))
+                if (GameData.Instance.attackDataDictionary.ContainsKey(attackIds[i]))
                 {
-                    AttackData attackData = GameData.Instance.attackDataDictionary[str[i]];
+                    AttackData attackData = GameData.Instance.attackDataDictionary[attackIds[i]];
                     attacks.Add(attackData);
                 }
             }
@@ -64,7 +64,7 @@ namespace ZendaRa.StrategyGameKit
             mainCharacter = GameData.Instance.dataUnion.mainCharacter;
             reachPos = GameData.Instance.gloabalConstantData.kongfuAttackPos;
             skelton = GetComponentInChildren<SkeletonAnimation>();
-            return moveMent;
+            return movement;
         }
 
         public override bool WantsAttack()

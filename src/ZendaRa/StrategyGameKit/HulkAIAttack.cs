@@ -33,16 +33,16 @@ namespace ZendaRa.StrategyGameKit
 
         public override Movement Init(Character character)
         {
-            Movement moveMent = base.Init(character);
+            Movement movement = base.Init(character);
             attacks = new List<AttackData>();
             // Index 1 is used as the throw attack, so both ids must be in the table or that index
             // is out of range.
-            string[] str = new string[] { "1011", "1012" };
-            for (int i = 0; i < str.Length; i++)
+            string[] attackIds = new string[] { "1011", "1012" };
+            for (int i = 0; i < attackIds.Length; i++)
             {
-                if (GameData.Instance.attackDataDictionary.ContainsKey(str[i]))
+                if (GameData.Instance.attackDataDictionary.ContainsKey(attackIds[i]))
                 {
-                    AttackData attackData = GameData.Instance.attackDataDictionary[str[i]];
+                    AttackData attackData = GameData.Instance.attackDataDictionary[attackIds[i]];
                     attacks.Add(attackData);
                 }
             }
@@ -59,7 +59,7 @@ namespace ZendaRa.StrategyGameKit
             mainCharacter = GameData.Instance.dataUnion.mainCharacter;
             reachPos = GameData.Instance.gloabalConstantData.giantAttackPos;
             skelton = GetComponentInChildren<SkeletonAnimation>();
-            return moveMent;
+            return movement;
         }
         /// <summary>
         /// When the throw finishes before reachPos is reached, the character is put back on the

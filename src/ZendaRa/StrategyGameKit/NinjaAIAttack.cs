@@ -35,16 +35,16 @@ namespace ZendaRa.StrategyGameKit
 
         public override Movement Init(Character character)
         {
-            Movement moveMent = base.Init(character);
+            Movement movement = base.Init(character);
             attacks = new List<AttackData>();
             // Attack ids missing from the table are skipped, leaving the list empty and
             // attacks[currentAttack] out of range.
-            string[] str = new string[] { "1009" };
-            for (int i = 0; i < str.Length; i++)
+            string[] attackIds = new string[] { "1009" };
+            for (int i = 0; i < attackIds.Length; i++)
             {
-                if (GameData.Instance.attackDataDictionary.ContainsKey(str[i]))
+                if (GameData.Instance.attackDataDictionary.ContainsKey(attackIds[i]))
                 {
-                    AttackData attackData = GameData.Instance.attackDataDictionary[str[i]];
+                    AttackData attackData = GameData.Instance.attackDataDictionary[attackIds[i]];
                     attacks.Add(attackData);
                 }
             }
@@ -61,7 +61,7 @@ namespace ZendaRa.StrategyGameKit
             currentAttack = 0;
             mainCharacter = GameData.Instance.dataUnion.mainCharacter;
             reachPos = GameData.Instance.gloabalConstantData.ninjaAttackPos;
-            return moveMent;
+            return movement;
         }
 
         public override bool WantsAttack()

@@ -421,8 +421,7 @@ namespace ZendaRa.StrategyGameKit
 			float realForce = 1;
 		
 			realForce = Mathf.Clamp(shootVector.magnitude, character.WeaponData.minForece, character.WeaponData.maxForece);
-			Vector3 temp = shootVector.normalized;
-			shootVector = temp*realForce;
+			shootVector = shootVector.normalized*realForce;
 
 			force = shootVector.magnitude;
 			

@@ -80,7 +80,7 @@ namespace ZendaRa.StrategyGameKit
             if (character.ai is OpponentNinjaAI)
             {
                 Debug.Log("in");
-              ((OpponentNinjaAI)character.ai).AttackProcessStay();
+              character.ai.AttackProcessStay();
             }
 
             yield return new WaitForSeconds(0.6f);
@@ -88,7 +88,7 @@ namespace ZendaRa.StrategyGameKit
             if (character.ai is OpponentNinjaAI)
             {
                 Debug.Log("in");
-                ((OpponentNinjaAI)character.ai).AttackProcessRush();
+                character.ai.AttackProcessRush();
             }
 
             yield return new WaitForSeconds(1f);
@@ -100,10 +100,10 @@ namespace ZendaRa.StrategyGameKit
                 Debug.Log("disppear");
                 // A ninja still alive after its attack is killed with zero damage credited to
                 // itself. Its GameObject goes 1 s later, after the death has had time to show.
-                AttackData aa = new AttackData();
-                DamageInfo bb = new DamageInfo(character, 0, aa);
+                AttackData attackData = new AttackData();
+                DamageInfo damageInfo = new DamageInfo(character, 0, attackData);
 
-                character.Kill(bb);
+                character.Kill(damageInfo);
                 yield return new WaitForSeconds(1f);
                 Destroy(gameObject);
             }

@@ -38,8 +38,7 @@ public class FightSceneManager : MonoBehaviour {
 
 	void Awake(){
 		instance = this;
-		Resolution rs = Screen.currentResolution;
-		float rate = (float)Camera.allCameras[0].aspect;
+		float rate = Camera.allCameras[0].aspect;
 		Debug.Log ("scree rate" + rate);
 		// The aspect ratio is clamped between 4:3 and 16:9, so lerpRate always lies in 0..1.
 		rate = Mathf.Clamp (rate, 1.3333334f, 1.7777778f);
@@ -63,7 +62,7 @@ public class FightSceneManager : MonoBehaviour {
 		sceneName = GameData.Instance.stageDataDictionary[string.Concat(GameData.Instance.profileData.CurrStageProcess)].scene;
 		Debug.Log(100 + GameData.Instance.profileData.CurrStageProcess);
 		GameObject prefab = Resources.Load("Prefab/Background/" + sceneName) as GameObject;
-		GameObject background = (GameObject)Instantiate(prefab);
+		GameObject background = Instantiate(prefab);
 		Singleton<ContextManager>.Instance.Push(new HomeSceneMainMenuContext());
 	}
 
@@ -268,8 +267,8 @@ public class FightSceneManager : MonoBehaviour {
 					// currSpecialIndex is below specialMonsterAppearWave, in rush mode every wave.
 					if((gameMode == GameMode.ArcadeMode && currSpecialIndex < stage.specialMonsterAppearWave) ||  gameMode == GameMode.RushMode){
 						Debug.Log("spawn index");
-						string index = stage.specialMonsterPoolConfig[Random.Range(0,stage.specialMonsterPoolConfig.Length)];
-						CreateOpponent(index,new Vector3(6.5f,-3.34f,0),0,CharacterType.Opponent,true);
+						string specialId = stage.specialMonsterPoolConfig[Random.Range(0,stage.specialMonsterPoolConfig.Length)];
+						CreateOpponent(specialId,new Vector3(6.5f,-3.34f,0),0,CharacterType.Opponent,true);
 						currSpecialMonNum ++;
 						currSpecialIndex ++;
 					}
@@ -295,13 +294,13 @@ public class FightSceneManager : MonoBehaviour {
 
 	void SpawnMonsterFromPool(){
 		//generate monster
-		int m_index = stage.monsterAppearPos[currMonsterPos];
+		int lane = stage.monsterAppearPos[currMonsterPos];
 		// Lane value 3 means a random pick of lanes 0 to 2.
-		if(m_index == 3){
-			m_index = Random.Range(0,3);
+		if(lane == 3){
+			lane = Random.Range(0,3);
 		}
 		string id = string.Empty;
-		switch(m_index){
+		switch(lane){
 		//top
 		case 0:
 			id = GetIdByPoolIndex(0);
@@ -339,21 +338,21 @@ public class FightSceneManager : MonoBehaviour {
 				}
 				 if(isFind){
 					id = GetIdByPoolIndex(1);
-					Character temp =  CreateOpponent(id,position, 0, CharacterType.Opponent);
-					middleMonster.Add(temp);
+					Character archer =  CreateOpponent(id,position, 0, CharacterType.Opponent);
+					middleMonster.Add(archer);
 					sceneName = GameData.Instance.stageDataDictionary[string.Concat(GameData.Instance.profileData.CurrStageProcess)].scene;
-					string[] arry = sceneName.Split('_');
-					int index_ = 0;
-					if(arry.Length > 1){
+					string[] sceneNameParts = sceneName.Split('_');
+					int platformIndex = 0;
+					if(sceneNameParts.Length > 1){
 						// The number after '_' in the scene name picks the platform variant; a
 						// name with no '_' uses variant 0.
-						index_ = int.Parse(sceneName.Split('_')[1]);
+						platformIndex = int.Parse(sceneName.Split('_')[1]);
 					}
-					GameObject platform = ResourceManager.Instance.GetObjectFromPool("Prefab/Building/BowPlatform" + index_,true,5);
+					GameObject platform = ResourceManager.Instance.GetObjectFromPool("Prefab/Building/BowPlatform" + platformIndex,true,5);
 					// The platform sits 0.2 units below the archer, and DestroyController links it
 					// to that archer.
-					platform.transform.position = temp.transform.position + new Vector3(0f,-0.2f,0f);
-					platform.GetComponent<DestroyController>().Init(temp.gameObject);
+					platform.transform.position = archer.transform.position + new Vector3(0f,-0.2f,0f);
+					platform.GetComponent<DestroyController>().Init(archer.gameObject);
 					platforms.Add(platform);
 				} else {
 					// No free spot was found, so this one spawns on the ground lane.
@@ -382,15 +381,15 @@ public class FightSceneManager : MonoBehaviour {
 	GameObject CreateTower(){
 		GameObject towerObj = ResourceManager.Instance.GetObjectFromPool("Prefab/Character/Tower" + GameData.Instance.profileData.CurrTowerId,true,1);
 		towerObj.transform.position = new Vector3(-5.24f,-3.32f,0);
-		Character controller2 = towerObj.GetComponent<Character> ();
-		controller2.Initialize (CharacterType.Tower, "1");
+		Character towerCharacter = towerObj.GetComponent<Character> ();
+		towerCharacter.Initialize (CharacterType.Tower, "1");
 		return towerObj;
 	}
 
 	IEnumerator CreatePlayer (GameObject tower, float time){
 		yield return new WaitForSeconds (1.1f);
 		GameObject prefab = Resources.Load ("Prefab/Character/player") as GameObject;
-		GameObject playerObject = (GameObject)Instantiate (prefab);
+		GameObject playerObject = Instantiate (prefab);
 		playerObject.transform.position = tower.transform.position + new Vector3 (-0, 1.95F, 0);
 		playerObject.transform.localScale = Vector3.one;
 		Character character = playerObject.GetComponent<Character> ();
@@ -408,7 +407,7 @@ public class FightSceneManager : MonoBehaviour {
 
 	Character CreateOpponent(string characterId, Vector3 position, int layer = 0, CharacterType type = CharacterType.Opponent,bool isSpecial = false){
 		GameObject prefab = Resources.Load ("Prefab/Character/opponent" + GameData.Instance.npcDataDictionary [characterId].modelAction) as GameObject;
-		GameObject character = (GameObject)Instantiate (prefab);
+		GameObject character = Instantiate (prefab);
 		character.transform.position = position;
 		character.transform.localScale = Vector3.one * GameData.Instance.npcDataDictionary[characterId].magnification;
 		Character controller = character.GetComponent<Character> ();

@@ -21,14 +21,12 @@ public class BuffSystem
     public void AddBuff(BuffData buffData, Character attackCharacter, Character acceptCharacter, AttackData attackData, Transform parent)
     {
         Buff buff = null;
-        GameObject characterGO = null;
         int toward = 0;
         GameObject go = null;
         // A buff type not listed here adds no component and plays no effect.
         switch (buffData.buffType)
         {
             case BuffType.Cure:
-                characterGO = acceptCharacter.gameObject;
                 // AddComponent attaches a new instance on every call, so repeating a buff type
                 // stacks separate components.
                 buff = acceptCharacter.gameObject.AddComponent<BuffCure>();
@@ -42,21 +40,18 @@ public class BuffSystem
                 buff.Init(buffData, attackCharacter, acceptCharacter, attackData, go);
                 break;
             case BuffType.ReduceDamage:
-                characterGO = acceptCharacter.gameObject;
                 buff = acceptCharacter.gameObject.AddComponent<BuffReduceDamage>();
                 toward = attackCharacter.transform.position.x > acceptCharacter.transform.position.x ? 1 : -1;
                 go = ZendaRa.ParticleManager.Instance.PlayEffect(buffData.effectId, parent.position + buffData.offset, parent, toward);
                 buff.Init(buffData, attackCharacter, acceptCharacter, attackData, go);
                 break;
             case BuffType.Decelerate:
-                characterGO = acceptCharacter.gameObject;
                 buff = acceptCharacter.gameObject.AddComponent<BuffDecelerate>();
                 toward = attackCharacter.transform.position.x > acceptCharacter.transform.position.x ? 1 : -1;
                 go = ZendaRa.ParticleManager.Instance.PlayEffect(buffData.effectId, parent.position + buffData.offset, parent, toward);
                 buff.Init(buffData, attackCharacter, acceptCharacter, attackData, go);
                 break;
             case BuffType.DontAttack:
-                characterGO = acceptCharacter.gameObject;
                 buff = acceptCharacter.gameObject.AddComponent<BuffDontAttack>();
                 toward = attackCharacter.transform.position.x > acceptCharacter.transform.position.x ? 1 : -1;
                 go = ZendaRa.ParticleManager.Instance.PlayEffect(buffData.effectId, parent.position + buffData.offset, parent, toward);

@@ -18,7 +18,7 @@ public class OpponentHurtbox : CharacterHurtBox {
 		base.Damage (info);
 		if (part != CharacterPart.Shield && part != CharacterPart.Helmet) {
 			Vector3 hurtBoxPosition = info.DamageBox.transform.position;
-			GameObject particle = ParticleManager.Instance.PlayEffect(ParticleType.Blood,hurtBoxPosition,character.transform , 1);
+			ParticleManager.Instance.PlayEffect(ParticleType.Blood,hurtBoxPosition,character.transform , 1);
 			AudioManager.Instance.PlayTone( ToneType.Blood1);
 		}
 		info.CharacterPart = part;

@@ -12,24 +12,24 @@ public class PlayerHurtbox : CharacterHurtBox {
 		info.CharacterPart = part;
 		info.BoneName = gameObject.name;
 		if (info.skillAttackData.skillAttackType == SkillAttackType.MonsterMagician) {
-			GameObject particle = ParticleManager.Instance.PlayEffect(ParticleType.BZ,transform.position,transform , 5);
+			ParticleManager.Instance.PlayEffect(ParticleType.BZ,transform.position,transform , 5);
 		}
 		if (part != CharacterPart.Shield && part != CharacterPart.Helmet) {
 			// A BuffReduceDamage on this hurtbox object ends the hit with no damage. A
 			// BuffReduceDamage on the character is handled in the default branch.
-			BuffReduceDamage brd = transform.GetComponent<BuffReduceDamage>();
-			if(brd != null)
+			BuffReduceDamage hurtboxReduceDamage = transform.GetComponent<BuffReduceDamage>();
+			if(hurtboxReduceDamage != null)
 			{
 				return;
 			}
 			Vector3 hurtBoxPosition = info.DamageBox.transform.position;
 			if(character.CharacterType == CharacterType.Player){
-				GameObject particle = ParticleManager.Instance.PlayEffect(ParticleType.Blood,hurtBoxPosition,character.transform , 1);
+				ParticleManager.Instance.PlayEffect(ParticleType.Blood,hurtBoxPosition,character.transform , 1);
 				AudioManager.Instance.PlayTone( ToneType.Blood1);
 			}
 			if(character.CharacterType == CharacterType.Tower)
 			{
-				GameObject particle = ParticleManager.Instance.PlayEffect(ParticleType.Spark,hurtBoxPosition,character.transform , 1);
+				ParticleManager.Instance.PlayEffect(ParticleType.Spark,hurtBoxPosition,character.transform , 1);
 				AudioManager.Instance.PlayTone( ToneType.HitHelmet);
 			}
 
@@ -88,19 +88,19 @@ public class PlayerHurtbox : CharacterHurtBox {
 			// maxReduceDamage. Then the excess passes through and the buff is removed.
 			if(buffReduceDamage != null)
 			{
-				float temp = attackValue * (buffReduceDamage.reduceDamage / 100f);
-				damageAmount = damageAmount - temp;
-				if(buffReduceDamage.currReduceDamage + temp >= buffReduceDamage.maxReduceDamage)
+				float reduction = attackValue * (buffReduceDamage.reduceDamage / 100f);
+				damageAmount = damageAmount - reduction;
+				if(buffReduceDamage.currReduceDamage + reduction >= buffReduceDamage.maxReduceDamage)
 				{
-					// E.g. attack 100, reduce 30, curr 50, max 70: temp is 30 and 80 >= 70, so
+					// E.g. attack 100, reduce 30, curr 50, max 70: reduction is 30 and 80 >= 70, so
 					// damage is 70 + 50 + 30 - 70 = 80, and only 20 is absorbed.
-					damageAmount = damageAmount + buffReduceDamage.currReduceDamage + temp -buffReduceDamage.maxReduceDamage;
+					damageAmount = damageAmount + buffReduceDamage.currReduceDamage + reduction -buffReduceDamage.maxReduceDamage;
 					buffReduceDamage.DirectDestroy();
 					character.OperateDefence(false);
 				}
 				else
 				{
-					buffReduceDamage.currReduceDamage += temp;
+					buffReduceDamage.currReduceDamage += reduction;
 				}
 
 			}

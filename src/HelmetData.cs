@@ -41,13 +41,13 @@ public class HelmetData : ZendaRa.ZendaRaObject
     {
         HelDataProtobuf data = new HelDataProtobuf();
         data.Own = Own;
-        byte[] ss = null;
+        byte[] file = null;
         using (System.IO.MemoryStream ms = new System.IO.MemoryStream())
         {
             data.WriteTo(ms);
-            ss = ms.ToArray();
+            file = ms.ToArray();
         }
-        System.IO.File.WriteAllBytes(protobufFilePath, ss);
+        System.IO.File.WriteAllBytes(protobufFilePath, file);
     }
 
     /// <summary>

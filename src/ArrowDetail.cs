@@ -133,7 +133,7 @@ public class ArrowDetail : MonoBehaviour,IBeginDragHandler, IEndDragHandler, IDr
     /// </summary>
     private void RefreshCandidateItemList()
     {
-        List<System.String> tempString = new List<string>();
+        List<System.String> tempIdList = new List<string>();
  
         for (int i=0;i<ArrowItemList.Count;i++)
         {
@@ -141,11 +141,11 @@ public class ArrowDetail : MonoBehaviour,IBeginDragHandler, IEndDragHandler, IDr
             ArrowItemList[i].transform.localScale = Vector3.one;
             ArrowItemList[i].transform.position = positionList[i].transform.position;
             ArrowItemList[i].transform.Find("Text").GetComponent<Text>().text = ArrowItemList[i].GetComponent<ArrowItemManager>().Id;
-            tempString.Add(ArrowItemList[i].GetComponent<ArrowItemManager>().Id);
+            tempIdList.Add(ArrowItemList[i].GetComponent<ArrowItemManager>().Id);
         }
-        if(tempString.Count>=0)
+        if(tempIdList.Count>=0)
         {
-            GameData.Instance.profileData.UsingArrowIdList = tempString;
+            GameData.Instance.profileData.UsingArrowIdList = tempIdList;
         }
 
     }
@@ -197,7 +197,7 @@ public class ArrowDetail : MonoBehaviour,IBeginDragHandler, IEndDragHandler, IDr
 
         // The containerHeight / 2 and itemEdgeSpacing terms cancel, so this is the rounded value
         // of y / itemSpacing. For example, y = 230 with spacing 100 gives index 2.
-        currentIndex = (int)Mathf.RoundToInt(((scrollPanelRt.anchoredPosition.y) + containerHeight / 2 - itemEdgeSpacing) / itemSpacing);
+        currentIndex = Mathf.RoundToInt(((scrollPanelRt.anchoredPosition.y) + containerHeight / 2 - itemEdgeSpacing) / itemSpacing);
         if (currentIndex >= 0 && currentIndex < itemList.Count)
         {
             scrollPanelRt.anchoredPosition = Vector2.Lerp(scrollPanelRt.anchoredPosition, new Vector2(scrollPanelRt.anchoredPosition.x, currentIndex * itemSpacing + itemEdgeSpacing - containerHeight / 2), Time.deltaTime * 5);

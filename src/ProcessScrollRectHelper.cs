@@ -98,7 +98,7 @@ public class ProcessScrollRectHelper : MonoBehaviour, IBeginDragHandler, IDragHa
 
     private void LoadObjects()
     {
-        itemList = (List<GameObject>)new List<GameObject>();//物体GameObject数组
+        itemList = new List<GameObject>();//物体GameObject数组
         //获取物体数
         int totalArcadeNum = GameData.Instance.dataUnion.totalArcadeNum;
         int currentStage = GameData.Instance.profileData.CurrStageProcess;
@@ -110,31 +110,31 @@ public class ProcessScrollRectHelper : MonoBehaviour, IBeginDragHandler, IDragHa
         for (int i = 0; i < totalArcadeNum; i++)
         {
             //创建物体
-            GameObject temp = ResourceManager.Instance.GetObjectFromPool("View/FightScene/Day_item", true, 5, typeof(DayItemManager), false);
-            DayItemManager temp2 = temp.GetComponent<DayItemManager>();
-            temp.transform.Find("Text").GetComponent<Text>().text = "Day" + (i + 1);
-            temp.transform.SetParent(scrollPanelRt, false);
+            GameObject dayItem = ResourceManager.Instance.GetObjectFromPool("View/FightScene/Day_item", true, 5, typeof(DayItemManager), false);
+            DayItemManager dayItemManager = dayItem.GetComponent<DayItemManager>();
+            dayItem.transform.Find("Text").GetComponent<Text>().text = "Day" + (i + 1);
+            dayItem.transform.SetParent(scrollPanelRt, false);
             //设置位置旋转缩放,位置
-            temp.transform.localPosition = new Vector3(i * itemSpacing + itemEdgeSpacing, 20, 0);
-            temp.transform.localScale = Vector3.one * baseScale;
-            temp.transform.localRotation = Quaternion.Euler(new Vector3(0, 0, 0));
+            dayItem.transform.localPosition = new Vector3(i * itemSpacing + itemEdgeSpacing, 20, 0);
+            dayItem.transform.localScale = Vector3.one * baseScale;
+            dayItem.transform.localRotation = Quaternion.Euler(new Vector3(0, 0, 0));
 
             // Stage progress uses an offset of 100 here, so progress 103 unlocks the first three
             // days.
             if (i < currentStage - 100)
             {
-                temp2.Init(true, i + 1);
-                temp.transform.Find("Text").GetComponent<Text>().color = new Vector4(1, 1, 1, 1);
+                dayItemManager.Init(true, i + 1);
+                dayItem.transform.Find("Text").GetComponent<Text>().color = Color.white;
             }
 
-            itemList.Add(temp); //添加到容节点
+            itemList.Add(dayItem); //添加到容节点
         }
     }
 
     public void RefreshLock(int index)
     {
         itemList[index].GetComponent<DayItemManager>().Init(true, index + 1);
-        itemList[index].transform.Find("Text").GetComponent<Text>().color = new Vector4(1, 1, 1, 1);
+        itemList[index].transform.Find("Text").GetComponent<Text>().color = Color.white;
     }
     /// <summary>
     /// Works out the item nearest the centre and eases the panel towards it by 20% each frame; an

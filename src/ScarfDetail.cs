@@ -139,7 +139,7 @@ public class ScarfDetail: MonoBehaviour,IBeginDragHandler,IEndDragHandler,IDragH
         }
     }
 
-    #region pointer event slove
+    #region pointer event handling
 
     public void OnBeginDrag(PointerEventData eventData)
     {

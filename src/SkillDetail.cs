@@ -190,7 +190,7 @@ public class SkillDetail : MonoBehaviour,IBeginDragHandler,IEndDragHandler,IDrag
         }
     }
 
-    #region pointer event slove
+    #region pointer event handling
 
     public void OnBeginDrag(PointerEventData eventData)
     {

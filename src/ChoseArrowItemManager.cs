@@ -20,8 +20,8 @@ public class ChoseArrowItemManager : PoolObject
     private Image icon;
     private Text perNum;
     private Text skillNameText;
-    private Text costText1;
-    private Text costText2;
+    private Text ownedCountText;
+    private Text costText;
     private Text buyText;
 
     private ButtonCoin buttonCoin;
@@ -45,8 +45,8 @@ public class ChoseArrowItemManager : PoolObject
         icon = transform.Find("Icon/Image").GetComponent<Image>();
         perNum = transform.Find("Icon/Text").GetComponent<Text>();
         skillNameText = transform.Find("ArrowName").GetComponent<Text>();
-        costText1 = transform.Find("Counts").GetComponent<Text>();
-        costText2 = transform.Find("Cost").GetComponent<Text>();
+        ownedCountText = transform.Find("Counts").GetComponent<Text>();
+        costText = transform.Find("Cost").GetComponent<Text>();
 
         buttonCoin = transform.Find("Buy/ButtonCoin").GetComponent<ButtonCoin>();
         buyText = transform.Find("Buy/ButtonCoin/Text").GetComponent<Text>();
@@ -60,16 +60,16 @@ public class ChoseArrowItemManager : PoolObject
         switch (attackData.skillAttackType)
         {
             case SkillAttackType.FireArrowAttack:
-                costText1.text = string.Empty + GameData.Instance.profileData.FireSkillNum;
+                ownedCountText.text = string.Empty + GameData.Instance.profileData.FireSkillNum;
                 break;
             case SkillAttackType.IceArrowAttack:
-                costText1.text = string.Empty + GameData.Instance.profileData.IceSkillNum;
+                ownedCountText.text = string.Empty + GameData.Instance.profileData.IceSkillNum;
                 break;
             case SkillAttackType.StormAttack:
-                costText1.text = string.Empty + GameData.Instance.profileData.StormSkillNum;
+                ownedCountText.text = string.Empty + GameData.Instance.profileData.StormSkillNum;
                 break;
         }
-        costText2.text = string.Empty + attackData.coinCost;
+        costText.text = string.Empty + attackData.coinCost;
 
         // ButtonCoin is expected to charge the coins and then call Success; Success itself spends
         // nothing.
@@ -95,15 +95,15 @@ public class ChoseArrowItemManager : PoolObject
         {
             case SkillAttackType.FireArrowAttack:
                 GameData.Instance.profileData.FireSkillNum += attackdata.numPerBuy;
-                costText1.text = string.Empty + GameData.Instance.profileData.FireSkillNum;
+                ownedCountText.text = string.Empty + GameData.Instance.profileData.FireSkillNum;
                 break;
             case SkillAttackType.IceArrowAttack:
                 GameData.Instance.profileData.IceSkillNum += attackdata.numPerBuy;
-                costText1.text = string.Empty + GameData.Instance.profileData.IceSkillNum;
+                ownedCountText.text = string.Empty + GameData.Instance.profileData.IceSkillNum;
                 break;
             case SkillAttackType.StormAttack:
                 GameData.Instance.profileData.StormSkillNum += attackdata.numPerBuy;
-                costText1.text = string.Empty + GameData.Instance.profileData.StormSkillNum;
+                ownedCountText.text = string.Empty + GameData.Instance.profileData.StormSkillNum;
                 break;
         }
         // Refreshes the coin display in SkillView after ButtonCoin has spent the coins.

@@ -84,10 +84,9 @@ public class ChoseSkillItemManager : PoolObject {
 
     public void UnLockSkill()
     {
-        List<string> skillIdList = new List<string>();
         // This is the profile's own list, so Add changes it in place; the reassignment writes it
         // back through the setter.
-        skillIdList = GameData.Instance.profileData.UnLockSkillIdList;
+        List<string> skillIdList = GameData.Instance.profileData.UnLockSkillIdList;
         // Nothing stops the same id being added twice if both ad and purchase complete.
         skillIdList.Add(attackdata.id);
         GameData.Instance.profileData.UnLockSkillIdList = skillIdList;

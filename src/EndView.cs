@@ -111,8 +111,7 @@ public class EndView : BaseView
 
     private void ShowTipPoint() { 
        int currCoin = GameData.Instance.profileData.Coin;
-       List<WeaponData> weaponList = new List<WeaponData>();
-       weaponList = GameData.Instance.weaponDataList;
+       List<WeaponData> weaponList = GameData.Instance.weaponDataList;
        string weaponId = GameData.Instance.profileData.CurrWeaponId;
         for(int i=0;i< weaponList.Count;i++)
         {
@@ -123,8 +122,7 @@ public class EndView : BaseView
             }
         }
 
-        List<TowerData> towerList = new List<TowerData>();
-        towerList = GameData.Instance.towerDataList;
+        List<TowerData> towerList = GameData.Instance.towerDataList;
         string towerId = GameData.Instance.profileData.CurrTowerId;
         for (int i = 0; i < towerList.Count; i++)
         {

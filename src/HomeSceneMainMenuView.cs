@@ -142,10 +142,10 @@ public class HomeSceneMainMenuView : BaseView
         }
 
         //disCount
-        int a = UnityEngine.Random.Range(1, 100);
+        int roll = UnityEngine.Random.Range(1, 100);
         // Roughly a one-in-five chance per init to show the discount offer, and only while the
         // discount has never been bought.
-        if (a <= 20 && PlayerPrefs.GetInt("useDisCount") == 0)
+        if (roll <= 20 && PlayerPrefs.GetInt("useDisCount") == 0)
         {
             disCount.SetActive(true);
             disCountButtonIaps.Init(ZendaRaData.Instance.iapProductDataDictionary["10010"], IapProductType.Coin);
@@ -332,8 +332,7 @@ public class HomeSceneMainMenuView : BaseView
     {
         int coin = GameData.Instance.profileData.Coin;
         tipPoint.SetActive(false);
-        List<TowerData> towerList = new List<TowerData>();
-        towerList = GameData.Instance.towerDataList;
+        List<TowerData> towerList = GameData.Instance.towerDataList;
         String currTowerId = GameData.Instance.profileData.CurrTowerId;
         for (int i = 0; i < towerList.Count; i++)
         {
@@ -343,8 +342,7 @@ public class HomeSceneMainMenuView : BaseView
             }
         }
 
-        List<WeaponData> list = new List<WeaponData>();
-        list = GameData.Instance.weaponDataList;
+        List<WeaponData> list = GameData.Instance.weaponDataList;
         String currId = GameData.Instance.profileData.CurrWeaponId;
         for (int i = 0; i < list.Count; i++)
         {

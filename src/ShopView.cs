@@ -155,8 +155,7 @@ public class ShopView:BaseView
         towerTipPoin.SetActive(false);
         weaponTipPoint.SetActive(false);
 
-        List<TowerData> towerList = new List<TowerData>();
-        towerList = GameData.Instance.towerDataList;
+        List<TowerData> towerList = GameData.Instance.towerDataList;
         string currTowerId = GameData.Instance.profileData.CurrTowerId;
         for (int i = 0; i < towerList.Count; i++)
         {
@@ -175,8 +174,7 @@ public class ShopView:BaseView
             }
         }
 
-        List<WeaponData> weaponList = new List<WeaponData>();
-        weaponList = GameData.Instance.weaponDataList;
+        List<WeaponData> weaponList = GameData.Instance.weaponDataList;
         string currWeaponId = GameData.Instance.profileData.CurrWeaponId;
         for (int i = 0; i < weaponList.Count; i++)
         {

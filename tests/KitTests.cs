@@ -6,7 +6,7 @@ using Xunit;
 using ZendaRa;
 using ZendaRa.StrategyGameKit;
 
-// Protobuf saves, the object pool and the buff system (issue 3).
+// Protobuf saves, the object pool and the buff system.
 public class KitTests : GameTest
 {
     class InitCounter : PoolObject

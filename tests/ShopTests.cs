@@ -5,7 +5,7 @@ using Xunit;
 using ZendaRa;
 using Store = Stubs.Services.Store;
 
-// Shop, skill view, coin packs, VIP and the discount offer (jobs J17, J19-J36, J39-J45).
+// Shop, skill view, coin packs, VIP and the discount offer.
 public class ShopTests : GameTest
 {
     static ProfileData Profile => Data.profileData;

@@ -265,7 +265,7 @@ namespace UnityEngine
         internal static void Report(Exception ex, object context, string where)
         {
             Exceptions.Add(ex);
-            string ctx = context is Object o && !ReferenceEquals(o, null) ? o.GetType().Name + " on '" + SafeName(o) + "'" : context?.GetType().Name;
+            string ctx = context is Object o ? o.GetType().Name + " on '" + SafeName(o) + "'" : context?.GetType().Name;
             if (Debug.On) Console.Error.WriteLine("Exception in " + where + " of " + ctx + ": " + ex);
             else
             {

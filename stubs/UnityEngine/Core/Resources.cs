@@ -2,7 +2,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Text.Json;
 
@@ -110,7 +109,6 @@ namespace UnityEngine
 
         static object Convert(JsonElement e, Type type, object existing, int depth)
         {
-            var ci = CultureInfo.InvariantCulture;
             if (e.ValueKind == JsonValueKind.Null) return type.IsValueType ? existing : null;
             if (type == typeof(string)) return e.ValueKind == JsonValueKind.String ? e.GetString() : e.GetRawText();
             if (typeof(Object).IsAssignableFrom(type))

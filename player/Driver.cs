@@ -61,50 +61,50 @@ public class Driver
         return found.Count >= n ? found[n - 1].gameObject : null;
     }
 
-    static float F(string s) => float.Parse(s, CultureInfo.InvariantCulture);
+    static float Number(string s) => float.Parse(s, CultureInfo.InvariantCulture);
 
     // Runs one command line; returns false on quit.
     public bool Execute(string line)
     {
-        string[] a = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
-        if (a.Length == 0 || a[0].StartsWith("#")) return true;
+        string[] words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+        if (words.Length == 0 || words[0].StartsWith("#")) return true;
         GameObject target;
-        switch (a[0])
+        switch (words[0])
         {
             case "click":
-                target = FindPath(a[1]);
+                target = FindPath(words[1]);
                 Button button = target == null ? null : target.GetComponent<Button>();
-                if (button == null || !Shown(button)) { output.WriteLine("no button " + a[1]); return true; }
+                if (button == null || !Shown(button)) { output.WriteLine("no button " + words[1]); return true; }
                 button.OnPointerClick(new PointerEventData(EventSystem.current));
                 Frames(1);
                 break;
             case "key":
-                KeyCode key = (KeyCode)Enum.Parse(typeof(KeyCode), a[1], true);
+                KeyCode key = (KeyCode)Enum.Parse(typeof(KeyCode), words[1], true);
                 InputDriver.KeyDown(key);
                 Frames(1);
                 InputDriver.KeyUp(key);
                 Frames(1);
                 break;
             case "touch":
-                Vector2 pos = new Vector2(F(a[1]), F(a[2]));
-                InputDriver.Touch(pos, (TouchPhase)Enum.Parse(typeof(TouchPhase), a[3], true));
+                Vector2 pos = new Vector2(Number(words[1]), Number(words[2]));
+                InputDriver.Touch(pos, (TouchPhase)Enum.Parse(typeof(TouchPhase), words[3], true));
                 Frames(1);
                 break;
             case "drag":
-                target = FindPath(a[1]);
-                if (target == null) { output.WriteLine("no object " + a[1]); return true; }
-                Drag(target, new Vector2(F(a[2]), F(a[3])));
+                target = FindPath(words[1]);
+                if (target == null) { output.WriteLine("no object " + words[1]); return true; }
+                Drag(target, new Vector2(Number(words[2]), Number(words[3])));
                 break;
             case "gui":
-                GUI.Click(string.Join(" ", a.Skip(1)));
+                GUI.Click(string.Join(" ", words.Skip(1)));
                 Frames(1);
                 break;
             case "wait":
-                Wait(F(a[1]));
+                Wait(Number(words[1]));
                 break;
             case "pause":
             case "resume":
-                PlayerLoop.BroadcastAll("OnApplicationPause", a[0] == "pause");
+                PlayerLoop.BroadcastAll("OnApplicationPause", words[0] == "pause");
                 Frames(1);
                 break;
             case "gizmos":
@@ -117,7 +117,7 @@ public class Driver
                 PlayerLoop.BroadcastAll("OnApplicationQuit");
                 return false;
             default:
-                output.WriteLine("unknown command " + a[0]);
+                output.WriteLine("unknown command " + words[0]);
                 break;
         }
         return true;

@@ -40,9 +40,9 @@ namespace UnityEngine
     {
         public static Color color { get; set; } = Color.white;
         public static Matrix4x4 matrix { get; set; } = Matrix4x4.identity;
-        static string P(Vector3 v) => matrix.MultiplyPoint(v).ToString();
-        public static void DrawLine(Vector3 from, Vector3 to) => Console.WriteLine("gizmo line " + P(from) + " -> " + P(to));
-        public static void DrawSphere(Vector3 center, float radius) => Console.WriteLine("gizmo sphere " + P(center) + " r=" + Mathf.F(radius));
+        static string World(Vector3 v) => matrix.MultiplyPoint(v).ToString();
+        public static void DrawLine(Vector3 from, Vector3 to) => Console.WriteLine("gizmo line " + World(from) + " -> " + World(to));
+        public static void DrawSphere(Vector3 center, float radius) => Console.WriteLine("gizmo sphere " + World(center) + " r=" + Mathf.F(radius));
         internal static void Reset() { color = Color.white; matrix = Matrix4x4.identity; }
     }
 

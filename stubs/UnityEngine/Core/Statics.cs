@@ -41,8 +41,6 @@ namespace UnityEngine
         public static void LogError(object message) => Out("Error: ", message);
     }
 
-    public struct Resolution { }
-
     public static class SleepTimeout
     {
         public const int SystemSetting = -2;
@@ -52,7 +50,6 @@ namespace UnityEngine
     {
         public static int width => 1280;
         public static int height => 720;
-        public static Resolution currentResolution => new Resolution();
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
     }
 

@@ -186,14 +186,14 @@ namespace ZendaRa.StrategyGameKit
 
             // Launch speed is fixed at 6 and only the angle is solved. Gravity is scaled by
             // slowScale.
-            float xxZhanXiu = 6;
+            float launchSpeed = 6;
             //将时间转换为游戏场景下的速度
             float gravity = -9.8f * slowScale;
             //首先求出目标点和发射点，在X轴和Y轴上的距离。
             float posX = posA.x - target.x;
             float posY = posA.y - target.y;
             //求出中间值k 带入公式之中，然后求得B的值。
-            float tempK = gravity * posX / (2 * xxZhanXiu * xxZhanXiu);
+            float tempK = gravity * posX / (2 * launchSpeed * launchSpeed);
             // With k = g·posX/(2·v²), b is the tangent of the launch angle, a root of k·b² − b +
             // (k + posY/posX) = 0. A negative discriminant makes Sqrt return NaN, meaning no angle
             // reaches the target at this speed.
@@ -209,12 +209,12 @@ namespace ZendaRa.StrategyGameKit
             if (float.IsNaN(b))
             {
                 Debug.Log("怪物给定攻击速度超出了范围");
-                shootVector = baseDir * xxZhanXiu;
+                shootVector = baseDir * launchSpeed;
 
             }
             else
             {
-                shootVector = shootDir * xxZhanXiu;
+                shootVector = shootDir * launchSpeed;
             }
 
 

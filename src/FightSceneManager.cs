@@ -346,7 +346,7 @@ public class FightSceneManager : MonoBehaviour {
 					if(sceneNameParts.Length > 1){
 						// The number after '_' in the scene name picks the platform variant; a
 						// name with no '_' uses variant 0.
-						platformIndex = int.Parse(sceneName.Split('_')[1]);
+						platformIndex = int.Parse(sceneNameParts[1]);
 					}
 					GameObject platform = ResourceManager.Instance.GetObjectFromPool("Prefab/Building/BowPlatform" + platformIndex,true,5);
 					// The platform sits 0.2 units below the archer, and DestroyController links it

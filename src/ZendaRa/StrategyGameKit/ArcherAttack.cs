@@ -527,7 +527,7 @@ namespace ZendaRa.StrategyGameKit
 			for (int i = 0; i < releaseSkill.Count; i++) {
 				if (releaseSkill[i] == skillString) {
 					
-					towerCoolDownTimes[(int)skillType - 13] = GameData.Instance.attackDataDictionary[releaseSkill[i]].coolDownTime;
+					towerCoolDownTimes[(int)skillType - (int)SkillAttackType.Health] = GameData.Instance.attackDataDictionary[releaseSkill[i]].coolDownTime;
 					
 				}
 				

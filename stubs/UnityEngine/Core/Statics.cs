@@ -74,7 +74,6 @@ namespace UnityEngine
     {
         static Dictionary<string, int> ints;
         static Dictionary<string, float> floats;
-        static Dictionary<string, string> strings;
         static string loadedFrom;
 
         static string FilePath => Path.Combine(Application.persistentDataPath, "playerprefs.json");
@@ -85,7 +84,7 @@ namespace UnityEngine
             var path = FilePath;
             if (ints != null && loadedFrom == path) return;
             loadedFrom = path;
-            ints = new Dictionary<string, int>(); floats = new Dictionary<string, float>(); strings = new Dictionary<string, string>();
+            ints = new Dictionary<string, int>(); floats = new Dictionary<string, float>();
             if (!File.Exists(path)) return;
             try
             {
@@ -93,12 +92,11 @@ namespace UnityEngine
                 var r = doc.RootElement;
                 if (r.TryGetProperty("ints", out var i)) foreach (var p in i.EnumerateObject()) ints[p.Name] = p.Value.GetInt32();
                 if (r.TryGetProperty("floats", out var f)) foreach (var p in f.EnumerateObject()) floats[p.Name] = p.Value.GetSingle();
-                if (r.TryGetProperty("strings", out var s)) foreach (var p in s.EnumerateObject()) strings[p.Name] = p.Value.GetString();
             }
             catch (Exception e) { Debug.LogWarning("PlayerPrefs: cannot read " + path + ": " + e.Message); }
         }
 
-        static void Clear(string key) { ints.Remove(key); floats.Remove(key); strings.Remove(key); }
+        static void Clear(string key) { ints.Remove(key); floats.Remove(key); }
 
         public static void SetInt(string key, int value) { Ensure(); Clear(key); ints[key] = value; Save(); }
         public static void SetFloat(string key, float value) { Ensure(); Clear(key); floats[key] = value; Save(); }
@@ -106,11 +104,11 @@ namespace UnityEngine
         public static int GetInt(string key, int defaultValue) { Ensure(); return ints.TryGetValue(key, out var v) ? v : defaultValue; }
         public static float GetFloat(string key) => GetFloat(key, 0f);
         public static float GetFloat(string key, float defaultValue) { Ensure(); return floats.TryGetValue(key, out var v) ? v : defaultValue; }
-        public static bool HasKey(string key) { Ensure(); return ints.ContainsKey(key) || floats.ContainsKey(key) || strings.ContainsKey(key); }
+        public static bool HasKey(string key) { Ensure(); return ints.ContainsKey(key) || floats.ContainsKey(key); }
         public static void Save()
         {
             Ensure();
-            var json = JsonSerializer.Serialize(new Dictionary<string, object> { ["ints"] = ints, ["floats"] = floats, ["strings"] = strings }, new JsonSerializerOptions { WriteIndented = true });
+            var json = JsonSerializer.Serialize(new Dictionary<string, object> { ["ints"] = ints, ["floats"] = floats }, new JsonSerializerOptions { WriteIndented = true });
             File.WriteAllText(FilePath, json);
         }
     }
